@@ -1,0 +1,36 @@
+using System.Collections;
+using UnityEngine;
+
+public class JSONLoader : MonoBehaviour
+{
+    public string strJSONUrl;
+
+    void Start()
+    {
+        Push_Start();
+    }
+
+    void Push_Start()
+    {
+        StartCoroutine(JSON_Download());
+    }
+
+    IEnumerator JSON_Download()
+    {
+        WWW www = new WWW("http://cdn.example/Firebase_Topic_Push/firebase_topic_push.json");
+        yield return www;
+
+        if (www.bytesDownloaded == 0)
+        {
+            // json 캔슬
+            StopCoroutine("JSON_Download");
+        }
+        else
+        {
+            byte[] b = www.bytes;
+            // The feed is cached under temporaryCachePath, which the OS may clear, unlike the
+            // persistentDataPath used for artwork.
+            System.IO.File.WriteAllBytes(Application.temporaryCachePath + "/topic_push.json", b);
+        }
+    }
+}

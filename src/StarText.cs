@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Sums the stars of every stage, shows the total, and sends it to the native side.
+/// </summary>
+public class StarText : MonoBehaviour
+{
+	Text text;
+	int beforeStar = 0;
+	void Start()
+	{
+		text = GetComponent<Text>();
+		// Assumes iStageStars spans at least 7 by 500; a smaller array throws here.
+		for (int i = 0; i < 7; i++)
+		{
+			for (int j = 0; j < 500; j++)
+			{
+				beforeStar += hDataManager.getInstance.iStageStars[i, j];
+			}
+		}
+
+		text.text = beforeStar.ToString();
+
+		// The same total goes out as message 302 and as message 300 with the arguments 2, 3 and 4.
+		hNetworkMessage.getInstance.JniMessage(302, beforeStar);
+		hNetworkMessage.getInstance.JniMessage(300, 2, beforeStar);
+		hNetworkMessage.getInstance.JniMessage(300, 3, beforeStar);
+		hNetworkMessage.getInstance.JniMessage(300, 4, beforeStar);
+	}
+}
