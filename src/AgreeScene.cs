@@ -34,12 +34,12 @@ public class AgreeScene : MonoBehaviour {
                 bool moreInit = MoreManager.Instance.isMoreViewOk();
 
                 if(GdprManager.Instance.isGdprIpChecking) {
-                    SceneManager.LoadScene((int)SCENE_NUM.GDPR_SCENE);
+                    SceneManager.LoadScene((int)e_SCENENUM.eSCENE_GDPR);
                 } else if (GdprManager.Instance.isGdprPopOn) {
-                    SceneManager.LoadScene((int)SCENE_NUM.GDPR_SCENE);
+                    SceneManager.LoadScene((int)e_SCENENUM.eSCENE_GDPR);
                 } else {
                     hDataManager.getInstance.bIsCross = false;
-                    SceneManager.LoadScene((int)SCENE_NUM.TITLE_SCENE);
+                    SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
                 }
 			}
 		}

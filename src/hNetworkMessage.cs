@@ -42,7 +42,7 @@ public class hNetworkMessage : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	}
-	public void JniMessage (int msgKind, int num1) {
+	public void JniMessage (int msgKind, int num1 = 0) {
 		JniMessage (msgKind, num1, 0);
 	}
 	public void JniMessage (int msgKind, int num1, int num2) {
@@ -129,7 +129,7 @@ public class hNetworkMessage : MonoBehaviour {
 		}
 	}
 	public void NativeMeExit (string data) {
-		if(hDataManager.getInstance.gameStyle != (int)DIG_KIND.MULTI) {
+		if(hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi) {
 			return;
 		}
 		isOppLeft = true;
