@@ -523,9 +523,8 @@ public class ResultObject : MonoBehaviour
         SoundManager.PlaySound(BtSound);
         int size = hDataManager.getInstance.stage_cubeSize - 2;
         hDataManager.getInstance.stage_stageNum[size]++;
-        // After the increment, the new stage number is passed as the sequence. beforeStageBt
-        // passes number - 1 after decrementing, so the two calls index the data differently.
-        int stageSequence = hDataManager.getInstance.stage_stageNum[hDataManager.getInstance.stage_cubeSize - 2];
+        // Stage rows are 0-based: the new stage number - 1, as beforeStageBt reads them.
+        int stageSequence = hDataManager.getInstance.stage_stageNum[hDataManager.getInstance.stage_cubeSize - 2] - 1;
         string curData = hDataManager.getInstance.GetStageData(hDataManager.getInstance.stage_cubeSize, stageSequence);
         // The stage row is comma-separated. Field 0 is unused here, and fields 1 to 8 fill the
         // stage settings in the order below.

@@ -86,12 +86,14 @@ public static class Kit
         return UnityEngine.Sprite.Create(new Texture2D(width, height), new Rect(0f, 0f, width, height), new Vector2(0.5f, 0.5f));
     }
 
-    public static Sprite[] Sprites(int count)
+    /// <summary>Blank art, one per index; named "name0", "name1", ... where the Player should tell them apart.</summary>
+    public static Sprite[] Sprites(int count, string name = null)
     {
         Sprite[] sprites = new Sprite[count];
         for (int i = 0; i < count; i++)
         {
             sprites[i] = Sprite();
+            sprites[i].name = name == null ? string.Empty : name + i;
         }
         return sprites;
     }

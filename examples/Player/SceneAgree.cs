@@ -16,6 +16,24 @@ public static partial class Scenes
         infoTick.enabled = false;
         Kit.Set(scene, "_imgAgreeUse", useTick);
         Kit.Set(scene, "_imgAgreeInfo", infoTick);
+        // The terms themselves: a scrolling text box (SBTextAlign) that shows three of its paragraphs
+        // at a time (the real wording is not here: placeholder paragraphs).
+        GameObject viewport = Kit.Size(Kit.Ui("TermsViewport", root), 900, 300);
+        SBTextAlign terms = Kit.Ui("TermsText", viewport).AddComponent<SBTextAlign>();
+        RectTransform[] labels = new RectTransform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            labels[i] = Kit.Text("TermsLine" + i, terms.gameObject).rectTransform;
+        }
+        Kit.Set(terms, "_viewPort", viewport.GetComponent<RectTransform>());
+        Kit.Set(terms, "_txtLabels", labels);
+        string[] texts = new string[5];
+        for (int i = 0; i < texts.Length; i++)
+        {
+            // Twenty lines a paragraph (400 high), longer than the box.
+            texts[i] = "Terms " + (i + 1) + new string('\n', 19);
+        }
+        Kit.Set(terms, "_texts", texts);
         Kit.Open(root);
     }
 }

@@ -44,9 +44,9 @@ public static partial class Scenes
         language._multiBt = multiBt;
         language._shopBt = shopBt;
         language._threeSizeBt = threeSizeBt;
-        language._titleImg = Kit.Sprites(3);
+        language._titleImg = Kit.Sprites(3, "title");
         language._classicImg = Kit.Sprites(3);
-        language._stageImg = Kit.Sprites(3);
+        language._stageImg = Kit.Sprites(3, "stage");
         language._multiImg = Kit.Sprites(3);
         language._shopImg = Kit.Sprites(3);
         language._threeImg = Kit.Sprites(3);
@@ -72,8 +72,8 @@ public static partial class Scenes
         google._multiBtSprite = Kit.Sprites(3);
         google._achieveBtSprite = Kit.Sprites(3);
         google._leaderBtSprite = Kit.Sprites(3);
-        google._signInBtSprite = Kit.Sprites(3);
-        google._signOutBtSprite = Kit.Sprites(3);
+        google._signInBtSprite = Kit.Sprites(3, "signIn");
+        google._signOutBtSprite = Kit.Sprites(3, "signOut");
 
         // Options panel; its YouTube / Facebook buttons are the ones MainButtons alternates.
         OptionSlideBt option = OptionPanel(root,
@@ -135,11 +135,19 @@ public static partial class Scenes
         ThreeSizeCubeObject three = main._threeSizePopup.AddComponent<ThreeSizeCubeObject>();
         three._cubeSkinShopObj = shop.gameObject;
         GameObject[] threeTexts = new GameObject[8];
+        // Its missions' save marks and best times, as each size tab of ClasicPopup has them.
+        SaveFileCheck threeSaves = main._threeSizePopup.AddComponent<SaveFileCheck>();
+        threeSaves._cubeSize = 3;
+        threeSaves._savedBtImg = Kit.Sprite();
+        threeSaves._basicBtImg = Kit.Sprite();
+        threeSaves._simulBt = new GameObject[8];
+        threeSaves._bestTime = new GameObject[8];
         for (int i = 0; i < 8; i++)
         {
             int kind = i;
             threeTexts[i] = Kit.Text("MissionText" + (i + 1), main._threeSizePopup).gameObject;
-            Kit.Button("MissionStartBtClick" + kind, main._threeSizePopup, () => three.MissionStartBtClick(kind));
+            threeSaves._simulBt[i] = Kit.Button("MissionStartBtClick" + kind, main._threeSizePopup, () => three.MissionStartBtClick(kind)).gameObject;
+            threeSaves._bestTime[i] = Kit.Text("BestTime" + (i + 1), main._threeSizePopup).gameObject;
         }
         three._mission_1_Text = threeTexts[0];
         three._mission_2_Text = threeTexts[1];
@@ -249,10 +257,10 @@ public static partial class Scenes
         option._ShareBt = objects[7];
         option._HelpBt = objects[8];
         Kit.Button("OptionClose", option.optionSlide, option.Close);
-        option.onBgmSprite = Kit.Sprites(3);
-        option.offBgmSprite = Kit.Sprites(3);
-        option.onEffectSprite = Kit.Sprites(3);
-        option.offEffectSprite = Kit.Sprites(3);
+        option.onBgmSprite = Kit.Sprites(3, "musicOn");
+        option.offBgmSprite = Kit.Sprites(3, "musicOff");
+        option.onEffectSprite = Kit.Sprites(3, "effectOn");
+        option.offEffectSprite = Kit.Sprites(3, "effectOff");
         option.facebookSprite = Kit.Sprites(3);
         option.youtubeSprite = Kit.Sprites(3);
         option.reviewSprite = Kit.Sprites(3);
@@ -270,6 +278,7 @@ public static partial class Scenes
         reward.RewardSuccessPopup = Kit.Ui("RewardSuccessPopup", go, false);
         reward.RewardFailPopup = Kit.Ui("RewardFailPopup", go, false);
         reward.goldValueText = Kit.Text("GoldValueText", reward.RewardSuccessPopup).gameObject;
+        Kit.Text("RewardText", reward.RewardFailPopup).gameObject.AddComponent<RewardText>();
         Kit.Button("RewardClose", go, reward.Close);
         return go;
     }

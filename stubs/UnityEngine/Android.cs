@@ -1,7 +1,8 @@
 // Part of the plain stand-in for the Android native layer (the phone under the Unity player):
 // AndroidJavaObject / AndroidJavaClass record what the game sends the device, answer the UUID,
 // country and language questions, keep the saved game, and answer match-making (message 109)
-// with no opponent: MultiWatingShow, then MatchingFailAIStart, on "hNetworkMessage".
+// with no opponent: MultiWatingShow, then MatchingFailAIStart, on "hNetworkMessage" (until 503
+// cancels it).
 using System;
 using System.Globalization;
 
@@ -26,6 +27,12 @@ namespace UnityEngine
                     {
                         Host.Schedule(0f, "hNetworkMessage", "MultiWatingShow", "");
                         Host.Schedule(3f, "hNetworkMessage", "MatchingFailAIStart", "");
+                    }
+                    else if (kind == "503")
+                    {
+                        // Matching cancelled: the phone stops looking and answers no more.
+                        Host.Unschedule("hNetworkMessage", "MultiWatingShow");
+                        Host.Unschedule("hNetworkMessage", "MatchingFailAIStart");
                     }
                     break;
                 case "mySavedGameSave":

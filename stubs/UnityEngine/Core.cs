@@ -587,7 +587,7 @@ namespace UnityEngine
                 if (!moved)
                 {
                     co.stack.Pop();
-                    if (co.stack.Count == 0) { co.done = true; return; }
+                    if (co.stack.Count == 0) { co.done = true; ResumeWaiters(co); return; }
                     continue;
                 }
                 co.www = null; co.waitFor = null;
@@ -603,6 +603,13 @@ namespace UnityEngine
                     default: co.kind = 0; return;
                 }
             }
+        }
+
+        // A coroutine waiting on another one goes on as soon as that one ends.
+        static void ResumeWaiters(Coroutine finished)
+        {
+            foreach (var w in all.ToArray())
+                if (w.kind == 5 && ReferenceEquals(w.waitFor, finished) && Alive(w)) Step(w);
         }
 
         static bool Ready(Coroutine co)

@@ -160,6 +160,8 @@ namespace UnityEngine
         static readonly List<(double at, string obj, string method, string arg)> scheduled = new List<(double, string, string, string)>();
         internal static void Schedule(float delay, string obj, string method, string arg) =>
             scheduled.Add((Time.unscaledD + delay, obj, method, arg));
+        internal static void Unschedule(string obj, string method) =>
+            scheduled.RemoveAll(s => s.obj == obj && s.method == method);
         static void RunScheduled()
         {
             for (int i = 0; i < scheduled.Count;)

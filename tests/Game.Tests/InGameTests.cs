@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -19,7 +20,7 @@ public class InGameTests : GameTest
     /// runs the frames in which scene 4 is built and its objects start.</summary>
     static GameManager StartStage(int size, int stage)
     {
-        hDataManager.getInstance.ToString();
+        Assert.NotNull(hDataManager.getInstance);
         Host.Frame();
         ButtonManager button = Kit.Obj("Stage").AddComponent<ButtonManager>();
         Kit.Set(button, "_number", stage);
@@ -52,40 +53,14 @@ public class InGameTests : GameTest
         Until(() => !(bool)Get(gm, "isTurnning"));
     }
 
-    /// <summary>A drag as the Player's: the mouse down, held over ten frames along the way, up.</summary>
-    static void Drag(Vector3 from, Vector3 to, int frames = 10)
+    /// <summary>The Player's drag command on screen points: mouse down, held along the way, up.</summary>
+    static void Drag(Vector3 from, Vector3 to)
     {
-        Host.SetMouse(from, true);
-        Host.Frame();
-        for (int i = 1; i <= frames; i++)
-        {
-            Host.SetMouse(from + (to - from) * ((float)i / frames), true);
-            Host.Frame();
-        }
-        Host.SetMouse(to, false);
-        Host.Frame();
+        Say(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", from.x, from.y, to.x, to.y));
     }
 
-    /// <summary>Two fingers about a point, from one distance apart to another, then lifted.</summary>
-    static void Pinch(Vector2 center, float from, float to, int frames = 10)
-    {
-        Vector2 side = new Vector2(0.5f, 0f);
-        Host.SetTouches(new Touch(center - side * from, Vector2.zero, TouchPhase.Began, 0),
-            new Touch(center + side * from, Vector2.zero, TouchPhase.Began, 1));
-        Host.Frame();
-        for (int i = 1; i <= frames; i++)
-        {
-            float d = from + (to - from) * i / frames, step = (to - from) / frames;
-            Host.SetTouches(new Touch(center - side * d, -side * step, TouchPhase.Moved, 0),
-                new Touch(center + side * d, side * step, TouchPhase.Moved, 1));
-            Host.Frame();
-        }
-        Host.SetTouches(new Touch(center - side * to, Vector2.zero, TouchPhase.Ended, 0),
-            new Touch(center + side * to, Vector2.zero, TouchPhase.Ended, 1));
-        Host.Frame();
-        Host.SetTouches();
-        Host.Frame();
-    }
+    /// <summary>A Player command that should run without an error.</summary>
+    static void Say(string command) => Assert.DoesNotContain("error", Player.Command(command));
 
     static int Inverse(int code) => (code / 9) % 2 == 0 ? code + 9 : code - 9;
 
@@ -193,8 +168,9 @@ public class InGameTests : GameTest
         }
     }
 
-    /// <summary>Stage 1 is the tutorial: layers turn only after a pinch, a drag of the whole cube and a
-    /// second pinch (each step waits for the one before).</summary>
+    /// <summary>Stage 1 is the tutorial: layers turn only after a pinch (step 1), then a drag of the whole
+    /// cube ended by a finger lifting (step 2; the Player's drag moves the mouse and reports no touch, so
+    /// the lift of a second pinch ends it); the next swipe turns a layer (step 3).</summary>
     [Fact]
     public void OnStageOneLayersTurnOnceTheTutorialIsDone()
     {
@@ -206,12 +182,12 @@ public class InGameTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(before, Lines(gm));
 
-        Pinch(new Vector2(540, 960), 200, 400);
+        Say("pinch 540 960 200 400");
         Host.Run(0.5f);
         Assert.Equal(2, (int)Get(gm, "tutorialStep"));
         Assert.True(gm._TutorialStepTwoObj.activeSelf);
         Drag(new Vector3(540, 400), new Vector3(700, 400));
-        Pinch(new Vector2(540, 960), 300, 300);
+        Say("pinch 540 960 300 300");
         Host.Run(0.5f);
         Assert.Equal(3, (int)Get(gm, "tutorialStep"));
 
