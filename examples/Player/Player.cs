@@ -287,9 +287,12 @@ public static class Player
         List<string> popups = new List<string>();
         foreach (GameObject go in Host.AllObjects())
         {
-            if (go.activeInHierarchy && (go.GetComponent<PopupMark>() != null || go.name.EndsWith("Popup", StringComparison.Ordinal)))
+            // A help popup (a copy of Prefabs/HelpPopup) with its solution image and zoom.
+            HelpObject help = go.GetComponent<HelpObject>();
+            if (go.activeInHierarchy && (go.GetComponent<PopupMark>() != null || go.name.EndsWith("Popup", StringComparison.Ordinal) || help != null))
             {
-                popups.Add(go.name);
+                popups.Add(help == null || help._totalImg == null ? go.name : go.name + " (" + help._totalImg.name + " "
+                    + help._totalImg.transform.localScale.x.ToString("0.0", CultureInfo.InvariantCulture) + "x)");
             }
         }
         Print("popups: " + (popups.Count == 0 ? "-" : string.Join(", ", popups)));
