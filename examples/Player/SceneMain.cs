@@ -291,15 +291,18 @@ public static partial class Scenes
         GameObject go = Kit.Popup("ShopPopup", parent);
         InappListText shop = go.AddComponent<InappListText>();
         shop.ShopObject = go;
-        shop.goldTapBtOn = Kit.Sprite();
-        shop.goldTapBtOff = Kit.Sprite();
-        shop.itemTapBtOn = Kit.Sprite();
-        shop.itemTapBtOff = Kit.Sprite();
-        shop.cubeTapBtOn = Kit.Sprite();
-        shop.cubeTapBtOff = Kit.Sprite();
-        shop.CubeBuyBt1 = Kit.Sprite();
-        shop.CubeBuyBt2 = Kit.Sprite();
-        shop.CubeBuyBt3 = Kit.Sprite();
+        // Tab art "goldTab0" off, "goldTab1" on (item, cube alike); skin buttons "skin1" equipped,
+        // "skin2" owned, "skin3" for sale.
+        Sprite[] goldTab = Kit.Sprites(2, "goldTab"), itemTab = Kit.Sprites(2, "itemTab"), cubeTab = Kit.Sprites(2, "cubeTab"), skin = Kit.Sprites(4, "skin");
+        shop.goldTapBtOn = goldTab[1];
+        shop.goldTapBtOff = goldTab[0];
+        shop.itemTapBtOn = itemTab[1];
+        shop.itemTapBtOff = itemTab[0];
+        shop.cubeTapBtOn = cubeTab[1];
+        shop.cubeTapBtOff = cubeTab[0];
+        shop.CubeBuyBt1 = skin[1];
+        shop.CubeBuyBt2 = skin[2];
+        shop.CubeBuyBt3 = skin[3];
         shop.GoldtapBt = Kit.Button("ShopGoldTapSet", go, shop.ShopGoldTapSet).gameObject;
         shop.ItemtapBt = Kit.Button("ShopItemTapSet", go, shop.ShopItemTapSet).gameObject;
         shop.CubetapBt = Kit.Button("ShopCubeTapSet", go, shop.ShopCubeTapSet).gameObject;

@@ -486,7 +486,7 @@ namespace UnityEngine
             {
                 case null: return null;
                 case Object o: return map.TryGetValue(o, out var m) ? m : o;
-                case Events.UnityEvent ev: return ev.Copy();
+                case Events.UnityEvent ev: return ev.Copy(o => o is null ? null : map.TryGetValue(o, out var mo) ? mo : o);
                 case Array a:
                     {
                         var b = (Array)a.Clone();

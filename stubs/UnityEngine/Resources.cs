@@ -153,18 +153,36 @@ namespace UnityEngine
     }
 
     // Builds a template GameObject from a .prefab file (JSON): name, active, layer, position, euler,
-    // scale, components [{type, fields}], children.
+    // scale, components [{type, fields}], children. As a Unity prefab holds references inside itself,
+    // a field of an Object type given a string names an object by its path of child names from the
+    // root ("" the root, "ScrollRange", "A/B"), and a UnityEvent field (a Button's onClick) given
+    // "Type.Method" gets a persistent listener: that method of the root's component of that type.
     internal static class Prefab
     {
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static List<Action<GameObject>> links;
 
         internal static GameObject Build(string file)
         {
             using var doc = JsonDocument.Parse(File.ReadAllText(file));
             bool was = World.buildingTemplate;
             World.buildingTemplate = true;
-            try { return Node(doc.RootElement, null); }
-            finally { World.buildingTemplate = was; }
+            links = new List<Action<GameObject>>();
+            try
+            {
+                var root = Node(doc.RootElement, null);
+                foreach (var link in links) link(root);
+                return root;
+            }
+            finally { World.buildingTemplate = was; links = null; }
+        }
+
+        static Transform ChildAt(GameObject root, string path)
+        {
+            Transform t = root.transform;
+            foreach (var part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+                t = t?.children.FirstOrDefault(c => c.gameObject.nameField == part);
+            return t;
         }
 
         static GameObject Node(JsonElement e, Transform parent)
@@ -229,6 +247,25 @@ namespace UnityEngine
             var p = f == null ? type.GetProperty(name, bf) : null;
             var mt = f?.FieldType ?? p?.PropertyType;
             if (mt == null || (p != null && !p.CanWrite)) { Debug.LogError("Prefab field " + type.Name + "." + name + " not found"); return; }
+            if (v.ValueKind == JsonValueKind.String && (typeof(Object).IsAssignableFrom(mt) || mt == typeof(Events.UnityEvent)))
+            {
+                string s = v.GetString();
+                links.Add(root =>
+                {
+                    if (mt == typeof(Events.UnityEvent))
+                    {
+                        int dot = s.LastIndexOf('.');
+                        var comp = root.GetComponent(Resolve(s.Substring(0, dot)));
+                        ((Events.UnityEvent)(f != null ? f.GetValue(target) : p.GetValue(target))).AddPersistentListener(comp, s.Substring(dot + 1));
+                        return;
+                    }
+                    var t = ChildAt(root, s);
+                    object o = t is null ? null : mt == typeof(GameObject) ? t.gameObject : (object)t.gameObject.GetComponent(mt);
+                    if (o == null) Debug.LogError("Prefab field " + type.Name + "." + name + ": no " + mt.Name + " at \"" + s + "\"");
+                    if (f != null) f.SetValue(target, o); else p.SetValue(target, o);
+                });
+                return;
+            }
             object val = Convert(v, mt);
             if (f != null) f.SetValue(target, val); else p.SetValue(target, val);
         }

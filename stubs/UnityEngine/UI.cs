@@ -12,14 +12,24 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         List<UnityAction> listeners = new List<UnityAction>();
+        // Persistent listeners (set in a prefab): a method by name on an object, called before the
+        // runtime ones, as Unity does; Instantiate points them at the copy's objects.
+        List<(Object target, string method)> persistent = new List<(Object, string)>();
         public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
-        internal UnityEvent Copy()
+        public void Invoke()
+        {
+            foreach (var (t, m) in persistent.ToArray())
+                if (!(t is null) && !t.destroyed) ((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), t, m))();
+            foreach (var l in listeners.ToArray()) l();
+        }
+        internal void AddPersistentListener(Object target, string method) => persistent.Add((target, method));
+        internal UnityEvent Copy(Func<Object, Object> map)
         {
             var e = (UnityEvent)MemberwiseClone();
             e.listeners = new List<UnityAction>(listeners);
+            e.persistent = persistent.ConvertAll(c => (map(c.target), c.method));
             return e;
         }
     }
