@@ -2402,7 +2402,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				textValue += cubes[i].lineZ + ",";
 				textValue += "\n";
 			}
-
+			File.WriteAllText(savePath, textValue, Encoding.Default);
 
 
 			string saveShuffleData = "C:\\Users\\velrovo\\Desktop\\CubeSaveFile\\" + cubeMaxSize.ToString() + "\\test.csv";

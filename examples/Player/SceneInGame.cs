@@ -162,6 +162,14 @@ public static partial class Scenes
         Kit.Button("goldBuyCloseBt", goldBuy.goldBuyPopup, goldBuy.goldBuyCloseBt);
         Kit.Button("GoldBuyOpen", canvas, () => gm.goldBuyObject.SetActive(true));
 
+        // The stage map tool's buttons. Its files go under the fixed folder in the code (here a file name
+        // in the working folder); LoadCubeData reads the first case MakeBt writes for this stage.
+        Kit.Button("ShuffleBt", canvas, gm.ShuffleBt);
+        Kit.Button("SaveBt", canvas, gm.SaveBt);
+        Kit.Button("MakeBt", canvas, gm.MakeBt);
+        Kit.Button("LoadCubeData", canvas, gm.LoadCubeData);
+        gm.saveFileName = size + "_" + data.stage_shuffleCount + "_1";
+
         ResultObjects(canvas, gm, moveText, moveTextImg, infinityImg);
         progress.ResultObject = gm.ResultObject;
         header.ResultObject = gm.ResultObject;
