@@ -107,13 +107,10 @@ public static class Player
                     Press(string.Join(" ", words, 1, words.Length - 1));
                     break;
                 case "tap" when n.Length == 2:
-                    Host.SetMouse(new Vector3(n[0], n[1], 0f), true);
-                    Step(1);
-                    Host.SetMouse(new Vector3(n[0], n[1], 0f), false);
-                    Step(1);
+                    Drag(new Vector3(n[0], n[1], 0f), new Vector3(n[0], n[1], 0f), 0);
                     break;
                 case "drag" when n.Length == 4 || n.Length == 5:
-                    Drag(new Vector3(n[0], n[1], 0f), new Vector3(n[2], n[3], 0f), n.Length == 5 ? (int)n[4] : 10);
+                    Drag(new Vector3(n[0], n[1], 0f), new Vector3(n[2], n[3], 0f), n.Length == 5 ? Math.Max(1, (int)n[4]) : 10);
                     break;
                 case "pinch" when n.Length == 4 || n.Length == 5:
                     Fingers(new Vector2(n[0], n[1]), n[2], n[3], 0f, n.Length == 5 ? (int)n[4] : 10);
@@ -190,18 +187,23 @@ public static class Player
         Step(1);
     }
 
+    /// <summary>One finger put down, moved over the frames and lifted, as the phone reports it: the
+    /// touch (Input.touches) and the mouse Unity makes of it.</summary>
     static void Drag(Vector3 from, Vector3 to, int frames)
     {
-        frames = Math.Max(1, frames);
-        Host.SetMouse(from, true);
-        Step(1);
-        for (int i = 1; i <= frames; i++)
+        Vector3 at = from;
+        for (int i = 0; i <= frames; i++)
         {
-            Host.SetMouse(from + (to - from) * ((float)i / frames), true);
+            Vector3 next = frames == 0 ? to : from + (to - from) * ((float)i / frames);
+            Host.SetTouches(new Touch(next, next - at, i == 0 ? TouchPhase.Began : TouchPhase.Moved, 0));
+            Host.SetMouse(next, true);
+            at = next;
             Step(1);
         }
+        Host.SetTouches(new Touch(to, Vector2.zero, TouchPhase.Ended, 0));
         Host.SetMouse(to, false);
         Step(1);
+        Host.SetTouches();
     }
 
     /// <summary>Two fingers about a point, from d0 to d1 apart and turned by degrees (counter-clockwise)
