@@ -20,8 +20,10 @@ public static class Player
     static bool sceneLoaded;
     static int exceptionsShown;
 
-    /// <summary>True once the game has quit (Application.Quit) or the `quit` command ran.</summary>
-    public static bool Ended { get; private set; }
+    static bool quitTyped;
+
+    /// <summary>The run is over: `quit` was typed or the game quit (a new world starts afresh).</summary>
+    public static bool Ended => quitTyped || Host.QuitRequested;
 
     public static void Main(string[] args)
     {
@@ -44,7 +46,7 @@ public static class Player
     public static string Launch()
     {
         output.Clear();
-        Ended = false;
+        quitTyped = false;
         exceptionsShown = Host.Exceptions.Count;
         // The data and cache folders are the stand-in's settings: a test or the caller may have set
         // them; otherwise Host takes GAME_DATA_DIR / GAME_CACHE_DIR, or ./gamedata and ./gamecache.
@@ -142,7 +144,7 @@ public static class Player
                     Callback(words[1], words[2], words.Length > 3 ? line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries)[3] : string.Empty);
                     break;
                 case "quit":
-                    Ended = true;
+                    quitTyped = true;
                     break;
                 default:
                     Print(Usage);
@@ -606,10 +608,6 @@ public static class Player
     static void OnApplicationEvent(string message)
     {
         Print("app " + message);
-        if (message == "Quit")
-        {
-            Ended = true;
-        }
     }
 
     static void PrintError(Exception e)

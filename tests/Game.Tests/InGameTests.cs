@@ -14,8 +14,6 @@ public class InGameTests : GameTest
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-    static object Get(object target, string field) => target.GetType().GetField(field, Any).GetValue(target);
-
     /// <summary>Starts a stage of a size's list as its stage button does (ButtonManager.startGame), then
     /// runs the frames in which scene 4 is built and its objects start.</summary>
     static GameManager StartStage(int size, int stage)
@@ -29,15 +27,6 @@ public class InGameTests : GameTest
         Host.Frame();
         Assert.Equal(4, Host.ActiveScene);
         return UnityEngine.Object.FindObjectOfType<GameManager>();
-    }
-
-    static void Until(Func<bool> done, float seconds = 60f)
-    {
-        for (float t = 0; !done(); t += Host.FrameTime)
-        {
-            Assert.True(t < seconds, "timed out");
-            Host.Frame();
-        }
     }
 
     static void WaitScramble(GameManager gm) => Until(() => !(bool)Get(gm, "isShuffling") && !(bool)Get(gm, "isTurnning"));
@@ -58,9 +47,6 @@ public class InGameTests : GameTest
     {
         Say(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", from.x, from.y, to.x, to.y));
     }
-
-    /// <summary>A Player command that should run without an error.</summary>
-    static void Say(string command) => Assert.DoesNotContain("error", Player.Command(command));
 
     static int Inverse(int code) => (code / 9) % 2 == 0 ? code + 9 : code - 9;
 

@@ -6,24 +6,8 @@ using Xunit;
 
 /// <summary>Launch routing, the terms, consent, the save and its cloud copy, and the callbacks the
 /// phone makes by name, driven through the Player as the program runs them.</summary>
-public class LaunchAndDeviceTests : GameTest, IDisposable
+public class LaunchAndDeviceTests : GameTest
 {
-    public LaunchAndDeviceTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-    }
-
-    void IDisposable.Dispose()
-    {
-        foreach (string name in new[] { "GAME_COUNTRY", "GAME_LANGUAGE", "GAME_PROMO_SERVER" })
-        {
-            Environment.SetEnvironmentVariable(name, null);
-        }
-        Host.HttpRedirect = null;
-        Dispose();
-    }
-
     static string Launch(string country = "us", string language = "0")
     {
         Environment.SetEnvironmentVariable("GAME_COUNTRY", country);

@@ -8,21 +8,8 @@ using Xunit;
 
 /// <summary>The main menu, options and sound, the Google panel and the localized labels, driven
 /// through the Player's scenes.</summary>
-public class MainMenuTests : GameTest, IDisposable
+public class MainMenuTests : GameTest
 {
-    public MainMenuTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-    }
-
-    void IDisposable.Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-        Dispose();
-    }
-
     static string Launch(int language = 0)
     {
         Environment.SetEnvironmentVariable("GAME_LANGUAGE", language.ToString());

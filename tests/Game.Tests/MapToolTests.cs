@@ -10,29 +10,22 @@ using Xunit;
 /// <summary>The stage map tool on scene 4 (GameManager's SaveBt, MakeBt, LoadCubeData). Its folder is the
 /// fixed Windows path in the code, which here is a file name in the working folder: the test runs in a
 /// folder of its own.</summary>
-public class MapToolTests : GameTest, IDisposable
+public class MapToolTests : GameTest
 {
     const string Folder = "C:\\Users\\velrovo\\Desktop\\CubeSaveFile\\";
     readonly string before = Directory.GetCurrentDirectory();
 
     public MapToolTests()
     {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
         Directory.CreateDirectory(Path.Combine(DataDir, "tool"));
         Directory.SetCurrentDirectory(Path.Combine(DataDir, "tool"));
     }
 
-    void IDisposable.Dispose()
+    public override void Dispose()
     {
         Directory.SetCurrentDirectory(before);
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Dispose();
+        base.Dispose();
     }
-
-    static void Say(string line) => Assert.DoesNotContain("error", Player.Command(line));
-
-    static object Get(object target, string field) =>
-        target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
     /// <summary>Each piece: its position, forward and up, and its line indices.</summary>
     static List<(Vector3 pos, Vector3 fwd, Vector3 up, string lines)> Layout()

@@ -4,21 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The Player's start and menu scenes, driven as the program drives them.</summary>
-public class PlayerTests : GameTest, IDisposable
+public class PlayerTests : GameTest
 {
-    public PlayerTests()
-    {
-        // A country outside the consent region and language 0, whatever the machine says.
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-    }
-
-    void IDisposable.Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Dispose();
-    }
-
     [Fact]
     public void LaunchOnFirstUseLandsOnTheMainMenuWithTheSaveWritten()
     {

@@ -9,25 +9,8 @@ using Xunit;
 /// Practice missions (gameStyle 1-8 on sizes 2-8): the start from the menu's popups, the scramble
 /// saved as the mission's layout, exit and resume with the time, the mission's goal and the timed result.
 /// </summary>
-public class PracticeTests : GameTest, System.IDisposable
+public class PracticeTests : GameTest
 {
-    // A country outside the consent region, whatever the machine says, so the launch lands on the menu.
-    public PracticeTests() => System.Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-
-    void System.IDisposable.Dispose()
-    {
-        System.Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Dispose();
-    }
-
-    static string Say(string line)
-    {
-        string said = Player.Command(line);
-        Assert.DoesNotContain("error", said);
-        Assert.DoesNotContain("no active button", said);
-        return said;
-    }
-
     static void Exit()
     {
         Say("key Escape");

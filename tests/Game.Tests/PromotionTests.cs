@@ -8,26 +8,15 @@ using Xunit;
 /// <summary>More games, cross promotion and the push topic feed, against the promotion file server
 /// (stubs/FileServer) serving a copy of feeds/: the Player, as the phone, names its feeds at start-up,
 /// and every host the code fixes is mapped to the server.</summary>
-public class PromotionTests : GameTest, IDisposable
+public class PromotionTests : GameTest
 {
     const string Own = "com.velrovo.cubepuzzle";
     FileServer server;
 
-    public PromotionTests()
+    public override void Dispose()
     {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-        Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-    }
-
-    void IDisposable.Dispose()
-    {
-        foreach (string name in new[] { "GAME_COUNTRY", "GAME_PROMO_SERVER", "GAME_INSTALLED", "GAME_CROSS_KIND" })
-        {
-            Environment.SetEnvironmentVariable(name, null);
-        }
-        Host.HttpRedirect = null;
         server?.Dispose();
-        Dispose();
+        base.Dispose();
     }
 
     /// <summary>Serves a copy of feeds/, each edit a text replacement in one of its files.</summary>

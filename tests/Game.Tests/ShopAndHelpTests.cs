@@ -6,27 +6,9 @@ using Xunit;
 
 /// <summary>The shop (hint packs, skins, gold packs) and the help popups, driven through the Player's
 /// scenes and commands.</summary>
-public class ShopAndHelpTests : GameTest, IDisposable
+public class ShopAndHelpTests : GameTest
 {
     static hDataManager Data => hDataManager.getInstance;
-
-    public ShopAndHelpTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-    }
-
-    void IDisposable.Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Dispose();
-    }
-
-    static string Say(string line)
-    {
-        string said = Player.Command(line);
-        Assert.DoesNotContain("error", said);
-        return said;
-    }
 
     static string Sent(string line) => string.Join(" ", Say(line).Split('\n').Where(l => l.StartsWith("device ")).Select(l => l.Substring(7)));
     static bool Shown(string name) => Host.AllObjects().Any(g => g.name == name && g.activeInHierarchy);

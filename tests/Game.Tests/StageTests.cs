@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>Stage select, stage play, the stage result, the hint and pause, driven by the Player's
 /// commands (the 3x3 list; screen points of its touch squares at the start view).</summary>
-public class StageTests : GameTest, IDisposable
+public class StageTests : GameTest
 {
     // Front face squares (line x 3) by line y, z: the solving drags of stage 1 (|38) and the hint's three.
     const string SolveStageOne = "drag 361 857 375 740";
@@ -16,26 +16,6 @@ public class StageTests : GameTest, IDisposable
 
     static hDataManager Data => hDataManager.getInstance;
     static GameManager Game => UnityEngine.Object.FindObjectOfType<GameManager>();
-
-    public StageTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-    }
-
-    void IDisposable.Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Dispose();
-    }
-
-    static string Say(string line)
-    {
-        string said = Player.Command(line);
-        Assert.DoesNotContain("error", said);
-        return said;
-    }
-
-    static object Get(object target, string field) => target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
     /// <summary>Launches, opens stage select and starts that stage of the 3x3 list by its button.</summary>
     static GameManager Start(int stage, int progress = 0)

@@ -10,29 +10,9 @@ using Xunit;
 
 /// <summary>The versus match against the computer opponent (gameStyle 9), and the person-vs-person
 /// paths the device's callbacks drive.</summary>
-public class VersusTests : GameTest, IDisposable
+public class VersusTests : GameTest
 {
-    public VersusTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", "us");
-    }
-
-    void IDisposable.Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
-        Dispose();
-    }
-
     static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
-
-    static void Until(Func<bool> done, float seconds = 30f)
-    {
-        for (float t = 0; !done(); t += Host.FrameTime)
-        {
-            Assert.True(t < seconds, "timed out");
-            Host.Frame();
-        }
-    }
 
     static string Said(Func<string> command)
     {
