@@ -134,21 +134,8 @@ public static partial class Scenes
         main._threeSizePopup = Kit.Popup("ThreeSizePopup", root);
         ThreeSizeCubeObject three = main._threeSizePopup.AddComponent<ThreeSizeCubeObject>();
         three._cubeSkinShopObj = shop.gameObject;
-        GameObject[] threeTexts = new GameObject[8];
         // Its missions' save marks and best times, as each size tab of ClasicPopup has them.
-        SaveFileCheck threeSaves = main._threeSizePopup.AddComponent<SaveFileCheck>();
-        threeSaves._cubeSize = 3;
-        threeSaves._savedBtImg = Kit.Sprite();
-        threeSaves._basicBtImg = Kit.Sprite();
-        threeSaves._simulBt = new GameObject[8];
-        threeSaves._bestTime = new GameObject[8];
-        for (int i = 0; i < 8; i++)
-        {
-            int kind = i;
-            threeTexts[i] = Kit.Text("MissionText" + (i + 1), main._threeSizePopup).gameObject;
-            threeSaves._simulBt[i] = Kit.Button("MissionStartBtClick" + kind, main._threeSizePopup, () => three.MissionStartBtClick(kind)).gameObject;
-            threeSaves._bestTime[i] = Kit.Text("BestTime" + (i + 1), main._threeSizePopup).gameObject;
-        }
+        GameObject[] threeTexts = Missions(main._threeSizePopup, 3, "MissionStartBtClick", kind => () => three.MissionStartBtClick(kind));
         three._mission_1_Text = threeTexts[0];
         three._mission_2_Text = threeTexts[1];
         three._mission_3_Text = threeTexts[2];
@@ -196,28 +183,21 @@ public static partial class Scenes
             int tab = t;
             GameObject tabObject = Kit.Ui("SizeTab" + sizes[t] + "x" + sizes[t], go, false);
             popup.cubeTapObj[t] = tabObject;
-            SaveFileCheck saves = tabObject.AddComponent<SaveFileCheck>();
-            saves._cubeSize = sizes[t];
-            saves._savedBtImg = Kit.Sprite();
-            saves._basicBtImg = Kit.Sprite();
-            saves._simulBt = new GameObject[8];
-            saves._bestTime = new GameObject[8];
+            GameObject[] tabTexts = Missions(tabObject, sizes[t], starts[t], kind =>
+            {
+                switch (tab)
+                {
+                    case 0: return () => popup.SizeTwoModeStartBt(kind);
+                    case 1: return () => popup.SizeFourModeStartBt(kind);
+                    case 2: return () => popup.SizeFiveModeStartBt(kind);
+                    case 3: return () => popup.SizeSixModeStartBt(kind);
+                    case 4: return () => popup.SizeSevenModeStartBt(kind);
+                    default: return () => popup.SizeEightModeStartBt(kind);
+                }
+            });
             for (int k = 0; k < 8; k++)
             {
-                int kind = k;
-                UnityAction start = null;
-                switch (t)
-                {
-                    case 0: start = () => popup.SizeTwoModeStartBt(kind); break;
-                    case 1: start = () => popup.SizeFourModeStartBt(kind); break;
-                    case 2: start = () => popup.SizeFiveModeStartBt(kind); break;
-                    case 3: start = () => popup.SizeSixModeStartBt(kind); break;
-                    case 4: start = () => popup.SizeSevenModeStartBt(kind); break;
-                    case 5: start = () => popup.SizeEightModeStartBt(kind); break;
-                }
-                texts[k][t] = Kit.Text("MissionText" + (k + 1), tabObject).gameObject;
-                saves._simulBt[k] = Kit.Button(starts[t] + kind, tabObject, start).gameObject;
-                saves._bestTime[k] = Kit.Text("BestTime" + (k + 1), tabObject).gameObject;
+                texts[k][t] = tabTexts[k];
             }
             Kit.Button("SetCubeSizeTap" + tab, go, () => popup.SetCubeSizeTap(tab));
         }
@@ -232,6 +212,26 @@ public static partial class Scenes
         Kit.Button("CubeSkinClick", go, popup.CubeSkinClick);
         Kit.Button("SimulationClose", go, simulation.SimulationClose);
         return go;
+    }
+
+    /// <summary>A practice size's eight missions (SaveFileCheck marks the saved ones and shows each best
+    /// time): each mission's text, start button (the name and the mission number) and best time.</summary>
+    static GameObject[] Missions(GameObject holder, int size, string startName, System.Func<int, UnityAction> start)
+    {
+        SaveFileCheck saves = holder.AddComponent<SaveFileCheck>();
+        saves._cubeSize = size;
+        saves._savedBtImg = Kit.Sprite();
+        saves._basicBtImg = Kit.Sprite();
+        saves._simulBt = new GameObject[8];
+        saves._bestTime = new GameObject[8];
+        GameObject[] texts = new GameObject[8];
+        for (int k = 0; k < 8; k++)
+        {
+            texts[k] = Kit.Text("MissionText" + (k + 1), holder).gameObject;
+            saves._simulBt[k] = Kit.Button(startName + k, holder, start(k)).gameObject;
+            saves._bestTime[k] = Kit.Text("BestTime" + (k + 1), holder).gameObject;
+        }
+        return texts;
     }
 
     /// <summary>The options panel (main menu and stage select): it slides in by its art's width (400).
