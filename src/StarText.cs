@@ -11,10 +11,10 @@ public class StarText : MonoBehaviour
 	void Start()
 	{
 		text = GetComponent<Text>();
-		// Assumes iStageStars spans at least 7 by 500; a smaller array throws here.
+		// Assumes iStageStars spans at least 7 by 501; a smaller array throws here.
 		for (int i = 0; i < 7; i++)
 		{
-			for (int j = 0; j < 500; j++)
+			for (int j = 0; j < 501; j++)
 			{
 				beforeStar += hDataManager.getInstance.iStageStars[i, j];
 			}

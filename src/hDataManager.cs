@@ -32,7 +32,7 @@ public class hDataManager : MonoBehaviour
 	[HideInInspector]
 	public int[] iNextStage;
 	/// <summary>
-	/// Allocated in Start as [7, 500]; LoadData writes into it, so it must be allocated before
+	/// Allocated in Start as [7, 501]; LoadData writes into it, so it must be allocated before
 	/// LoadData runs.
 	/// </summary>
 	[HideInInspector]
@@ -199,10 +199,10 @@ public class hDataManager : MonoBehaviour
 	public int[,] SimulationBestTick = new int[7, 8];
 
 	//Stage 최단 도전기록을 불러오기 위한 시계 배열 선언 
-	public int[,] stageBestHour = new int[7, 500];
-	public int[,] stageBestMin = new int[7, 500];
-	public int[,] stageBestSec = new int[7, 500];
-	public int[,] stageBestTick = new int[7, 500];
+	public int[,] stageBestHour = new int[7, 501];
+	public int[,] stageBestMin = new int[7, 501];
+	public int[,] stageBestSec = new int[7, 501];
+	public int[,] stageBestTick = new int[7, 501];
 
 	//유튜브에서 함께하기 클릭 데이터를 불러올때 중요한 역할변수 
 	private string _simullDataPath;
@@ -234,7 +234,7 @@ public class hDataManager : MonoBehaviour
         // 스테이지 선택 메인에서 우리풀이에서 들어온건지 세계풀이에서 들어온건지 판단하기 위한 초기화 작업
         stageSelectKind = 3;
 		versionCode = string.Empty;
-		iStageStars = new int[7, 500];
+		iStageStars = new int[7, 501];
 		iRecentJoinDay = 0;
 		iRecentJoinMonth = 0;
 		iRecentJoinYear = 0;
@@ -273,16 +273,16 @@ public class hDataManager : MonoBehaviour
 			iNextStage[i] = 0;
 		}
 
-		stageBestHour = new int[7, 500];
-		stageBestMin = new int[7, 500];
-		stageBestSec = new int[7, 500];
-		stageBestTick = new int[7, 500];
+		stageBestHour = new int[7, 501];
+		stageBestMin = new int[7, 501];
+		stageBestSec = new int[7, 501];
+		stageBestTick = new int[7, 501];
 
 		// The 99999 hour marks every stage and simulation mission as having no best time until one
 		// is recorded or loaded.
 		for(int i = 0; i < 7; i++)
 		{
-			for(int j = 0; j < 500; j++)
+			for(int j = 0; j < 501; j++)
 			{
 				stageBestHour[i,j] = 99999;
 				stageBestMin[i,j] = 00;
@@ -620,7 +620,7 @@ public class hDataManager : MonoBehaviour
 				string stageBestSec = null;
 				string stageBestTick = null;
 
-				for(int k = 0; k < 500; k++)
+				for(int k = 0; k < 501; k++)
 				{
 					stageBestHour += this.stageBestHour[i, k] + "|";
 					stageBestMin += this.stageBestMin[i, k] + "|";
@@ -652,7 +652,7 @@ public class hDataManager : MonoBehaviour
 				// "|0|3|1…". The split therefore starts with an empty entry, and LoadData reads
 				// index k+1.
 				string starString = null;
-				for(int j = 0; j < 500; j++)
+				for(int j = 0; j < 501; j++)
 				{
 					starString += "|";
 					starString += iStageStars[i,j].ToString();
@@ -786,7 +786,7 @@ public class hDataManager : MonoBehaviour
 			for(int j = 0; j < 7; j++)
 			{
 				string starString = null;
-				for(int k = 0; k < 500; k++)
+				for(int k = 0; k < 501; k++)
 				{
 					starString += "|";
 					starString += iStageStars[j,k].ToString();
@@ -851,7 +851,7 @@ public class hDataManager : MonoBehaviour
 				string stageBestSec = null;
 				string stageBestTick = null;
 
-				for(int k = 0; k < 500; k++)
+				for(int k = 0; k < 501; k++)
 				{
 					stageBestHour += this.stageBestHour[i, k] + "|";
 					stageBestMin += this.stageBestMin[i, k] + "|";
@@ -974,7 +974,7 @@ public class hDataManager : MonoBehaviour
 			{
 				string starString = node.SelectSingleNode("stageStar" + (i+2).ToString()).InnerText;
 				string[] starTemp = starString.Split('|');
-				for(int k = 0; k < 500; k++)
+				for(int k = 0; k < 501; k++)
 				{
 					// k+1 skips the empty entry produced by the leading "|" that SaveData writes
 					// before each star value.
@@ -1018,7 +1018,7 @@ public class hDataManager : MonoBehaviour
 				string[] str4Best = stageBestSec.Split('|');
 				string[] str5Best = stageBestTick.Split('|');
 
-				for(int k = 0; k < 500; k++)
+				for(int k = 0; k < 501; k++)
 				{
 					// Best-time strings also have only a trailing "|", so entry k is used
 					// directly, with no offset.

@@ -23,6 +23,11 @@ public class StageTests : GameTest
         Player.Launch();
         Data.iNextStage[1] = Math.Max(progress, Data.iNextStage[1]);
         Say("press StageSelectBt");
+        if (stage == 500)
+        {
+            Say("scroll Content 3000 5");
+            Say("wait 8");
+        }
         Say("press Stage " + stage);
         Say("wait 1.5");
         Assert.Equal(4, Host.ActiveScene);
@@ -235,14 +240,16 @@ public class StageTests : GameTest
         Assert.Equal(6, Host.ActiveScene);
     }
 
-    /// <summary>The result's rules: stars by moves left (thresholds 1 and 2 on the 3x3 stages), never
-    /// lowered; progress and the coin only for the next unplayed stage; the review at the 5th clear.</summary>
+    /// <summary>The result's rules: stars by moves left (thresholds 1 and 2 on the first 3x3 stages, 7 and
+    /// 15 on the last, 500), never lowered; progress and the coin only for the next unplayed stage; the
+    /// review at the 5th clear.</summary>
     [Theory]
     [InlineData(2, 1, 0, 2, 3, 2, 1, false)]
     [InlineData(2, 1, 0, 1, 2, 2, 1, false)]
     [InlineData(2, 6, 3, 1, 3, 6, 0, false)]
     [InlineData(2, 1, 0, 0, 0, 1, 0, false)]
     [InlineData(5, 4, 0, 2, 3, 5, 1, true)]
+    [InlineData(500, 499, 0, 15, 3, 500, 1, false)]
     public void TheResultStoresStarsAndProgress(int stage, int progress, int stored, int movesLeft,
         int stars, int progressAfter, int gold, bool review)
     {
