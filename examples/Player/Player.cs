@@ -61,14 +61,16 @@ public static class Player
 
         try
         {
+            // The phone's country, as it answers both its start-up message and the game's question.
+            string country = Environment.GetEnvironmentVariable("GAME_COUNTRY");
+            country = string.IsNullOrEmpty(country) ? MachineCountry() : country.ToLowerInvariant();
+            Host.Country = country;
             Host.LoadScene(0);
             // Scene 0 is built at the end of the first frame; its objects start (hDataManager.Start
             // sets the nation, language and version to their defaults) in the second. The phone's
             // start-up messages come after that, while the splash is up.
             Host.Frame();
             Host.Frame();
-            string country = Environment.GetEnvironmentVariable("GAME_COUNTRY");
-            country = string.IsNullOrEmpty(country) ? MachineCountry() : country.ToLowerInvariant();
             string language = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
             if (string.IsNullOrEmpty(language))
             {

@@ -131,11 +131,11 @@ public static partial class Scenes
         pause.OnEffectBtSprite = Kit.Sprites(3);
         pause.OffEffectBtSprite = Kit.Sprites(3);
         gm._RetryPopup = Kit.Popup("RetryPopup", gm.PauseObject);
-        Kit.Text("RetryText", gm._RetryPopup).gameObject.AddComponent<RetryText>();
+        Kit.Text("RetryText", gm._RetryPopup, "Do you want to forfeit and restart the game?").gameObject.AddComponent<RetryText>();
         Kit.Button("RetryPopupYes", gm._RetryPopup, pauseBt.RetryPopupYes);
         Kit.Button("RetryPopupNo", gm._RetryPopup, pauseBt.RetryPopupNo);
         gm._ExitPopup = Kit.Popup("ExitPopup", gm.PauseObject);
-        Kit.Text("IngameExitText", gm._ExitPopup).gameObject.AddComponent<IngameExitText>();
+        Kit.Text("IngameExitText", gm._ExitPopup, "Do you want to forfeit the game?").gameObject.AddComponent<IngameExitText>();
         Kit.Button("ExitPopupYes", gm._ExitPopup, pauseBt.ExitPopupYes);
         Kit.Button("ExitPopupNo", gm._ExitPopup, pauseBt.ExitPopupNo);
         pauseBt.PauseObject = gm.PauseObject;
@@ -207,7 +207,7 @@ public static partial class Scenes
         Kit.Button("ContinuePopupClose", gm.ContinuePopup, result.ContinuePopupClose);
         result._RewardAdBt2 = Kit.Button("RewardADBt", gm.ContinuePopup, result.RewardADBt).gameObject;
         result.GoldLackObject = Kit.Popup("GoldLackPopup", gm.ResultObject);
-        Kit.Text("ContinueGoldLackText", result.GoldLackObject).gameObject.AddComponent<ContinueGoldLackText>();
+        Kit.Text("ContinueGoldLackText", result.GoldLackObject, "Not enough gold.\nWould you like to go and purchase gold?").gameObject.AddComponent<ContinueGoldLackText>();
         Kit.Button("GoldLackYesBt", result.GoldLackObject, result.GoldLackYesBt);
         Kit.Button("GoldLackNoBt", result.GoldLackObject, result.GoldLackNoBt);
 

@@ -36,6 +36,7 @@ public static partial class Scenes
         Kit.Text("StarText", root).gameObject.AddComponent<StarText>();
         Kit.Text("Vesiontext", root).gameObject.AddComponent<Vesiontext>();
         Kit.Text("UuidText", root).gameObject.AddComponent<UuidText>();
+        Kit.Obj("ImageLoader", root).AddComponent<ImageLoader>();
 
         MainBtsLanguage language = root.AddComponent<MainBtsLanguage>();
         language._title = title;
@@ -278,7 +279,7 @@ public static partial class Scenes
         reward.RewardSuccessPopup = Kit.Ui("RewardSuccessPopup", go, false);
         reward.RewardFailPopup = Kit.Ui("RewardFailPopup", go, false);
         reward.goldValueText = Kit.Text("GoldValueText", reward.RewardSuccessPopup).gameObject;
-        Kit.Text("RewardText", reward.RewardFailPopup).gameObject.AddComponent<RewardText>();
+        Kit.Text("RewardText", reward.RewardFailPopup, "Either it hasn't been inquired or \nhasn't been treated yet.").gameObject.AddComponent<RewardText>();
         Kit.Button("RewardClose", go, reward.Close);
         return go;
     }

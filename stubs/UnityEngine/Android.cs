@@ -50,17 +50,10 @@ namespace UnityEngine
             switch (methodName)
             {
                 case "getDeviceUuid": r = Guid.NewGuid().ToString(); break;
-                case "cross_getCountry": r = Country(); break;
+                case "cross_getCountry": r = Host.Country; break;
                 case "cross_getLanguage": r = CultureInfo.CurrentCulture.TwoLetterISOLanguageName; break;
             }
             return r is T t ? t : default;
-        }
-
-        // The game compares the country with lower-case codes ("kr").
-        static string Country()
-        {
-            try { return RegionInfo.CurrentRegion.TwoLetterISORegionName.ToLowerInvariant(); }
-            catch { return "us"; }
         }
 
         public T GetStatic<T>(string fieldName)

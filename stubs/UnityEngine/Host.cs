@@ -149,6 +149,8 @@ namespace UnityEngine
         public static List<string> DeviceMessages { get; } = new List<string>();
         public static event Action<string> DeviceMessageSent;
         public static string SavedGame { get; set; }
+        // The country the phone reports (lower case, as the game compares it: "kr"), set by the host.
+        public static string Country { get; set; }
         public static List<string> OpenedUrls { get; } = new List<string>();
         public static bool QuitRequested { get; internal set; }
         public static event Action<string> ApplicationEvent;

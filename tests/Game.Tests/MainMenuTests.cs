@@ -239,7 +239,8 @@ public class MainMenuTests : GameTest
         "お問い合わせいただいたことがないか\nご質問がまだ処理されていません", "ゴールドが足りません。\nゴールド購入画面に移動しますか ? ")]
     [InlineData(15, null, "6 kenarın hepsini eşleştir.", "Hükmen kaybetmek istiyor musun?", "Oyunu hükmen kaybedip yeniden başlatmak istiyor musun?",
         "Sorgulanma yapılmadı veya \nhenüz tedavi edilmedi.", "yeterli altın.\nGidip altın satın almak istiyorum ?")]
-    [InlineData(16, null, "Match all 6 sides.", "", "", "", "")]
+    [InlineData(16, null, "Match all 6 sides.", "Do you want to forfeit the game?", "Do you want to forfeit and restart the game?",
+        "Either it hasn't been inquired or \nhasn't been treated yet.", "Not enough gold.\nWould you like to go and purchase gold?")]
     public void LabelsFollowTheLanguageCode(int language, string title, string mission, string exit, string retry, string reward, string goldLack)
     {
         Launch(language);

@@ -71,8 +71,8 @@ public class PromotionTests : GameTest
         Assert.Contains("device 115|0|0", Player.Command("press MoreOnClick"));
         Assert.Contains("scene 3 Main", Player.Command("press StartOnClick"));
 
-        Kit.Obj("ImageLoader").AddComponent<ImageLoader>().Start_ImageLoad("http://cdn.example/cross/c1.png");
-        Player.Command("wait 0.1");
+        Say("send ImageLoader Start_ImageLoad http://cdn.example/cross/c1.png");
+        Say("wait 0.1");
         Assert.Equal(File.ReadAllBytes(Www("cross/c1.png")), File.ReadAllBytes(Path.Combine(Host.DataPath, "c1.png")));
     }
 
