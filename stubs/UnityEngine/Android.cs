@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal readonly string className;
         internal AndroidJavaObject(string className, bool _) { this.className = className; }
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
         public void Call(string methodName, params object[] args)
         {
@@ -41,8 +40,6 @@ namespace UnityEngine
                     break;
             }
         }
-
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
 
         public T CallStatic<T>(string methodName, params object[] args)
         {

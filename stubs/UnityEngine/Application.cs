@@ -13,7 +13,7 @@ namespace UnityEngine
         public static string temporaryCachePath { get { Directory.CreateDirectory(Host.CachePath); return Host.CachePath; } }
         public static int targetFrameRate { get; set; } = -1;
         public static void Quit() { Host.QuitRequested = true; Host.FireApplicationEvent("Quit"); }
-        public static void OpenURL(string url) { Host.OpenedUrls.Add(url); Host.FireApplicationEvent("OpenURL " + url); }
+        public static void OpenURL(string url) { Host.FireApplicationEvent("OpenURL " + url); }
     }
 
     public static class PlayerPrefs
@@ -45,16 +45,10 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int i) ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) =>
-            Values.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {
@@ -71,8 +65,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { if (Host.Verbose) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (Host.Verbose) Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }

@@ -12,10 +12,8 @@ namespace UnityEngine
     {
         internal static double timeD, unscaledD;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float time => (float)timeD;
-        public static float unscaledTime => (float)unscaledD;
     }
 
     public static class Host
@@ -51,7 +49,6 @@ namespace UnityEngine
             }
             set { httpRedirectSet = true; httpRedirect = value; }
         }
-        public static bool Verbose { get; set; }
 
         // Exceptions thrown by the game's callbacks and coroutines (logged to stderr as Unity's console would).
         public static List<Exception> Exceptions { get; } = new List<Exception>();
@@ -83,12 +80,10 @@ namespace UnityEngine
 
         // ---- clock and frames ----
         public static float FrameTime => Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 60f;
-        public static float Now => (float)Time.unscaledD;
         public static void Frame() => Frame(FrameTime);
         public static void Frame(float dt)
         {
             frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.unscaledD += dt;
             Time.timeD += dt * Time.timeScale;
@@ -126,11 +121,10 @@ namespace UnityEngine
             pendingScene = -1;
             ActiveScene = -1;
             Time.timeD = Time.unscaledD = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.deltaTime = 0;
             Time.timeScale = 1;
             Input.Reset();
             DeviceMessages.Clear();
-            OpenedUrls.Clear();
             Exceptions.Clear();
             QuitRequested = false;
             SavedGame = null;
@@ -143,7 +137,6 @@ namespace UnityEngine
         public static void SetMouse(Vector3 screenPos, bool held) => Input.SetMouse(screenPos, held);
         public static void SetTouches(params Touch[] touches) => Input.SetTouches(touches);
         public static void PressKey(KeyCode key) => Input.PressKey(key);
-        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
         // ---- device ----
         public static List<string> DeviceMessages { get; } = new List<string>();
@@ -151,7 +144,6 @@ namespace UnityEngine
         public static string SavedGame { get; set; }
         // The country the phone reports (lower case, as the game compares it: "kr"), set by the host.
         public static string Country { get; set; }
-        public static List<string> OpenedUrls { get; } = new List<string>();
         public static bool QuitRequested { get; internal set; }
         public static event Action<string> ApplicationEvent;
 
@@ -193,19 +185,6 @@ namespace UnityEngine
         }
 
         public static void WaitForDownloads(float timeoutSeconds = 10) => WWW.WaitAll(timeoutSeconds);
-
-        // Calls OnApplicationPause(bool) / OnApplicationFocus(bool) on every live behaviour.
-        public static void ApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
-        public static void ApplicationFocus(bool focused) => Broadcast("OnApplicationFocus", focused);
-        static void Broadcast(string name, bool value)
-        {
-            foreach (var mb in World.behaviours.ToArray())
-            {
-                if (mb.destroyed || !mb.go.activeInHierarchy) continue;
-                var m = Callbacks.Find(mb.GetType(), name, 1);
-                if (m != null) Callbacks.Invoke(mb, m, new object[] { value });
-            }
-        }
 
         public static IEnumerable<GameObject> AllObjects()
         {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, S = 115 }
 
@@ -12,12 +12,11 @@ namespace UnityEngine
     {
         public Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase, int fingerId = 0)
         {
-            this.position = position; this.deltaPosition = deltaPosition; this.phase = phase; this.fingerId = fingerId;
+            this.position = position; this.deltaPosition = deltaPosition; this.phase = phase;
         }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
     }
 
     public static class Input
@@ -72,8 +71,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; internal set; } = 1080;
-        public static int height { get; internal set; } = 1920;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 }

@@ -11,15 +11,11 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
         public Vector3 origin { get; set; }
         public Vector3 direction { get => dir; set => dir = value.normalized; }
-        public Vector3 GetPoint(float distance) => origin + dir * distance;
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public class Collider : Component
@@ -76,7 +72,7 @@ namespace UnityEngine
                     if (col.Hit(ray, out float dist) && dist <= maxDistance && dist < best)
                     {
                         best = dist; found = true;
-                        hitInfo = new RaycastHit { collider = col, distance = dist, point = ray.GetPoint(dist) };
+                        hitInfo = new RaycastHit { collider = col };
                     }
                 }
             }

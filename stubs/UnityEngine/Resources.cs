@@ -13,15 +13,13 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public TextAsset() { }
-        public TextAsset(string text) { this.text = text; }
         public string text { get; internal set; } = "";
-        public byte[] bytes { get; internal set; } = new byte[0];
         public override string ToString() => text;
     }
 
     public sealed class AudioClip : Object { internal AudioClip() { } }
 
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum FilterMode { Bilinear = 1 }
 
     public class Texture : Object
     {
@@ -40,9 +38,8 @@ namespace UnityEngine
     {
         public Rect rect { get; private set; }
         public Texture2D texture { get; private set; }
-        public Vector2 pivot { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect, pivot = pivot, nameField = texture?.nameField ?? "" };
+            new Sprite { texture = texture, rect = rect, nameField = texture?.nameField ?? "" };
     }
 
     public static class ImageConversion
@@ -111,8 +108,7 @@ namespace UnityEngine
             Object asset = null;
             if (textExt.Contains(ext))
             {
-                var bytes = File.ReadAllBytes(file);
-                asset = new TextAsset { nameField = name, text = File.ReadAllText(file), bytes = bytes };
+                asset = new TextAsset { nameField = name, text = File.ReadAllText(file) };
             }
             else if (soundExt.Contains(ext)) asset = new AudioClip { nameField = name };
             else if (image)

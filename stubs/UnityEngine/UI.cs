@@ -16,8 +16,6 @@ namespace UnityEngine.Events
         // runtime ones, as Unity does; Instantiate points them at the copy's objects.
         List<(Object target, string method)> persistent = new List<(Object, string)>();
         public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             foreach (var (t, m) in persistent.ToArray())
@@ -62,7 +60,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material mat;
         public Material material { get => mat ??= new Material { nameField = "Default-Material" }; set => mat = value; }
     }
@@ -81,7 +78,7 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)]
@@ -151,7 +148,6 @@ namespace Spine.Unity
 {
     public class SkeletonGraphic : UnityEngine.UI.MaskableGraphic
     {
-        public int initializeCount { get; private set; }
-        public void Initialize(bool overwrite) => initializeCount++;
+        public void Initialize(bool overwrite) { }
     }
 }

@@ -204,44 +204,4 @@ public class InGameTests : GameTest
         }
         throw new Xunit.Sdk.XunitException("no touch square " + face + " " + x + "," + y + "," + z);
     }
-
-    /// <summary>Practice (as the 3x3 practice popup starts a mission) and a match against the AI (as the
-    /// matching screen starts it): scene 4 builds, the scramble plays, and nothing throws.</summary>
-    [Theory]
-    [InlineData(1)]
-    [InlineData(6)]
-    [InlineData(9)]
-    public void PracticeAndMatchesBuildAndPlay(int gameStyle)
-    {
-        hDataManager data = hDataManager.getInstance;
-        Host.Frame();
-        if (gameStyle == 9)
-        {
-            data.sOppName = "AI";
-            data.sOppNation = "us";
-            data.bIsAI = true;
-            data.iMultiDataKind = 7;
-            data.gameStyle = 9;
-            data.stage_cubeSize = 3;
-            Host.LoadScene(4);
-        }
-        else
-        {
-            Kit.Obj("Practice", null, false).AddComponent<ThreeSizeCubeObject>().MissionStartBtClick(gameStyle - 1);
-        }
-        Host.Frame();
-        Host.Frame();
-        Assert.Equal(4, Host.ActiveScene);
-        GameManager gm = UnityEngine.Object.FindObjectOfType<GameManager>();
-        Assert.Equal(27, gm.CubeBlock.transform.childCount);
-        Assert.Equal(gameStyle == 9, gm.MultiObject.activeSelf);
-        Assert.Equal(gameStyle != 9, gm.SingleObject.activeSelf);
-        WaitScramble(gm);
-        Host.Run(2f);
-        Assert.Empty(Host.Exceptions);
-        if (gameStyle == 9)
-        {
-            Assert.Equal(27, gm.OppCubeBlock.transform.childCount);
-        }
-    }
 }

@@ -21,6 +21,7 @@ public class LaunchAndDeviceTests : GameTest
     static int Consent => PlayerPrefs.GetInt("GDPR_AGREE", -1);
 
     [Theory]
+    [InlineData("us", "0", 3)]
     [InlineData("us", "1", 1)]
     [InlineData("de", "1", 1)]
     [InlineData("de", "0", 5)]
@@ -102,23 +103,6 @@ public class LaunchAndDeviceTests : GameTest
         Assert.Equal(relaunch, Host.ActiveScene);
     }
 
-    [Fact]
-    public void ConsentSceneShowsLoadingUntilTheRegionCheckEnds()
-    {
-        GdprManager.Instance.isGdprIpChecking = true;
-        GdprManager.Instance.isGdprPopOn = true;
-        Host.LoadScene(5);
-        Host.Frame();
-        Host.Frame();
-        Assert.True(Active("LoadingImg"));
-        Assert.False(Active("GdprPopup"));
-
-        GdprManager.Instance.isGdprIpChecking = false;
-        Host.Frame();
-        Assert.False(Active("LoadingImg"));
-        Assert.True(Active("GdprPopup"));
-    }
-
     [Theory]
     [InlineData("de", "OptionSlideBt", "GDPRBt")]
     [InlineData("de", "StageSelectBt|OptionBt", "GdprBt")]
@@ -165,6 +149,8 @@ public class LaunchAndDeviceTests : GameTest
         data.iReviewCount = 15000;
         data.bIsSound = false;
         data.bIsTutorial = true;
+        (data.iHintItem, data.iNextStage[1], data.iStageStars[1, 500], data.stageBestSec[1, 500]) = (7, 12, 3, 42);
+        (data.iCubeTexture[0], data.iCubeTexture[4]) = (1, 0);
         Host.SavedGame = null;
         Player.Command("send hNetworkMessage NativeRewardResult 5");
         string saved = Host.SavedGame, uuid = data.uuid;
@@ -174,6 +160,7 @@ public class LaunchAndDeviceTests : GameTest
         data = hDataManager.getInstance;
         Assert.False(Active("EveryDayPopup"));
         Assert.Equal((35, 15000, false, true), (data.iGold, data.iReviewCount, data.bIsSound, data.bIsTutorial));
+        Assert.Equal((7, 12, 3, 42, 4), (data.iHintItem, data.iNextStage[1], data.iStageStars[1, 500], data.stageBestSec[1, 500], data.iCurrentCubeType));
         Assert.Equal((DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day), (data.iRecentJoinYear, data.iRecentJoinMonth, data.iRecentJoinDay));
         Player.Command("press StageSelectBt");
         Assert.True(Active("Size5x5"));
@@ -246,31 +233,12 @@ public class LaunchAndDeviceTests : GameTest
         Player.Command("send hNetworkMessage GetLanguageFromIOS 2");
         hDataManager data = hDataManager.getInstance;
         Assert.Equal(("555566667777", "jp", 2), (data.shortUUID, data.sNation, data.iLanguageCode));
-    }
 
-    [Theory]
-    [InlineData("NativeOppExit", 1, 0)]
-    [InlineData("NativeMeExit", 0, 1)]
-    public void LeavingAMatchEndsItOnceAndARematchTakesTheOpponentsMap(string exit, int wins, int losses)
-    {
-        Launch();
+        // The opponent, as the phone names it; a leave before any match is ignored.
         Player.Command("send hNetworkMessage NativeMeExit");
         Assert.False(hNetworkMessage.getInstance.isOppLeft);
         Player.Command("send hNetworkMessage OppName Rival");
         Player.Command("send hNetworkMessage OppNation 0|br");
-        hDataManager data = hDataManager.getInstance;
         Assert.Equal(("Rival", "br", true, true), (data.sOppName, data.sOppNation, data.bMultiIsFirst, data.bIsOppNationRecv));
-
-        Player.Command("press MultiLoadScene");
-        Player.Command("wait 8");
-        Assert.Equal((4, 9), (Host.ActiveScene, data.gameStyle));
-        Player.Command("send hNetworkMessage " + exit);
-        Assert.True(Active("MultiResultPopup"));
-        Player.Command("send hNetworkMessage RecvMultiRematch 42");
-        Assert.Equal(42, data.iMultiDataKind);
-        Player.Command("send hNetworkMessage NativeOppExit");
-        Player.Command("send hNetworkMessage " + exit);
-        Assert.Equal((wins, losses, 1), (data.iMultiPlayWinCount, data.iMultiPlayLoseCount, data.iMultiPlayCount));
-        Assert.False(Host.Find("MultiRetryBt").GetComponent<Button>().interactable);
     }
 }

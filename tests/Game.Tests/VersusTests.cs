@@ -95,6 +95,7 @@ public class VersusTests : GameTest
         CubeAIMove computer = Find<CubeAIMove>();
         MultiStartCount count = Find<MultiStartCount>();
         Assert.False(gm._hintItembt.activeSelf);
+        Assert.Equal((false, true, 27), (gm.SingleObject.activeSelf, gm.MultiObject.activeSelf, gm.OppCubeBlock.transform.childCount));
         Player.Command("key Escape");
         Assert.False(gm.PauseObject.activeSelf);
         Player.Command("wait 1");
@@ -221,7 +222,7 @@ public class VersusTests : GameTest
     }
 
     /// <summary>The opponent leaving is a win (or, at the result, ends the rematch); the player
-    /// leaving is a loss. Neither leaves a rematch to ask for.</summary>
+    /// leaving is a loss. The match ends once, and neither leaves a rematch to ask for.</summary>
     [Theory]
     [InlineData("NativeOppExit", false, "win 1-0")]
     [InlineData("NativeOppExit", true, "draw 0-0")]
@@ -239,6 +240,9 @@ public class VersusTests : GameTest
         }
         Assert.True(Host.SendMessageToObject("hNetworkMessage", callback, string.Empty));
         Host.Run(1f);
+        Host.SendMessageToObject("hNetworkMessage", "NativeOppExit", string.Empty);
+        Host.SendMessageToObject("hNetworkMessage", callback, string.Empty);
+        Host.Run(0.5f);
         Assert.Equal(expected, Result());
         Assert.Equal(4, Host.ActiveScene);
         Assert.Empty(Host.Exceptions);
