@@ -199,12 +199,12 @@ public static class Player
         for (int i = 0; i <= frames; i++)
         {
             Vector3 next = frames == 0 ? to : from + (to - from) * ((float)i / frames);
-            Host.SetTouches(new Touch(next, next - at, i == 0 ? TouchPhase.Began : TouchPhase.Moved, 0));
+            Host.SetTouches(new Touch(next, next - at, i == 0 ? TouchPhase.Began : TouchPhase.Moved));
             Host.SetMouse(next, true);
             at = next;
             Step(1);
         }
-        Host.SetTouches(new Touch(to, Vector2.zero, TouchPhase.Ended, 0));
+        Host.SetTouches(new Touch(to, Vector2.zero, TouchPhase.Ended));
         Host.SetMouse(to, false);
         Step(1);
         Host.SetTouches();
@@ -221,13 +221,13 @@ public static class Player
             float t = (float)i / frames, half = (d0 + (d1 - d0) * t) / 2f, rad = degrees * t * (float)Math.PI / 180f;
             Vector2 side = new Vector2((float)Math.Cos(rad), (float)Math.Sin(rad)) * half;
             TouchPhase phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved;
-            Host.SetTouches(new Touch(center - side, i == 0 ? Vector2.zero : center - side - a, phase, 0),
-                new Touch(center + side, i == 0 ? Vector2.zero : center + side - b, phase, 1));
+            Host.SetTouches(new Touch(center - side, i == 0 ? Vector2.zero : center - side - a, phase),
+                new Touch(center + side, i == 0 ? Vector2.zero : center + side - b, phase));
             a = center - side;
             b = center + side;
             Step(1);
         }
-        Host.SetTouches(new Touch(a, Vector2.zero, TouchPhase.Ended, 0), new Touch(b, Vector2.zero, TouchPhase.Ended, 1));
+        Host.SetTouches(new Touch(a, Vector2.zero, TouchPhase.Ended), new Touch(b, Vector2.zero, TouchPhase.Ended));
         Step(1);
         Host.SetTouches();
         Step(1);

@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase, int fingerId = 0)
+        public Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase)
         {
             this.position = position; this.deltaPosition = deltaPosition; this.phase = phase;
         }
