@@ -159,7 +159,17 @@ public class CubeAIMove : MonoBehaviour
             else if (_progressTime.GetComponent<MultiProgress>().gage > 3) successPercent = 55;
             else successPercent = 60;
         }
-        // Every branch below reads the last list entry, so an empty list throws here.
+        // An empty list (level 0) has nothing to undo: the cube is solved, so the result shows.
+        if (oppShuffleList.Count == 0)
+        {
+            if (!_isFinish)
+            {
+                ResultObject.SetActive(true);
+                FindObjectOfType<MultiResultObject>().SetResultPopup(1);
+            }
+            yield break;
+        }
+        // Every branch below reads the last list entry.
         if (Rand <= successPercent)//successPercent 확률로 마지막 단계를 통과
         {
             //마지막 큐브 진행
@@ -365,7 +375,7 @@ public class CubeAIMove : MonoBehaviour
             // Checked after every turn, shuffle ones included, but only acts in AI matches.
             if (SuccessCheck() && hDataManager.getInstance.bIsAI)
             {
-                this.StopCoroutine(AISolve());
+                StopAIMove();
                 ResultObject.SetActive(true);
                 FindObjectOfType<MultiResultObject>().SetResultPopup(1);
             }
@@ -416,7 +426,7 @@ public class CubeAIMove : MonoBehaviour
             }
             if (SuccessCheck() && hDataManager.getInstance.bIsAI)
             {
-                this.StopCoroutine(AISolve());
+                StopAIMove();
                 ResultObject.SetActive(true);
                 FindObjectOfType<MultiResultObject>().SetResultPopup(1);
             }
@@ -466,7 +476,7 @@ public class CubeAIMove : MonoBehaviour
             }
             if (SuccessCheck() && hDataManager.getInstance.bIsAI)
             {
-                this.StopCoroutine(AISolve());
+                StopAIMove();
                 ResultObject.SetActive(true);
                 FindObjectOfType<MultiResultObject>().SetResultPopup(1);
             }

@@ -49,14 +49,14 @@ public class MakeStageList : MonoBehaviour
         }
         Vector3 temp = GetComponent<RectTransform>().localPosition;
         GetComponent<RectTransform>().localPosition = new Vector3(temp.x, GetComponent<RectTransform>().sizeDelta.y / 2 - 425, temp.z);
-        // The target is clamped to 5..80: at or below 5 it uses 5, and above 80 it uses 80.
+        // The target is clamped to 5..80: at or below 5 it uses 5, and at or above 80 it uses 80.
         if(m_iClearStage < m_iStageListNum - 20 && m_iClearStage > 5) {
             GoStageList(m_iClearStage);
         }
         else if(m_iClearStage <= 5) {
             GoStageList(5);
         }
-        else if(m_iClearStage > m_iStageListNum-20) {
+        else if(m_iClearStage >= m_iStageListNum-20) {
             GoStageList(m_iStageListNum - 20);
         }
         else {

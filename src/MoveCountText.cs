@@ -52,7 +52,8 @@ public class MoveCountText : MonoBehaviour {
             }
             else
             {
-                StopCoroutine(Warning());
+                // Each flash step starts the next, so only stopping them all ends the running flash.
+                StopAllCoroutines();
                 text.color = basicColor;
                 MoveTextImg.GetComponent<Image>().color = basicColor;
             }

@@ -74,8 +74,8 @@ public class MultiProgress : MonoBehaviour {
             AudioClip AC_StageClear = Resources.Load<AudioClip>("sound/10");
             SoundManager.PlaySound(AC_StageClear, 1.0f);
 
-            StopCoroutine(BlinkOne());
-            StopCoroutine(BlinkTwo());
+            // The blinks start each other, so only stopping them all ends the running chain.
+            StopAllCoroutines();
 
             ResultObject.SetActive(true);
 

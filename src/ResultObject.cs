@@ -92,12 +92,17 @@ public class ResultObject : MonoBehaviour
     //스테이지는 ResultTimeText 에서 한다.
     void SingleModeSet()
     {
-        // Both ad buttons start disabled when no rewarded ad is loaded. RewardADBt disables only
-        // the first button again after use.
+        // Both ad buttons are disabled while no rewarded ad is loaded, and enabled again once one
+        // is. RewardADBt disables only the first button after use.
         if (!hDataManager.getInstance.bIsRewardADLoad)
         {
             _RewardAdBt.GetComponent<Button>().interactable = false;
             _RewardAdBt2.GetComponent<Button>().interactable = false;
+        }
+        else
+        {
+            _RewardAdBt.GetComponent<Button>().interactable = true;
+            _RewardAdBt2.GetComponent<Button>().interactable = true;
         }
 
         hDataManager.getInstance.bIsAI = false;

@@ -897,15 +897,17 @@ public class hDataManager : MonoBehaviour
 		string readData = System.IO.File.ReadAllText(fullPath);
 		string writeData = readData;
 		
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		//클라우드 저장에 필요합니다. 마지막 인자는 문자열입니다.
-		jo.Call("mySavedGameSave", new object[] {writeData});
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			//클라우드 저장에 필요합니다. 마지막 인자는 문자열입니다.
+			jo.Call("mySavedGameSave", new object[] {writeData});
+		}
 	}
 	/// <summary>
 	/// Replaces the local save with data received from the cloud, then reloads all fields from it.
-	/// data must be a full basicData document, or LoadData will fail on parse. The empty document
-	/// saved first only ensures the file exists before it is overwritten.
+	/// data must be a full basicData document, or LoadData will fail on parse. The document with an
+	/// empty root saved first only ensures the file exists before it is overwritten.
 	/// </summary>
 	public void NativeLoadData(string data)
 	{
@@ -917,6 +919,7 @@ public class hDataManager : MonoBehaviour
 		if (tempFile == null || tempFile.Exists == false)
 		{
 			XmlDocument saveData = new XmlDocument();
+			saveData.AppendChild(saveData.CreateElement("DataInfo"));
 			saveData.Save(_fullPath);
 		}
 		

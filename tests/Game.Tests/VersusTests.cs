@@ -155,23 +155,33 @@ public class VersusTests : GameTest
         return Find<GameManager>();
     }
 
-    /// <summary>The computer finishing first is a loss; the gauge running out a draw. Neither pays.</summary>
+    /// <summary>The computer finishing first is a loss, also on a map of level 0 (nothing scrambled);
+    /// the gauge running out a draw. Neither pays.</summary>
     [Theory]
-    [InlineData(true, "lose 0-1")]
-    [InlineData(false, "draw 0-0")]
-    public void TheComputerFinishingLosesAndTheGaugeRunningOutDraws(bool computerFinishes, string expected)
+    [InlineData("last move", "lose 0-1")]
+    [InlineData("level 0", "lose 0-1")]
+    [InlineData("gauge", "draw 0-0")]
+    public void TheComputerFinishingLosesAndTheGaugeRunningOutDraws(string how, string expected)
     {
         // Seeded: the computer's steps are chances; on this seed it undoes its last move within the wait.
         Host.Seed(2);
+        if (how == "level 0")
+        {
+            hDataManager data = hDataManager.getInstance;
+            Host.Frame();
+            ((string[])Get(data, "multiData"))[7] = "7,3,0,0,";
+            // On this seed the computer's first step picks the undo, with no move to undo.
+            Host.Seed(4);
+        }
         GameManager gm = StartMatch(true);
         Assert.Equal("none", Find<MultiObjectSet>().OppFlag.GetComponent<Image>().sprite.name);
         int gold = hDataManager.getInstance.iGold;
-        if (computerFinishes)
+        if (how == "last move")
         {
             List<int> opp = (List<int>)typeof(CubeAIMove).GetField("oppShuffleList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find<CubeAIMove>());
             opp.RemoveRange(1, opp.Count - 1);
         }
-        else
+        else if (how == "gauge")
         {
             Find<MultiProgress>().gage = 0.2f;
         }
