@@ -20,8 +20,8 @@ public class CrossManager : MonoBehaviour
             {
                 GameObject go = new GameObject();
                 go.name = "CrossManager";
+                // AddComponent runs Awake, which calls init.
                 _instance = go.AddComponent<CrossManager>();
-                _instance.init();
             }           
 
             return _instance;
@@ -346,7 +346,10 @@ public class CrossManager : MonoBehaviour
     void OnHttpResponse(int kind, WWW www)
     {
         if (www.error != null)
+        {
             Debug.LogError("[Error] " + www.error);
+            return;
+        }
 
         if (kind == 0)
         {
@@ -518,8 +521,11 @@ public class CrossManager : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 
-        if (www.bytesDownloaded == 0)
+        if (www.bytesDownloaded == 0 || www.error != null)
+        {
+            www.Dispose();
             yield break;
+        }
 
         byte[] bytes = www.bytes;
 
@@ -702,7 +708,7 @@ public class CrossManager : MonoBehaviour
         }
         else
         {
-            if (getNotiRegEnd() && regstr.Equals(getNotiOnLang()))
+            if (getNotiRegEnd() && !regstr.Equals(getNotiOnLang()))
             {
                 string lang = getNotiOnLang();
                 if (!string.IsNullOrEmpty(lang))

@@ -5,6 +5,8 @@ using System.IO;
 public class CrossPopup : MonoBehaviour {
 
     [SerializeField] Image _imgButton = null;
+    // The banner sprite made last, destroyed with its texture when the next one replaces it.
+    Sprite _loadedSprite = null;
 
     void OnEnable()
     {
@@ -39,6 +41,11 @@ public class CrossPopup : MonoBehaviour {
                 {
                     if (!loadTextureFromFile(ref _imgButton, path))
                     {
+                        // A banner that does not decode is passed over, as a missing one is.
+                        CrossManager.Instance.setCrossIndex (index + 1);
+                        if (index + 1 >= nCrossCnt) {
+                            CrossManager.Instance.setCrossOn (false);
+                        }
                         return false;
                     }
 
@@ -127,12 +134,19 @@ public class CrossPopup : MonoBehaviour {
                 texture2d = new Texture2D(2, 2);
                 if (!texture2d.LoadImage(filedata))
                 {
+                    Destroy(texture2d);
                     return false;
                 }
 
                 texture2d.filterMode = FilterMode.Bilinear;
 
-                image.sprite = Sprite.Create(texture2d, new Rect(0f, 0f, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f));
+                if (_loadedSprite != null)
+                {
+                    Destroy(_loadedSprite.texture);
+                    Destroy(_loadedSprite);
+                }
+                _loadedSprite = Sprite.Create(texture2d, new Rect(0f, 0f, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f));
+                image.sprite = _loadedSprite;
                 return true;
             }
         }

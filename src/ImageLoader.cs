@@ -13,9 +13,9 @@ public class ImageLoader : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 
-        // A zero-byte response is treated as a failed or cancelled download and nothing is
-        // written.
-        if (www.bytesDownloaded == 0)
+        // A zero-byte or error response is treated as a failed or cancelled download and nothing
+        // is written.
+        if (www.bytesDownloaded == 0 || www.error != null)
         {
             // 캔슬
             StopCoroutine("LoadImage");

@@ -20,7 +20,7 @@ public class JSONLoader : MonoBehaviour
         WWW www = new WWW("http://cdn.example/Firebase_Topic_Push/firebase_topic_push.json");
         yield return www;
 
-        if (www.bytesDownloaded == 0)
+        if (www.bytesDownloaded == 0 || www.error != null)
         {
             // json 캔슬
             StopCoroutine("JSON_Download");
@@ -32,5 +32,6 @@ public class JSONLoader : MonoBehaviour
             // persistentDataPath used for artwork.
             System.IO.File.WriteAllBytes(Application.temporaryCachePath + "/topic_push.json", b);
         }
+        www.Dispose();
     }
 }

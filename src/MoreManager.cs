@@ -148,10 +148,11 @@ public class MoreManager : MonoBehaviour
     //-more popup 기존 팝업 닫기
     public void closeInstance()
     {
-        // Only clears the reference; the old object stays alive and the next Instance access
-        // creates a fresh one.
+        // Destroys the old object and clears the reference; the next Instance access creates a
+        // fresh one.
         if (_instance)
         {
+            Destroy(_instance.gameObject);
             _instance = null;
         }
     }
@@ -204,11 +205,18 @@ public class MoreManager : MonoBehaviour
         // never shows this session.
         if (www.error != null)
         {
+            www.Dispose();
             yield break;
         }
 
-        Instance.setMoreJson(www.text);
-        www.Dispose();
+        try
+        {
+            Instance.setMoreJson(www.text);
+        }
+        finally
+        {
+            www.Dispose();
+        }
     }
 
     /// <summary>
@@ -493,8 +501,9 @@ public class MoreManager : MonoBehaviour
 
         // A failed download leaves its count short for good, so completion never fires this
         // session.
-        if (www.bytesDownloaded == 0)
+        if (www.bytesDownloaded == 0 || www.error != null)
         {            
+            www.Dispose();
             yield break;
         }
         else
@@ -551,8 +560,9 @@ public class MoreManager : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;        
 
-        if (www.bytesDownloaded == 0)
+        if (www.bytesDownloaded == 0 || www.error != null)
         {            
+            www.Dispose();
             yield break;
         }
         else
@@ -611,11 +621,13 @@ public class MoreManager : MonoBehaviour
                     texture = new Texture2D(2, 2);                    
                     if ( !texture.LoadImage(imageBytes) )
                     {
+                        Destroy(texture);
                         System.IO.File.Delete(g_etcInfo[i].strfile);
                         g_etcInfo[i].strfile = string.Empty;
                         g_etcInfo[i].nExist = ELRANEX_EXIST._none_exist;
                         return;
                     }                    
+                    Destroy(texture);
                 }
             }
 
@@ -638,11 +650,13 @@ public class MoreManager : MonoBehaviour
                     texture = new Texture2D(2, 2);
                     if ( !texture.LoadImage(imageBytes) )
                     {
+                        Destroy(texture);
                         System.IO.File.Delete(temp.strImgfile);
                         temp.strImgfile = string.Empty;
                         m_IconinfoVector[i] = temp;
                         return;
                     }                    
+                    Destroy(texture);
                 }
             }
             // This counts icons marked present before the reset. An early return above leaves the

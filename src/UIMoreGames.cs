@@ -137,6 +137,7 @@ public class UIMoregames : MonoBehaviour
                 texture = new Texture2D(2, 2);
                 if ( !texture.LoadImage(imageBytes) )
                 {
+                    Destroy(texture);
                     return false;
                 }
                 texture.filterMode = FilterMode.Bilinear; // 다운받아진 아이콘 이미지들 리텍스쳐링 시 블러처리되어 나오도록 필터모드 적용

@@ -48,9 +48,11 @@ public class hNetworkMessage : MonoBehaviour {
 	public void JniMessage (int msgKind, int num1, int num2) {
 		string strData = "" + msgKind + "|" + num1 + "|" + num2;
 		
-		AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("GetCSMessage", new object[] { strData });
+		using (AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			currentActivity.Call("GetCSMessage", new object[] { strData });
+		}
 	}
 
 	public void FullAdSoundOff(string notuse){
@@ -66,9 +68,11 @@ public class hNetworkMessage : MonoBehaviour {
 		int num = 99;
 		string strData = "" + msgKind + "|" + str1 + "|" + num;
 		
-		AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("GetCSMessage", new object[] { strData });
+		using (AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			currentActivity.Call("GetCSMessage", new object[] { strData });
+		}
     }
 
 	public void NativeNationAndLanguage (string data) {
@@ -102,8 +106,10 @@ public class hNetworkMessage : MonoBehaviour {
 
 	}
 	public void GetUUID () {
-		AndroidJavaClass unityClass = new AndroidJavaClass("com.velrovo.cubepuzzle.Cubepuzzle");
-		hDataManager.getInstance.uuid = unityClass.CallStatic<string>("getDeviceUuid");
+		using (AndroidJavaClass unityClass = new AndroidJavaClass("com.velrovo.cubepuzzle.Cubepuzzle"))
+		{
+			hDataManager.getInstance.uuid = unityClass.CallStatic<string>("getDeviceUuid");
+		}
 		string tempStr = hDataManager.getInstance.uuid;
 		string[] strS = tempStr.Split ('-');
 		hDataManager.getInstance.shortUUID = strS [4];

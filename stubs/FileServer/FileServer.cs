@@ -1,7 +1,7 @@
 // Replacement for the maker's promotion file servers (the more-games feed, the cross promotion feeds,
 // the push topic feed and their images): serves one folder over HTTP on 127.0.0.1, on a free port.
 // GET of /a/b?query answers the file <folder>/a/b (the query is left out); a missing file answers 404
-// with an empty body. The tests start it in-process; `dotnet run --project stubs/FileServer -- <folder>`
+// with a short error page, as web servers do. The tests start it in-process; `dotnet run --project stubs/FileServer -- <folder>`
 // starts it alone and prints its address (for GAME_PROMO_SERVER and GAME_HTTP_REDIRECT).
 using System;
 using System.Collections.Generic;
@@ -64,7 +64,7 @@ public sealed class FileServer : IDisposable
                 lock (requests) requests.Add(path);
                 string file = Path.GetFullPath(Path.Combine(Root, path.TrimStart('/')));
                 bool found = request[0] == "GET" && file.StartsWith(Root + Path.DirectorySeparatorChar, StringComparison.Ordinal) && File.Exists(file);
-                byte[] body = found ? File.ReadAllBytes(file) : new byte[0];
+                byte[] body = found ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("<html><body><h1>404 Not Found</h1></body></html>");
                 string head = (found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + body.Length
                     + "\r\nContent-Type: application/octet-stream\r\nConnection: close\r\n\r\n";
                 stream.Write(Encoding.ASCII.GetBytes(head));

@@ -72,8 +72,10 @@ public class PromotionTests : GameTest
         Assert.Contains("scene 3 Main", Player.Command("press StartOnClick"));
 
         Say("send ImageLoader Start_ImageLoad http://cdn.example/cross/c1.png");
+        Say("send ImageLoader Start_ImageLoad http://cdn.example/cross/missing.png");
         Say("wait 0.1");
         Assert.Equal(File.ReadAllBytes(Www("cross/c1.png")), File.ReadAllBytes(Path.Combine(Host.DataPath, "c1.png")));
+        Assert.False(Saved("missing.png"));
     }
 
     [Theory]
@@ -125,6 +127,12 @@ public class PromotionTests : GameTest
         Assert.Contains("/cross.json", server.Requests);
         Assert.DoesNotContain(server.Requests, r => r.EndsWith(".png"));
         Assert.False(MoreManager.Instance.isMoreViewOk());
+    }
+
+    [Fact]
+    public void ACrossManagerMadeOnFirstUseCountsOnePlay()
+    {
+        Assert.Equal(1, CrossManager.Instance.getPlayCnt());
     }
 
     [Fact]
