@@ -144,6 +144,8 @@ public class CubeAIMove : MonoBehaviour
     IEnumerator AISolve()
     {
         yield return new WaitForSecondsRealtime(delayTime);
+        // The match may have ended while this step waited.
+        if (_isFinish) yield break;
         delayTime = Random.Range(0.5f, 1.5f);
         // Rand is 1..100, so successPercent is the chance in percent.
         int Rand = Random.Range(1, 101);
@@ -162,11 +164,8 @@ public class CubeAIMove : MonoBehaviour
         // An empty list (level 0) has nothing to undo: the cube is solved, so the result shows.
         if (oppShuffleList.Count == 0)
         {
-            if (!_isFinish)
-            {
-                ResultObject.SetActive(true);
-                FindObjectOfType<MultiResultObject>().SetResultPopup(1);
-            }
+            ResultObject.SetActive(true);
+            FindObjectOfType<MultiResultObject>().SetResultPopup(1);
             yield break;
         }
         // Every branch below reads the last list entry.
@@ -372,8 +371,9 @@ public class CubeAIMove : MonoBehaviour
                 // this turn was.
                 oppShuffleList.RemoveAt(oppShuffleList.Count - 1);
             }
-            // Checked after every turn, shuffle ones included, but only acts in AI matches.
-            if (SuccessCheck() && hDataManager.getInstance.bIsAI)
+            // Checked after every turn, shuffle ones included, but only acts in AI matches that
+            // have not ended.
+            if (SuccessCheck() && hDataManager.getInstance.bIsAI && !_isFinish)
             {
                 StopAIMove();
                 ResultObject.SetActive(true);
@@ -424,7 +424,7 @@ public class CubeAIMove : MonoBehaviour
             {
                 oppShuffleList.RemoveAt(oppShuffleList.Count - 1);
             }
-            if (SuccessCheck() && hDataManager.getInstance.bIsAI)
+            if (SuccessCheck() && hDataManager.getInstance.bIsAI && !_isFinish)
             {
                 StopAIMove();
                 ResultObject.SetActive(true);
@@ -474,7 +474,7 @@ public class CubeAIMove : MonoBehaviour
             {
                 oppShuffleList.RemoveAt(oppShuffleList.Count - 1);
             }
-            if (SuccessCheck() && hDataManager.getInstance.bIsAI)
+            if (SuccessCheck() && hDataManager.getInstance.bIsAI && !_isFinish)
             {
                 StopAIMove();
                 ResultObject.SetActive(true);

@@ -1396,6 +1396,8 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			// This must be cleared because MakeshuffleCount appends to shuffleData.
 			shuffleData = null;
 			shuffleList.Clear();
+			// The hint resets the cube, so the turns recorded before it can no longer be undone.
+			moveList.Clear();
 			MakeshuffleCount(cubeMaxSize, 20);
 			StartCoroutine(ItemDelay());
 			string[] chars1 = shuffleData.Split('|');
@@ -3058,7 +3060,11 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					|| (bSuccess[1] && bSuccess[4] && bSuccess[0])
 					|| (bSuccess[4] && bSuccess[0] && bSuccess[5])
 					|| (bSuccess[0] && bSuccess[5] && bSuccess[1])
-					|| (bSuccess[5] && bSuccess[1] && bSuccess[4]))
+					|| (bSuccess[5] && bSuccess[1] && bSuccess[4])
+					|| (bSuccess[2] && bSuccess[3] && bSuccess[4])
+					|| (bSuccess[2] && bSuccess[3] && bSuccess[5])
+					|| (bSuccess[4] && bSuccess[5] && bSuccess[2])
+					|| (bSuccess[4] && bSuccess[5] && bSuccess[3]))
 				{
 					isMatch = false;
 				}
@@ -3091,7 +3097,11 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					|| (bSuccess[1] && bSuccess[4] && bSuccess[0])
 					|| (bSuccess[4] && bSuccess[0] && bSuccess[5])
 					|| (bSuccess[0] && bSuccess[5] && bSuccess[1])
-					|| (bSuccess[5] && bSuccess[1] && bSuccess[4]))
+					|| (bSuccess[5] && bSuccess[1] && bSuccess[4])
+					|| (bSuccess[2] && bSuccess[3] && bSuccess[4])
+					|| (bSuccess[2] && bSuccess[3] && bSuccess[5])
+					|| (bSuccess[4] && bSuccess[5] && bSuccess[2])
+					|| (bSuccess[4] && bSuccess[5] && bSuccess[3]))
 				{
 					isMatch = true;
 				}

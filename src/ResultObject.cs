@@ -522,6 +522,9 @@ public class ResultObject : MonoBehaviour
         // reset only in Awake.
         if (isNextBtClick)
             return;
+        // Stage 500 is the last stage of a size.
+        if (hDataManager.getInstance.stage_stageNum[hDataManager.getInstance.stage_cubeSize - 2] >= 500)
+            return;
 
         isNextBtClick = true;
         AudioClip BtSound = Resources.Load<AudioClip>("sound/02");
@@ -612,6 +615,9 @@ public class ResultObject : MonoBehaviour
     }
     public void beforeStageBt()
     {
+        // Stage 1 is the first stage of a size.
+        if (hDataManager.getInstance.stage_stageNum[hDataManager.getInstance.stage_cubeSize - 2] <= 1)
+            return;
         AudioClip BtSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(BtSound);
         hDataManager.getInstance.stage_stageNum[hDataManager.getInstance.stage_cubeSize - 2]--;

@@ -34,10 +34,15 @@ public class StageTests : GameTest
         return Game;
     }
 
+    /// <summary>A turn, then the hint; undo has nothing to take back on the hint's cube.</summary>
     static void SolveWithTheHint()
     {
+        Say(HintSolves[0]);
+        Say("wait 0.5");
         Say("press ItemBt");
         Say("wait 6");
+        Say("press UndoBt");
+        Say("wait 0.5");
         Assert.False(Game.SuccessCheck(false));
         foreach (string drag in HintSolves)
         {
@@ -123,6 +128,9 @@ public class StageTests : GameTest
     [Fact]
     public void StagesOneAndTwoArePlayedToTheirResultAndTheNextStage()
     {
+        // Seeded: the hint's turn is drawn at random, and how many drags it takes to find the one that
+        // solves it decides the stars.
+        Host.Seed(1);
         Start(1);
         Say("pinch 540 960 200 600");
         Say("drag 540 400 700 400");
@@ -137,6 +145,9 @@ public class StageTests : GameTest
         Assert.Contains("301|1|0", Host.DeviceMessages);
         Assert.Contains("300|0|0", Host.DeviceMessages);
 
+        // No stage before the first: the previous-stage button does nothing.
+        Say("press beforeStageBt");
+        Assert.Equal(1, Data.stage_stageNum[1]);
         Say("press NextStageBt");
         Say("wait 1.5");
         Assert.Equal((2, Data.GetStageData(3, 1).Split(',')[7]), (Data.stage_stageNum[1], Data.stage_ShuffleData));
@@ -259,6 +270,9 @@ public class StageTests : GameTest
         gm.ResultObject.SetActive(true);
         Say("wait 1");
         Assert.Equal((stars, progressAfter, gold, review), (Data.iStageStars[1, stage], Data.iNextStage[1], Data.iGold, gm._ReviewObject.activeSelf));
+        // No stage after the last.
+        Say("press NextStageBt");
+        Assert.Equal(Math.Min(stage + 1, 500), Data.stage_stageNum[1]);
     }
 
     /// <summary>Undo turns back the last turn of each axis and direction.</summary>

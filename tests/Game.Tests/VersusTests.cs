@@ -195,6 +195,27 @@ public class VersusTests : GameTest
         Assert.Empty(Host.Exceptions);
     }
 
+    /// <summary>The player finishing first wins, though the computer's step that was already waiting
+    /// would finish its cube: on a map of one move, the player's first turn (the move again) starts
+    /// the computer, and two turns back end the match within its wait.</summary>
+    [Fact]
+    public void ThePlayerFinishingFirstWinsOverTheComputersWaitingStep()
+    {
+        // Seeded: on this seed the computer's waiting step undoes its one move.
+        Host.Seed(3);
+        hDataManager data = hDataManager.getInstance;
+        Host.Frame();
+        ((string[])Get(data, "multiData"))[7] = "7,3,1,0,|38";
+        GameManager gm = StartMatch(true);
+        Say(DragFor(gm, 38));
+        Say(DragFor(gm, 47));
+        Say(DragFor(gm, 47));
+        Until(() => gm.ResultObject.activeSelf, 10f);
+        Host.Run(1f);
+        Assert.Equal("win 1-0", Result());
+        Assert.Empty(Host.Exceptions);
+    }
+
     /// <summary>Against a person the rematch starts when both ask; the first to ask picks the map.</summary>
     [Theory]
     [InlineData(true)]
