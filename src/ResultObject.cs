@@ -94,16 +94,8 @@ public class ResultObject : MonoBehaviour
     {
         // Both ad buttons are disabled while no rewarded ad is loaded, and enabled again once one
         // is. RewardADBt disables only the first button after use.
-        if (!hDataManager.getInstance.bIsRewardADLoad)
-        {
-            _RewardAdBt.GetComponent<Button>().interactable = false;
-            _RewardAdBt2.GetComponent<Button>().interactable = false;
-        }
-        else
-        {
-            _RewardAdBt.GetComponent<Button>().interactable = true;
-            _RewardAdBt2.GetComponent<Button>().interactable = true;
-        }
+        _RewardAdBt.GetComponent<Button>().interactable = hDataManager.getInstance.bIsRewardADLoad;
+        _RewardAdBt2.GetComponent<Button>().interactable = hDataManager.getInstance.bIsRewardADLoad;
 
         hDataManager.getInstance.bIsAI = false;
 

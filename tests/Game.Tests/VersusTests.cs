@@ -143,11 +143,16 @@ public class VersusTests : GameTest
         Assert.Empty(Host.Exceptions);
     }
 
-    /// <summary>Scene 4 as a match on a row of `multi`, against the computer or a person.</summary>
-    static GameManager StartMatch(bool computer, int map = 7)
+    /// <summary>Scene 4 as a match on a row of `multi` (or on the given row in its place), against the
+    /// computer or a person.</summary>
+    static GameManager StartMatch(bool computer, int map = 7, string row = null)
     {
         hDataManager data = hDataManager.getInstance;
         Host.Frame();
+        if (row != null)
+        {
+            ((string[])Get(data, "multiData"))[map] = row;
+        }
         (data.sOppName, data.sOppNation, data.bIsAI, data.iMultiDataKind) = ("Opp", "xx", computer, map);
         (data.gameStyle, data.stage_cubeSize) = (9, 3);
         Host.LoadScene(4);
@@ -163,17 +168,10 @@ public class VersusTests : GameTest
     [InlineData("gauge", "draw 0-0")]
     public void TheComputerFinishingLosesAndTheGaugeRunningOutDraws(string how, string expected)
     {
-        // Seeded: the computer's steps are chances; on this seed it undoes its last move within the wait.
-        Host.Seed(2);
-        if (how == "level 0")
-        {
-            hDataManager data = hDataManager.getInstance;
-            Host.Frame();
-            ((string[])Get(data, "multiData"))[7] = "7,3,0,0,";
-            // On this seed the computer's first step picks the undo, with no move to undo.
-            Host.Seed(4);
-        }
-        GameManager gm = StartMatch(true);
+        // Seeded: the computer's steps are chances; on this seed it undoes its last move within the wait
+        // (on the map of level 0, its first step picks the undo, with no move to undo).
+        Host.Seed(3);
+        GameManager gm = StartMatch(true, row: how == "level 0" ? "7,3,0,0," : null);
         Assert.Equal("none", Find<MultiObjectSet>().OppFlag.GetComponent<Image>().sprite.name);
         int gold = hDataManager.getInstance.iGold;
         if (how == "last move")
@@ -203,10 +201,7 @@ public class VersusTests : GameTest
     {
         // Seeded: on this seed the computer's waiting step undoes its one move.
         Host.Seed(3);
-        hDataManager data = hDataManager.getInstance;
-        Host.Frame();
-        ((string[])Get(data, "multiData"))[7] = "7,3,1,0,|38";
-        GameManager gm = StartMatch(true);
+        GameManager gm = StartMatch(true, row: "7,3,1,0,|38");
         Say(DragFor(gm, 38));
         Say(DragFor(gm, 47));
         Say(DragFor(gm, 47));
