@@ -118,13 +118,13 @@ public class GameManager : MonoBehaviour {
 	void SetCubeLineY(int listIdx, int value) { CubeData data = cubes[listIdx]; data.lineY = value; cubes[listIdx] = data; }
 	void SetCubeLineZ(int listIdx, int value) { CubeData data = cubes[listIdx]; data.lineZ = value; cubes[listIdx] = data; }
 	void Awake () {
-		hNetworkMessage.getInstance.JniMessage(123, 0);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
 
 		// Style 9 is the online versus mode, 0 is stage mode, and every other value is a
 		// practice/simulation variant.
 		if(hDataManager.getInstance.gameStyle != 9)
 		{
-			hNetworkMessage.getInstance.JniMessage(120, 0);
+			hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD, 0);
 		}
 
 		timer = timerObject.GetComponent<TimerText> ();
@@ -1385,7 +1385,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(500, 0);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ITEM, 0);
 			}
 
 			hDataManager.getInstance.iHintItem -= 1;
@@ -1408,7 +1408,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					shuffleList.Add(int.Parse(chars1[i]));
 				}
 			}
-			hNetworkMessage.getInstance.JniMessage(300, 7);
+			hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Use_hint_items);
 			if (shuffleList.Count > 0)
 			{
 				StartCoroutine(MakeshuffleCube(0, 30));
@@ -1816,11 +1816,11 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					}
 					if (direction)
 					{
-						hNetworkMessage.getInstance.JniMessage(505, lineNum);
+						hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, lineNum);
 					}
 					else
 					{
-						hNetworkMessage.getInstance.JniMessage(505, lineNum + 9);
+						hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, lineNum + 9);
 					}
 				}
 
@@ -2031,11 +2031,11 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					}
 					if (direction)
 					{
-						hNetworkMessage.getInstance.JniMessage(505, lineNum + 18);
+						hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, lineNum + 18);
 					}
 					else
 					{
-						hNetworkMessage.getInstance.JniMessage(505, lineNum + 27);
+						hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, lineNum + 27);
 					}
 				}
 			}
@@ -2138,11 +2138,11 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					}
 					if (direction)
 					{
-						hNetworkMessage.getInstance.JniMessage(505, lineNum + 36);
+						hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, lineNum + 36);
 					}
 					else
 					{
-						hNetworkMessage.getInstance.JniMessage(505, lineNum + 45);
+						hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, lineNum + 45);
 					}
 				}
 			}
@@ -2574,7 +2574,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(505, moveList[moveList.Count - 1] + 9);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] + 9);
 			}
 			StartCoroutine(RotateXCube(moveList[moveList.Count - 1], 90, false, 30,0, true));
 		}
@@ -2582,7 +2582,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(505, moveList[moveList.Count - 1] - 9);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] - 9);
 			}
 			StartCoroutine(RotateXCube(moveList[moveList.Count - 1] - 9, 90, true, 30, 0, true));
 		}
@@ -2590,7 +2590,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(505, moveList[moveList.Count - 1] + 9);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] + 9);
 			}
 			StartCoroutine(RotateYCube(moveList[moveList.Count - 1] - 18, 90, false, 30, 0, true));
 		}
@@ -2598,7 +2598,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(505, moveList[moveList.Count - 1] - 9);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] - 9);
 			}
 			StartCoroutine(RotateYCube(moveList[moveList.Count - 1] - 27, 90, true, 30, 0, true));
 		}
@@ -2606,7 +2606,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(505, moveList[moveList.Count - 1] + 9);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] + 9);
 			}
 			StartCoroutine(RotateZCube(moveList[moveList.Count - 1] - 36, 90, false, 30, 0, true));
 		}
@@ -2614,7 +2614,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (hDataManager.getInstance.gameStyle == 9)
 			{
-				hNetworkMessage.getInstance.JniMessage(505, moveList[moveList.Count - 1] - 9);
+				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] - 9);
 			}
 			StartCoroutine(RotateZCube(moveList[moveList.Count - 1] - 45, 90, true, 30, 0, true));
 		}
