@@ -122,7 +122,7 @@ public class GameManager : MonoBehaviour {
 
 		// Style 9 is the online versus mode, 0 is stage mode, and every other value is a
 		// practice/simulation variant.
-		if(hDataManager.getInstance.gameStyle != 9)
+		if(hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
 		{
 			hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD, 0);
 		}
@@ -139,7 +139,7 @@ public class GameManager : MonoBehaviour {
 		OldTouchDistance = 0f;
 		NowTouchDistance = 0f;
 		cubeMaxSize = hDataManager.getInstance.stage_cubeSize;
-		if (hDataManager.getInstance.gameStyle == 0)
+		if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
 		{
 			
 			OppCubeBlock.transform.parent.gameObject.SetActive(false);
@@ -177,7 +177,7 @@ public class GameManager : MonoBehaviour {
 				StartCoroutine(tutorialStepOne());
 			}
 		}
-		else if (hDataManager.getInstance.gameStyle != 9)
+		else if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
 		{
 			OppCubeBlock.transform.parent.gameObject.SetActive(false);
 			_hintItembt.SetActive(false);
@@ -188,7 +188,7 @@ public class GameManager : MonoBehaviour {
 			SimulImg.SetActive(true);
 
 			
-			if (hDataManager.getInstance.gameStyle != 1)
+			if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Simul_1)
 			{
 				_helpBt.SetActive(false);
 			}
@@ -237,7 +237,7 @@ public class GameManager : MonoBehaviour {
 				_SkipObject.SetActive(true);
 			}
 		}
-		else if (hDataManager.getInstance.gameStyle == 9)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 		{
 			SingleObject.SetActive(false);
 			MultiObject.SetActive(true);
@@ -454,7 +454,7 @@ public class GameManager : MonoBehaviour {
 
 		// In practice modes the shared shuffle data is replaced with this scramble. Later player
 		// turns are then appended to it, one "|code" per turn.
-		if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+		if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
 		{
 			hDataManager.getInstance.stage_ShuffleData = string.Empty;
 			hDataManager.getInstance.stage_ShuffleData = this.shuffleData;
@@ -491,7 +491,7 @@ public class GameManager : MonoBehaviour {
 
 		CubeBlock.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
 
-		if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+		if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
 		{
 			hDataManager.getInstance.stage_ShuffleData = string.Empty;
 			hDataManager.getInstance.stage_ShuffleData = this.shuffleData;
@@ -645,7 +645,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					}
 					int num = UnityEngine.Random.Range(1, 4);
 					// Versus mode always uses the X turn.
-					if(hDataManager.getInstance.gameStyle == 9)
+					if(hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 					{
 						num = 1;
 					}
@@ -666,7 +666,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				
 
 				isShuffling = false;
-				if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+				if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
 				{
 					// The string starts as null. Appending to null in C# acts like appending to an
 					// empty string, so the result is "|a|b|...".
@@ -778,7 +778,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				_SimulCubeTypeObject.GetComponent<SimulCubeTypePopup>().PopupClose();
 			}
-			else if (hDataManager.getInstance.gameStyle != 9)
+			else if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
 			{
 				_pauseBt.GetComponent<PauseBt>().PauseBtClick();
 			}
@@ -994,7 +994,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 						}
 						// A recognised swipe completes tutorial step 3. In practice modes it also
 						// counts a move.
-						if (hDataManager.getInstance.gameStyle == 0)
+						if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
 						{
 							if (tutorialStep == 1 || tutorialStep == 2)
 							{
@@ -1005,7 +1005,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 								tutorialStep = 4;
 							}
 						}
-						else if (hDataManager.getInstance.gameStyle != 9)
+						else if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
 						{
 							if (tutorialStep == 1 || tutorialStep == 2)
 							{
@@ -1383,7 +1383,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			AudioClip clip2 = Resources.Load<AudioClip>("sound/07");
 			SoundManager.PlaySound(clip2, 1);
 
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ITEM, 0);
 			}
@@ -1794,11 +1794,11 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					moveList.Add(lineNum + 9);
 				}
 
-				if (hDataManager.getInstance.gameStyle == 0)
+				if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
 				{
 					//횟수 체크
 					StageMoveCountCheck();
-				}else if(hDataManager.getInstance.gameStyle == 9)
+				}else if(hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 				{
 					if (SuccessCheck())
 					{
@@ -1828,7 +1828,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 			// Practice modes append every finished turn, including undo turns, to the stored
 			// layout string, so a reload can replay the exact state.
-			if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+			if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
 			{
 				SuccessCheck();
 				hDataManager.getInstance.stage_ShuffleData += "|";
@@ -2008,12 +2008,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 
 				
-				if (hDataManager.getInstance.gameStyle == 0)
+				if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
 				{
 					//횟수 체크
 					StageMoveCountCheck();
 				}
-				else if (hDataManager.getInstance.gameStyle == 9)
+				else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 				{
 					if (SuccessCheck())
 					{
@@ -2041,7 +2041,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			}
 
 
-			if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+			if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
 			{
 				SuccessCheck();
 				hDataManager.getInstance.stage_ShuffleData += "|";
@@ -2115,12 +2115,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					moveList.Add(lineNum + 45);
 				}
 
-				if (hDataManager.getInstance.gameStyle == 0)
+				if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
 				{
 					//횟수 체크
 					StageMoveCountCheck();
 				}
-				else if (hDataManager.getInstance.gameStyle == 9)
+				else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 				{
 					if (SuccessCheck())
 					{
@@ -2148,7 +2148,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			}
 
 
-			if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+			if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
 			{
 				SuccessCheck();
 				hDataManager.getInstance.stage_ShuffleData += "|";
@@ -2572,7 +2572,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 		if (moveList[moveList.Count - 1] < 9)
 		{
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] + 9);
 			}
@@ -2580,7 +2580,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		}
 		else if (moveList[moveList.Count - 1] < 18)
 		{
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] - 9);
 			}
@@ -2588,7 +2588,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		}
 		else if (moveList[moveList.Count - 1] < 27)
 		{
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] + 9);
 			}
@@ -2596,7 +2596,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		}
 		else if (moveList[moveList.Count - 1] < 36)
 		{
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] - 9);
 			}
@@ -2604,7 +2604,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		}
 		else if (moveList[moveList.Count - 1] < 45)
 		{
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] + 9);
 			}
@@ -2612,7 +2612,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		}
 		else if (moveList[moveList.Count - 1] < 54)
 		{
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MOVECUBE, moveList[moveList.Count - 1] - 9);
 			}
@@ -2687,7 +2687,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		if(isShuffling || isItem)return false;
 		bool result = true;
 
-		if(hDataManager.getInstance.gameStyle == 9  || hDataManager.getInstance.gameStyle == 0 ||hDataManager.getInstance.gameStyle == 1)
+		if(hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi  || hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage ||hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
 		{
 			result = Mission_One_SuccessCheck();
 		}
@@ -2710,7 +2710,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				FindObjectOfType<CubeAIMove>().StopAIMove();
 			}
 
-			if (hDataManager.getInstance.gameStyle == 9)
+			if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 			{
 				FindObjectOfType<MultiProgress>().isEnd = true;
 			}
@@ -2966,7 +2966,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			}
 		}
 		// Style 2 needs exactly one uniform face.
-		if (hDataManager.getInstance.gameStyle == 2)
+		if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_2)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -2988,7 +2988,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 
 		}
-		else if (hDataManager.getInstance.gameStyle == 3)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_3)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -3014,7 +3014,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				isMatch = false;
 			}
 		}
-		else if (hDataManager.getInstance.gameStyle == 4)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_4)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -3041,7 +3041,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			}
 
 		}
-		else if (hDataManager.getInstance.gameStyle == 5)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_5)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -3078,7 +3078,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				isMatch = false;
 			}
 		}
-		else if (hDataManager.getInstance.gameStyle == 6)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_6)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -3115,7 +3115,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				isMatch = false;
 			}
 		}
-		else if (hDataManager.getInstance.gameStyle == 7)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_7)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -3141,7 +3141,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				isMatch = false;
 			}
 		}
-		else if (hDataManager.getInstance.gameStyle == 8)
+		else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_8)
 		{
 			int count = 0;
 			for (int i = 0; i < 6; i++)
@@ -3220,7 +3220,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	/// </summary>
 	public void onResumeCheck()
 	{
-		if (hDataManager.getInstance.gameStyle == 9)
+		if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
 		{
 			FindObjectOfType<MultiResultObject>().SetResultPopup(1);
 			return;
