@@ -391,7 +391,7 @@ public class ClasicPopup : MonoBehaviour
         hDataManager.getInstance.stage_CurrentMoveCount = _move;
         hDataManager.getInstance.stage_ShuffleData = _ShuffleData;
         // enter play scene !
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
     /// <summary>
     /// Same flow as SizeTwoModeStartBt, using cube size 4 for the save lookup and stage_cubeSize,
@@ -450,7 +450,7 @@ public class ClasicPopup : MonoBehaviour
         hDataManager.getInstance.stage_CurrentMoveCount = _move;
         hDataManager.getInstance.stage_ShuffleData = _ShuffleData;
         // enter play scene !
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
     /// <summary>
     /// Same flow for cube size 5, using stage_stageNum slot 3.
@@ -505,7 +505,7 @@ public class ClasicPopup : MonoBehaviour
         hDataManager.getInstance.stage_CurrentMoveCount = _move;
         hDataManager.getInstance.stage_ShuffleData = _ShuffleData;
         // enter play scene !
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
     /// <summary>
     /// Same flow for cube size 6, using stage_stageNum slot 4.
@@ -560,7 +560,7 @@ public class ClasicPopup : MonoBehaviour
         hDataManager.getInstance.stage_CurrentMoveCount = _move;
         hDataManager.getInstance.stage_ShuffleData = _ShuffleData;
         // enter play scene !
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
     /// <summary>
     /// Same flow for cube size 7, using stage_stageNum slot 5.
@@ -616,7 +616,7 @@ public class ClasicPopup : MonoBehaviour
         hDataManager.getInstance.stage_CurrentMoveCount = _move;
         hDataManager.getInstance.stage_ShuffleData = _ShuffleData;
         // enter play scene !
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
     /// <summary>
     /// Same flow for cube size 8, using stage_stageNum slot 6.
@@ -671,6 +671,6 @@ public class ClasicPopup : MonoBehaviour
         hDataManager.getInstance.stage_CurrentMoveCount = _move;
         hDataManager.getInstance.stage_ShuffleData = _ShuffleData;
         // enter play scene !
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 }

@@ -70,16 +70,16 @@ public class MultiResultObject : MonoBehaviour {
         {
             if (hDataManager.getInstance.gameStyle == 9)
             {
-                hNetworkMessage.getInstance.JniMessage(507, 0);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SUCCESS, 0);
             }
             hDataManager.getInstance.iGold++;
             hDataManager.getInstance.iMultiPlayWinCount++;
 
             SetWinPopup();
 
-            hNetworkMessage.getInstance.JniMessage(300, 1);
-            hNetworkMessage.getInstance.JniMessage(300, 5, hDataManager.getInstance.iMultiPlayWinCount);
-            hNetworkMessage.getInstance.JniMessage(300, 6, hDataManager.getInstance.iMultiPlayWinCount);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_First_Multiplayer_Win);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Win_multiplayer_50_times, hDataManager.getInstance.iMultiPlayWinCount);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Win_multiplayer_100_times, hDataManager.getInstance.iMultiPlayWinCount);
         }
         else if (isPlayerWin == 1)
         {
@@ -115,7 +115,7 @@ public class MultiResultObject : MonoBehaviour {
         // The scene reloads only once both sides have asked for a rematch.
         if (_isMeRetry && _isOppRetry)
         {
-            SceneManager.LoadScene(4);
+            SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
         }
 	}
 
@@ -168,7 +168,7 @@ public class MultiResultObject : MonoBehaviour {
             hDataManager.getInstance.iMultiDataKind = val;
         }
 
-        hNetworkMessage.getInstance.JniMessage(508, val);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_RETRY, val);
     }
 
     public void RecvOppRetry(int mapKind)

@@ -83,7 +83,7 @@ public class MultiWaitingObject : MonoBehaviour {
         hDataManager.getInstance.gameStyle = 9;
         hDataManager.getInstance.stage_cubeSize = 3;
 
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 
     public void AIMatching() {

@@ -42,8 +42,8 @@ public class PauseBt : MonoBehaviour {
         }
         AudioClip PopupSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(PopupSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(121, 0);
-        hNetworkMessage.getInstance.JniMessage(122, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEBANDAD, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWMIDAD, 0);
 
         // timeScale 0 freezes scaled time; the popups and loads use realtime waits so they still
         // run.
@@ -81,8 +81,8 @@ public class PauseBt : MonoBehaviour {
     {
         AudioClip PopupSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(PopupSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(123, 0);
-        hNetworkMessage.getInstance.JniMessage(120, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD, 0);
 
         Time.timeScale = 1;
         PauseObject.SetActive(false);
@@ -137,7 +137,7 @@ public class PauseBt : MonoBehaviour {
         if (hDataManager.getInstance.iReviewCount > 10000)
         {
             hNetworkMessage.getInstance.FullAdSoundOff(string.Empty);
-            hNetworkMessage.getInstance.JniMessage(124, 0);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWFULLAD, 0);
         }
 
         StartCoroutine(LoadIngameScene());
@@ -166,7 +166,7 @@ public class PauseBt : MonoBehaviour {
 
         Time.timeScale = 1;
 
-        hNetworkMessage.getInstance.JniMessage(123, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
 
         // 커스텀일때만 자동저장
         if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
@@ -194,7 +194,7 @@ public class PauseBt : MonoBehaviour {
 
         if (hDataManager.getInstance.iReviewCount > 10000)
         {
-            hNetworkMessage.getInstance.JniMessage(124, 0);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWFULLAD, 0);
         }
     }
 
@@ -218,21 +218,21 @@ public class PauseBt : MonoBehaviour {
         // The 0.2 s realtime delay lets the click sound play, and it works while paused.
         yield return new WaitForSecondsRealtime(.2f);
 
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 
     IEnumerator LoadMainScene()
     {
         yield return new WaitForSecondsRealtime(.2f);
 
-        SceneManager.LoadScene(3);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
     }
 
     IEnumerator LoadStageSelectScene()
     {
         yield return new WaitForSecondsRealtime(.2f);
 
-        SceneManager.LoadScene(6);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_STAGESELECT);
     }
     #endregion
 }

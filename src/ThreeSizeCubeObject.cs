@@ -260,7 +260,7 @@ public class ThreeSizeCubeObject : MonoBehaviour
         hDataManager.getInstance.stage_ShuffleData = ShuffleData;
 
         // Scene build index 4; changing the build order changes which scene this opens.
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 
     /// <summary>

@@ -164,15 +164,15 @@ public class WaitingFlagMove : MonoBehaviour
         yield return new WaitForSecondsRealtime(1.5f);
         hDataManager.getInstance.gameStyle = 9;
         hDataManager.getInstance.stage_cubeSize = 3;
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
     public void MultiCancelBt()
     {
         AudioClip Sound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(Sound, 1);
         // Tells the server to stop matching before the screen closes.
-        hNetworkMessage.getInstance.JniMessage(503, 0);
-        hNetworkMessage.getInstance.JniMessage(120, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MULTICANCEL, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD, 0);
         hNetworkMessage.getInstance.isOppLeft = false;
 
         hDataManager.getInstance.bIsAI = false;
