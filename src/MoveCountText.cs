@@ -32,7 +32,7 @@ public class MoveCountText : MonoBehaviour {
         text.text = hDataManager.getInstance.stage_CurrentMoveCount.ToString();
 
         // Only gameStyle 0 uses the warning; values of -100 or less reset the colour.
-        if (hDataManager.getInstance.gameStyle == 0)
+        if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
         {
             if (hDataManager.getInstance.stage_CurrentMoveCount > -100)
             {

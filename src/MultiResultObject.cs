@@ -68,7 +68,7 @@ public class MultiResultObject : MonoBehaviour {
 
         if (isPlayerWin == 0)
         {
-            if (hDataManager.getInstance.gameStyle == 9)
+            if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
             {
                 hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SUCCESS, 0);
             }

@@ -80,7 +80,7 @@ public class MultiWaitingObject : MonoBehaviour {
         yield return new WaitForSecondsRealtime(1.5f);
 
         // gameStyle 9 with a 3-sized cube is the multiplayer setup that scene 4 starts with.
-        hDataManager.getInstance.gameStyle = 9;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Multi;
         hDataManager.getInstance.stage_cubeSize = 3;
 
         SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);

@@ -105,13 +105,13 @@ public class PauseBt : MonoBehaviour {
 
         // gameStyle 0 gets its move count reset; 9 resets nothing here; every other style resets
         // the simulation.
-        if (hDataManager.getInstance.gameStyle == 0)
+        if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
         {
             // 현재 이동량 초기화
             hDataManager.getInstance.stage_CurrentMoveCount = hDataManager.getInstance.stage_MoveCount;
         }
         // 시뮬레이션만 시간 초기화
-        else if (hDataManager.getInstance.gameStyle != 9)
+        else if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
         {
 
             hDataManager.getInstance.Simul_Hour = 0;
@@ -169,7 +169,7 @@ public class PauseBt : MonoBehaviour {
         hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
 
         // 커스텀일때만 자동저장
-        if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+        if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
         {
             GameObject.FindObjectOfType<GameManager>().Simul_RetryCall();
             hDataManager.getInstance.SaveSimulationTime(
@@ -183,7 +183,7 @@ public class PauseBt : MonoBehaviour {
             hDataManager.getInstance.gameStyle - 1);
         }
 
-        if (hDataManager.getInstance.gameStyle == 0)
+        if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
         {
             StartCoroutine(LoadStageSelectScene());
         }

@@ -224,21 +224,21 @@ public class ThreeSizeCubeObject : MonoBehaviour
         int Hour = 0, Min = 0, Sec = 0, Tick = 0, Movecount = 0;
         string ShuffleData = null;
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if (kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
 
         // Loads the saved time, shuffle and move count for this mission's slot of the 3x3 cube, so
         // the scene resumes from the save.

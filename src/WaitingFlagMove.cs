@@ -162,7 +162,7 @@ public class WaitingFlagMove : MonoBehaviour
     {
         // This pause keeps the opponent's flag centred on screen before the match scene loads.
         yield return new WaitForSecondsRealtime(1.5f);
-        hDataManager.getInstance.gameStyle = 9;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Multi;
         hDataManager.getInstance.stage_cubeSize = 3;
         SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
