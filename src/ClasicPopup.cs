@@ -348,21 +348,21 @@ public class ClasicPopup : MonoBehaviour
         // simulation 모드 활성화 하기 ...
 
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if(kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
         // simulation stage 에 저장되어 있는 데이터 불러오기 ...
         if (hDataManager.getInstance.IsSimulDataExist(2,kind))
         {
@@ -417,21 +417,21 @@ public class ClasicPopup : MonoBehaviour
 
         // simulation 모드 활성화 하기 ...
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if (kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
 
         hDataManager.getInstance.Simul_Hour = _Hour;
         hDataManager.getInstance.Simul_Min = _Min;
@@ -475,21 +475,21 @@ public class ClasicPopup : MonoBehaviour
 
         // simulation 모드 활성화 하기 ...
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if (kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
 
         hDataManager.getInstance.Simul_Hour = _Hour;
         hDataManager.getInstance.Simul_Min = _Min;
@@ -530,21 +530,21 @@ public class ClasicPopup : MonoBehaviour
 
         // simulation 모드 활성화 하기 ...
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if (kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
 
         hDataManager.getInstance.Simul_Hour = _Hour;
         hDataManager.getInstance.Simul_Min = _Min;
@@ -585,21 +585,21 @@ public class ClasicPopup : MonoBehaviour
 
         // simulation 모드 활성화 하기 ...
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if (kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
 
         hDataManager.getInstance.Simul_Hour = _Hour;
         hDataManager.getInstance.Simul_Min = _Min;
@@ -641,21 +641,21 @@ public class ClasicPopup : MonoBehaviour
 
         // simulation 모드 활성화 하기 ...
         if (kind == 0)
-            hDataManager.getInstance.gameStyle = 1;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_1;
         else if (kind == 1)
-            hDataManager.getInstance.gameStyle = 2;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_2;
         else if (kind == 2)
-            hDataManager.getInstance.gameStyle = 3;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_3;
         else if (kind == 3)
-            hDataManager.getInstance.gameStyle = 4;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_4;
         else if (kind == 4)
-            hDataManager.getInstance.gameStyle = 5;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_5;
         else if (kind == 5)
-            hDataManager.getInstance.gameStyle = 6;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_6;
         else if (kind == 6)
-            hDataManager.getInstance.gameStyle = 7;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_7;
         else if (kind == 7)
-            hDataManager.getInstance.gameStyle = 8;
+            hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Simul_8;
 
         hDataManager.getInstance.Simul_Hour = _Hour;
         hDataManager.getInstance.Simul_Min = _Min;
