@@ -313,12 +313,11 @@ public class CubeAIMove : MonoBehaviour
         _isCubesRotate = true;
     }
     /// <summary>
-    /// Turns every piece with lineX == lineNum by speed degrees per 0.02 s around world origin,
+    /// Turns every piece with lineX == lineNum by rotateSpeed degrees per 0.02 s around world origin,
     /// chaining itself until count degrees are done; 90 at 30 takes three steps.
     /// </summary>
-    IEnumerator RotateXCube(int lineNum, int count, bool direction, bool IsShuffle, int speed = 30)
+    IEnumerator RotateXCube(int lineNum, int count, bool direction, bool IsShuffle, int rotateSpeed = 30)
     {
-        int rotateSpeed = speed;
         for (int cube = 0; cube < oppCubes.Count; cube++)
         {
             if (oppCubes[cube].lineX == lineNum)
@@ -381,14 +380,12 @@ public class CubeAIMove : MonoBehaviour
             }
         }
     }
-    IEnumerator RotateYCube(int lineNum, int count, bool direction, bool IsShuffle, int speed = 30)
+    IEnumerator RotateYCube(int lineNum, int count, bool direction, bool IsShuffle, int rotateSpeed = 30)
     {
-        int rotateSpeed = speed;
         for (int cube = 0; cube < oppCubes.Count; cube++)
         {
             if (oppCubes[cube].lineY == lineNum)
             {
-                Vector3 rot = oppCubes[cube].cubeObject.transform.rotation.eulerAngles;
                 if (direction)
                 {
                     oppCubes[cube].cubeObject.transform.RotateAround(Vector3.zero, -OppCubeBlock.transform.up, rotateSpeed);
@@ -432,14 +429,12 @@ public class CubeAIMove : MonoBehaviour
             }
         }
     }
-    IEnumerator RotateZCube(int lineNum, int count, bool direction, bool IsShuffle, int speed = 30)
+    IEnumerator RotateZCube(int lineNum, int count, bool direction, bool IsShuffle, int rotateSpeed = 30)
     {
-        int rotateSpeed = speed;
         for (int cube = 0; cube < oppCubes.Count; cube++)
         {
             if (oppCubes[cube].lineZ == lineNum)
             {
-                Vector3 rot = oppCubes[cube].cubeObject.transform.rotation.eulerAngles;
                 if (direction)
                 {
                     oppCubes[cube].cubeObject.transform.RotateAround(Vector3.zero, OppCubeBlock.transform.forward, rotateSpeed);

@@ -1756,8 +1756,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	}
 
 	//Rotate cube in X axis and check when the rotation is completed.
-	IEnumerator RotateXCube(int lineNum, int count, bool direction, int speed = 30, int listIdx = 0, bool isUndo = false){
-		int rotateSpeed = speed;
+	IEnumerator RotateXCube(int lineNum, int count, bool direction, int rotateSpeed = 30, int listIdx = 0, bool isUndo = false){
 
 		isTurnning = true;
 		//Rotate cube that X coordinate is lineNum.
@@ -1864,8 +1863,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			isTurnning = false;
 			// While scrambling, finishing this turn schedules the next move in the list.
 			if(isShuffling){
-				int speeed = rotateSpeed;
-				StartCoroutine(ShuffleLater(listIdx + 1, speeed));
+				StartCoroutine(ShuffleLater(listIdx + 1, rotateSpeed));
 			}		
 		}
 	}
@@ -1879,7 +1877,6 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				// The map tool version makes the same 90-degree turn and line update in one step,
 				// with no animation, sound or recording. It is used for instant replays.
-				Vector3 asdf = cubes[i].cubeObject.transform.rotation.eulerAngles;
 				if (direction)
 				{
 					cubes[i].cubeObject.transform.RotateAround(Vector3.zero, TouchCheckParent.transform.right, 90);
@@ -1972,14 +1969,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	}
 
 	//Rotate cube in Y axis and check when the rotation is completed.
-	IEnumerator RotateYCube(int lineNum, int count, bool direction,int speed = 30, int listIdx = 0,bool isUndo = false){
+	IEnumerator RotateYCube(int lineNum, int count, bool direction,int rotateSpeed = 30, int listIdx = 0,bool isUndo = false){
 
 		isTurnning = true;
-		int rotateSpeed = speed;
 		//Rotate cube that Y coordinate is lineNum.
 		for(int i = 0; i < cubes.Count; i++){
 			if(cubes[i].lineY == lineNum){
-				Vector3 asdf = cubes[i].cubeObject.transform.rotation.eulerAngles;
 				if (direction)
 				{
 					cubes[i].cubeObject.transform.RotateAround(Vector3.zero, -TouchCheckParent.transform.up, rotateSpeed);
@@ -2073,22 +2068,19 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			}
 			isTurnning = false;
 			if(isShuffling){
-				int speeed = rotateSpeed;
-				StartCoroutine(ShuffleLater(listIdx + 1, speeed));
+				StartCoroutine(ShuffleLater(listIdx + 1, rotateSpeed));
 			}
 		}
 	}
 
 	//Rotate cube in Z axis and check when the rotation is completed.
-	IEnumerator RotateZCube(int lineNum, int count, bool direction, int speed = 30, int listIdx = 0, bool isUndo = false){
+	IEnumerator RotateZCube(int lineNum, int count, bool direction, int rotateSpeed = 30, int listIdx = 0, bool isUndo = false){
 
 		isTurnning = true;
 
-		int rotateSpeed = speed;
 		//Rotate cube that Z coordinate is lineNum.
 		for(int i = 0; i < cubes.Count; i++){
 			if(cubes[i].lineZ == lineNum){
-				Vector3 asdf = cubes[i].cubeObject.transform.rotation.eulerAngles;
 				if (direction)
 				{
 					cubes[i].cubeObject.transform.RotateAround(Vector3.zero, TouchCheckParent.transform.forward, rotateSpeed);
@@ -2179,8 +2171,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			}
 			isTurnning = false;
 			if(isShuffling){
-				int speeed = rotateSpeed;
-				StartCoroutine(ShuffleLater(listIdx + 1, speeed));
+				StartCoroutine(ShuffleLater(listIdx + 1, rotateSpeed));
 			}
 		}
 	}
