@@ -832,10 +832,9 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		Debug.DrawRay(ray.origin, ray.direction * 10, Color.yellow);
 
 		
-		int kok = Input.touchCount;
 		// A single touch or the mouse drives layer turns and whole-cube rotation. Two touches
 		// drive pinch zoom and twist.
-		if (kok < 2) //터치가 1개거나 마우스클릭일때
+		if (Input.touchCount < 2) //터치가 1개거나 마우스클릭일때
 		{
 
 			if (Input.GetMouseButtonDown(0))
@@ -1202,7 +1201,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				}
 				
 			}
-		}else if(kok == 2){
+		}else if(Input.touchCount == 2){
 
 			isSingleTouch = false;
 			//손가락 터치시
@@ -1229,43 +1228,43 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				// fingers moved up or down. The larger finger delta sets the speed.
 				if(Input.touches[0].position.x < Input.touches[1].position.x){
 					if(Input.touches[1].position.y >= OldTouchPos[1].y || Input.touches[0].position.y < OldTouchPos[0].y){
-						float tempp = 0;
+						float deltaMove = 0;
 						if(Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x) > Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y)){
-							tempp = Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x);
+							deltaMove = Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x);
 						}else if(Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x) < Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y)){
-							tempp = Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y);
+							deltaMove = Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y);
 						}
-						TwoTouchRotateLeft(tempp,Mathf.Abs(NowTouchDistance - OldTouchDistance));
+						TwoTouchRotateLeft(deltaMove,Mathf.Abs(NowTouchDistance - OldTouchDistance));
 
 					}else if(Input.touches[1].position.y < OldTouchPos[1].y || Input.touches[0].position.y >= OldTouchPos[0].y){
-						float tempp = 0;
+						float deltaMove = 0;
 						if(Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x) > Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y)){
-							tempp = Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x);
+							deltaMove = Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x);
 						}else if(Mathf.Abs(Input.touches[1].deltaPosition.y - Input.touches[1].deltaPosition.x) < Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y)){
-							tempp = Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y);
+							deltaMove = Mathf.Abs(Input.touches[0].deltaPosition.x - Input.touches[0].deltaPosition.y);
 						}
-						TwoTouchRotateRight(tempp,Mathf.Abs(NowTouchDistance - OldTouchDistance));
+						TwoTouchRotateRight(deltaMove,Mathf.Abs(NowTouchDistance - OldTouchDistance));
 					}
 				}else if(Input.touches[0].position.x > Input.touches[1].position.x){
 					if(Input.touches[1].position.y >= OldTouchPos[1].y || Input.touches[0].position.y < OldTouchPos[0].y){
-						float tempp = 0;
+						float deltaMove = 0;
 							if(Mathf.Abs(Input.touches[1].deltaPosition.y + Input.touches[1].deltaPosition.x) > Mathf.Abs(Input.touches[0].deltaPosition.y + Input.touches[0].deltaPosition.x)){
-							tempp = Mathf.Abs(Input.touches[1].deltaPosition.y + Input.touches[1].deltaPosition.x);
+							deltaMove = Mathf.Abs(Input.touches[1].deltaPosition.y + Input.touches[1].deltaPosition.x);
 						}else{
-							tempp = Mathf.Abs(Input.touches[0].deltaPosition.y + Input.touches[0].deltaPosition.x);
+							deltaMove = Mathf.Abs(Input.touches[0].deltaPosition.y + Input.touches[0].deltaPosition.x);
 						}
 							
-						TwoTouchRotateRight(tempp,Mathf.Abs(NowTouchDistance - OldTouchDistance));
+						TwoTouchRotateRight(deltaMove,Mathf.Abs(NowTouchDistance - OldTouchDistance));
 						
 						
 					}else if(Input.touches[1].position.y < OldTouchPos[1].y || Input.touches[0].position.y >= OldTouchPos[0].y){
-						float tempp = 0;
+						float deltaMove = 0;
 							if(Mathf.Abs(Input.touches[1].deltaPosition.y + Input.touches[1].deltaPosition.x) > Mathf.Abs(Input.touches[0].deltaPosition.y + Input.touches[0].deltaPosition.x)){
-							tempp = Mathf.Abs(Input.touches[1].deltaPosition.y + Input.touches[1].deltaPosition.x);
+							deltaMove = Mathf.Abs(Input.touches[1].deltaPosition.y + Input.touches[1].deltaPosition.x);
 						}else{
-							tempp = Mathf.Abs(Input.touches[0].deltaPosition.y + Input.touches[0].deltaPosition.x);
+							deltaMove = Mathf.Abs(Input.touches[0].deltaPosition.y + Input.touches[0].deltaPosition.x);
 						}
-						TwoTouchRotateLeft(tempp,Mathf.Abs(NowTouchDistance - OldTouchDistance));
+						TwoTouchRotateLeft(deltaMove,Mathf.Abs(NowTouchDistance - OldTouchDistance));
 					}
 				}
 				OldTouchDistance = NowTouchDistance;
@@ -1325,10 +1324,10 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		Transform cam = Camera.main.transform;
 
 
-		Vector3 up = cam.forward;
+		Vector3 viewAxis = cam.forward;
 
-		TouchCheckParent.transform.RotateAround(Vector3.zero, up, deltaMove * Time.deltaTime * 3 * -1);
-		CubeBlock.transform.RotateAround(Vector3.zero, up, deltaMove * Time.deltaTime * 3 * -1);
+		TouchCheckParent.transform.RotateAround(Vector3.zero, viewAxis, deltaMove * Time.deltaTime * 3 * -1);
+		CubeBlock.transform.RotateAround(Vector3.zero, viewAxis, deltaMove * Time.deltaTime * 3 * -1);
 	}
 
 	public void TwoTouchRotateLeft(float deltaMove, float deltaDistance)
@@ -1345,10 +1344,10 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 		Transform cam = Camera.main.transform;
 
-		Vector3 up = cam.forward;
+		Vector3 viewAxis = cam.forward;
 
-		TouchCheckParent.transform.RotateAround(Vector3.zero, up, deltaMove * Time.deltaTime * 3);
-		CubeBlock.transform.RotateAround(Vector3.zero, up, deltaMove * Time.deltaTime * 3);
+		TouchCheckParent.transform.RotateAround(Vector3.zero, viewAxis, deltaMove * Time.deltaTime * 3);
+		CubeBlock.transform.RotateAround(Vector3.zero, viewAxis, deltaMove * Time.deltaTime * 3);
 
 	}
 
