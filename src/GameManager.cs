@@ -1472,10 +1472,10 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					// The prefab for the selected skin is loaded, with skin 0 as the fallback.
 					string prefabName = "Prefabs/CubeObject" + hDataManager.getInstance.iCurrentCubeType;
 					//Store a created cube in cu parameter.
-					cu = Instantiate(Resources.Load<GameObject>(prefabName) as GameObject);
+					cu = Instantiate(Resources.Load<GameObject>(prefabName));
 					if (cu == null)
 					{
-						cu = Instantiate(Resources.Load<GameObject>("Prefabs/CubeObject0") as GameObject);
+						cu = Instantiate(Resources.Load<GameObject>("Prefabs/CubeObject0"));
 					}
 					int temp = num;
 					if (num %2 == 0)
@@ -1530,16 +1530,16 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 		// Each size has its own prefab of touch colliders, and every collider carries its own line
 		// indices.
-		string temptouchChekc = "Prefabs/TouchChecks_" + cubeMaxSize.ToString();
-		GameObject go3 = Instantiate(Resources.Load<GameObject>(temptouchChekc) as GameObject);
-		go3.transform.parent = TouchCheckPrefabParent.transform;
-		TouchCheckParent = go3;
+		string touchChecksPrefab = "Prefabs/TouchChecks_" + cubeMaxSize.ToString();
+		GameObject touchChecks = Instantiate(Resources.Load<GameObject>(touchChecksPrefab));
+		touchChecks.transform.parent = TouchCheckPrefabParent.transform;
+		TouchCheckParent = touchChecks;
 
-		for (int i = 0; i < go3.transform.childCount; i++)
+		for (int i = 0; i < touchChecks.transform.childCount; i++)
 		{
-			touchCheckData tempCc = go3.transform.GetChild(i).GetComponent<touchCheckData>();
-			CubeData temp = new CubeData(go3.transform.GetChild(i).gameObject, tempCc.Xdata, tempCc.Ydata, tempCc.Zdata);
-			touchObj.Add(temp);
+			touchCheckData touchCheck = touchChecks.transform.GetChild(i).GetComponent<touchCheckData>();
+			CubeData touchData = new CubeData(touchChecks.transform.GetChild(i).gameObject, touchCheck.Xdata, touchCheck.Ydata, touchCheck.Zdata);
+			touchObj.Add(touchData);
 		}
 
 		// The solved transforms are stored so a reset or skip can restore them exactly.
@@ -1568,7 +1568,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				for (int z = 0; z < num; z++)
 				{
-					GameObject cu = Instantiate(Resources.Load<GameObject>("Prefabs/CubeObject0") as GameObject);
+					GameObject cu = Instantiate(Resources.Load<GameObject>("Prefabs/CubeObject0"));
 					int temp = num;
 					if (num % 2 == 0)
 					{
