@@ -268,23 +268,23 @@ public class GameManager : MonoBehaviour {
 		stageData += star3Move.ToString() + ",";
 
 
-		int saveNum = 0;
-		int saveDir = 0;
-		bool testbool = false;
+		int lastCode = 0;
+		int lastFamily = 0;
+		bool yAfterX = false;
 		for (int i = 0; i < shuffleNum; i++)
 		{
 			shuffleData += "|";
 			int num = UnityEngine.Random.Range(1, 7);
-			// The axis alternates as X, Y, Z, Y, X, ... testbool records whether the last Y turn
+			// The axis alternates as X, Y, Z, Y, X, ... yAfterX records whether the last Y turn
 			// came after an X turn. A Y turn after X goes on to Z, and a Y turn after Z goes back
 			// to X.
-			if (saveDir == 1 || saveDir == 2)
+			if (lastFamily == 1 || lastFamily == 2)
 			{
-				testbool = true;
+				yAfterX = true;
 				num = UnityEngine.Random.Range(3, 5);
-			}else if (saveDir == 3 || saveDir == 4)
+			}else if (lastFamily == 3 || lastFamily == 4)
 			{
-				if (testbool)
+				if (yAfterX)
 				{
 					num = UnityEngine.Random.Range(5, 7);
 				}
@@ -293,9 +293,9 @@ public class GameManager : MonoBehaviour {
 					num = UnityEngine.Random.Range(1, 3);
 				}
 			}
-			else if (saveDir == 5 || saveDir == 6)
+			else if (lastFamily == 5 || lastFamily == 6)
 			{
-				testbool = false;
+				yAfterX = false;
 				num = UnityEngine.Random.Range(3, 5);
 			}
 
@@ -306,7 +306,7 @@ public class GameManager : MonoBehaviour {
 				// Draws a layer from 1 to size. The loop rejects the same code as the previous
 				// move and the code of its reverse (±9).
 				num2 = UnityEngine.Random.Range(1, size + 1);
-				while (saveNum - 9 == num2 || saveNum == num2)
+				while (lastCode - 9 == num2 || lastCode == num2)
 				{
 					num2 = UnityEngine.Random.Range(1, size + 1);
 				}
@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour {
 				// The reverse-direction families add 9 to the layer. With size 3, a result lands
 				// in 10..12.
 				num2 = UnityEngine.Random.Range(1, size + 1) + 9;
-				while (saveNum + 9 == num2 || saveNum == num2)
+				while (lastCode + 9 == num2 || lastCode == num2)
 				{
 					num2 = UnityEngine.Random.Range(1, size + 1) + 9;
 				}
@@ -324,7 +324,7 @@ public class GameManager : MonoBehaviour {
 			else if (num == 3)
 			{
 				num2 = UnityEngine.Random.Range(1, size + 1) + 18;
-				while (saveNum - 9 == num2 || saveNum == num2)
+				while (lastCode - 9 == num2 || lastCode == num2)
 				{
 					num2 = UnityEngine.Random.Range(1, size + 1) + 18;
 				}
@@ -332,7 +332,7 @@ public class GameManager : MonoBehaviour {
 			else if (num == 4)
 			{
 				num2 = UnityEngine.Random.Range(1, size + 1) + 27;
-				while (saveNum + 9 == num2 || saveNum == num2)
+				while (lastCode + 9 == num2 || lastCode == num2)
 				{
 					num2 = UnityEngine.Random.Range(1, size + 1) + 27;
 				}
@@ -340,7 +340,7 @@ public class GameManager : MonoBehaviour {
 			else if (num == 5)
 			{
 				num2 = UnityEngine.Random.Range(1, size + 1) + 36;
-				while (saveNum - 9 == num2 || saveNum == num2)
+				while (lastCode - 9 == num2 || lastCode == num2)
 				{
 					num2 = UnityEngine.Random.Range(1, size + 1) + 36;
 				}
@@ -348,15 +348,15 @@ public class GameManager : MonoBehaviour {
 			else if (num == 6)
 			{
 				num2 = UnityEngine.Random.Range(1, size + 1) + 45;
-				while (saveNum + 9 == num2 || saveNum == num2)
+				while (lastCode + 9 == num2 || lastCode == num2)
 				{
 					num2 = UnityEngine.Random.Range(1, size + 1) + 45;
 				}
 			}
 			// The last code and family are remembered so the next draw can apply the alternation
 			// and repeat rules.
-			saveNum = num2;
-			saveDir = num;
+			lastCode = num2;
+			lastFamily = num;
 			shuffleData += num2.ToString();
 		}
 
