@@ -23,7 +23,7 @@ public class MultiProgress : MonoBehaviour {
     private Color whiteColor;
     private Color AlphaColor;
 
-    private bool iswarnning = false;
+    private bool isWarning = false;
 
     public bool isEnd = false;
 
@@ -59,10 +59,10 @@ public class MultiProgress : MonoBehaviour {
             gage -= 0.01f;
             // fillAmount runs from 1 down to 0 as gage falls from 30 to 0.
             CurrentImg.fillAmount = gage / 30;
-            // iswarnning makes sure the blink loop is started only once.
-            if (gage <= 0.1f && iswarnning == false)
+            // isWarning makes sure the blink loop is started only once.
+            if (gage <= 0.1f && isWarning == false)
             {
-                iswarnning = true;
+                isWarning = true;
                 CurrentImg.sprite = RedGage;
                 StartCoroutine(BlinkOne());
             }

@@ -44,10 +44,10 @@ public class MultiResultObject : MonoBehaviour {
     }
 
     /// <summary>
-    /// isPlayerWin is 0 for a win, 1 for a loss and 2 for a draw; any other value changes only the
+    /// result is 0 for a win, 1 for a loss and 2 for a draw; any other value changes only the
     /// counts and the save.
     /// </summary>
-    public void SetResultPopup(int isPlayerWin)
+    public void SetResultPopup(int result)
     {
         // If the multi popup is already showing, a second call is ignored, so one match cannot be
         // counted twice.
@@ -66,7 +66,7 @@ public class MultiResultObject : MonoBehaviour {
         // The play count goes up for every result, draws included.
         hDataManager.getInstance.iMultiPlayCount++;
 
-        if (isPlayerWin == 0)
+        if (result == 0)
         {
             if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi)
             {
@@ -81,12 +81,12 @@ public class MultiResultObject : MonoBehaviour {
             hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Win_multiplayer_50_times, hDataManager.getInstance.iMultiPlayWinCount);
             hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Win_multiplayer_100_times, hDataManager.getInstance.iMultiPlayWinCount);
         }
-        else if (isPlayerWin == 1)
+        else if (result == 1)
         {
             hDataManager.getInstance.iMultiPlayLoseCount++;
             SetLosePopup();
         }
-        else if (isPlayerWin == 2)
+        else if (result == 2)
         {
             SetDrawPopup();
         }
@@ -158,17 +158,17 @@ public class MultiResultObject : MonoBehaviour {
         }
 
         _isMeRetry = true;
-        int val = -1;
+        int mapKind = -1;
 
         // Only the side that asks first picks the map, a value from 10 to 99; the second side
         // sends -1 and keeps the map it already received.
         if(!_isOppRetry)
         {
-            val = Random.Range(10, 100);
-            hDataManager.getInstance.iMultiDataKind = val;
+            mapKind = Random.Range(10, 100);
+            hDataManager.getInstance.iMultiDataKind = mapKind;
         }
 
-        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_RETRY, val);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_RETRY, mapKind);
     }
 
     public void RecvOppRetry(int mapKind)

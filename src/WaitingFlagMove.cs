@@ -79,8 +79,8 @@ public class WaitingFlagMove : MonoBehaviour
         bool isFinish = false;
         for (int i = 0; i < 3; i++)
         {
-            Vector3 distance = flagObject[i].GetComponent<RectTransform>().localPosition;
-            flagObject[i].GetComponent<RectTransform>().localPosition = new Vector3(distance.x, distance.y - 4, distance.z);
+            Vector3 position = flagObject[i].GetComponent<RectTransform>().localPosition;
+            flagObject[i].GetComponent<RectTransform>().localPosition = new Vector3(position.x, position.y - 4, position.z);
             // A flag that has scrolled a full height below the origin wraps to the top. It is
             // stacked on the next slot (2 wraps onto 0), 2 units higher than one flag height, so
             // the column leaves no visible seam.
@@ -89,7 +89,7 @@ public class WaitingFlagMove : MonoBehaviour
                 float value = 0f;
                 if (i == 2) value = flagObject[0].GetComponent<RectTransform>().localPosition.y;
                 else value = flagObject[i + 1].GetComponent<RectTransform>().localPosition.y;
-                flagObject[i].GetComponent<RectTransform>().localPosition = new Vector3(distance.x, value + flagObject[i].GetComponent<RectTransform>().rect.height - 2, distance.z);
+                flagObject[i].GetComponent<RectTransform>().localPosition = new Vector3(position.x, value + flagObject[i].GetComponent<RectTransform>().rect.height - 2, position.z);
 
                 if (!IsConnected)
                 {
