@@ -2720,7 +2720,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	bool Mission_One_SuccessCheck()
 	{
 		bool isMatch = true;
-		Vector3[] temp = new Vector3[6];
+		Vector3[] faceDir = new Vector3[6];
 		bool[] bFindDir = new bool[6];
 		for (int i = 0; i < 6; i++)
 		{
@@ -2731,7 +2731,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			if(CubeBlock.transform.GetChild(i).GetChild(1).gameObject.activeSelf){
 				if (!bFindDir[0])
 				{
-					temp[0] = CubeBlock.transform.GetChild(i).GetChild(1).forward;
+					faceDir[0] = CubeBlock.transform.GetChild(i).GetChild(1).forward;
 					bFindDir[0] = true;
 				}
 				
@@ -2739,49 +2739,49 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			if(CubeBlock.transform.GetChild(i).GetChild(2).gameObject.activeSelf){
 				if (!bFindDir[1])
 				{
-					temp[1] = CubeBlock.transform.GetChild(i).GetChild(2).forward;
+					faceDir[1] = CubeBlock.transform.GetChild(i).GetChild(2).forward;
 					bFindDir[1] = true;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(3).gameObject.activeSelf){
 				if (!bFindDir[2])
 				{
-					temp[2] = CubeBlock.transform.GetChild(i).GetChild(3).forward;
+					faceDir[2] = CubeBlock.transform.GetChild(i).GetChild(3).forward;
 					bFindDir[2] = true;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(4).gameObject.activeSelf){
 				if (!bFindDir[3])
 				{
-					temp[3] = CubeBlock.transform.GetChild(i).GetChild(4).forward;
+					faceDir[3] = CubeBlock.transform.GetChild(i).GetChild(4).forward;
 					bFindDir[3] = true;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(5).gameObject.activeSelf){
 				if (!bFindDir[4])
 				{
-					temp[4] = CubeBlock.transform.GetChild(i).GetChild(5).forward;
+					faceDir[4] = CubeBlock.transform.GetChild(i).GetChild(5).forward;
 					bFindDir[4] = true;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(6).gameObject.activeSelf){
 				if (!bFindDir[5])
 				{
-					temp[5] = CubeBlock.transform.GetChild(i).GetChild(6).forward;
+					faceDir[5] = CubeBlock.transform.GetChild(i).GetChild(6).forward;
 					bFindDir[5] = true;
 				}
 			}
 
-			bool temp_bool = true;
+			bool bAllFound = true;
 			for(int j = 0; j < 6; j++)
             {
 				if (!bFindDir[j])
 				{
-					temp_bool = false;
+					bAllFound = false;
 					break;
 				}
 			}
-			if (temp_bool)
+			if (bAllFound)
 				break;
 		}
 
@@ -2789,37 +2789,37 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 		for (int i = 0; i < CubeBlock.transform.childCount; i++){
 			if(CubeBlock.transform.GetChild(i).GetChild(1).gameObject.activeSelf){
-				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.x - temp[0].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.y - temp[0].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.z - temp[0].z) > 0.01f){
+				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.x - faceDir[0].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.y - faceDir[0].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.z - faceDir[0].z) > 0.01f){
 					isMatch = false;
 					break;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(2).gameObject.activeSelf){
-				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.x - temp[1].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.y - temp[1].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.z - temp[1].z) > 0.01f){
+				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.x - faceDir[1].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.y - faceDir[1].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.z - faceDir[1].z) > 0.01f){
 					isMatch = false;
 					break;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(3).gameObject.activeSelf){
-				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.x - temp[2].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.y - temp[2].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.z - temp[2].z) > 0.01f){
+				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.x - faceDir[2].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.y - faceDir[2].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.z - faceDir[2].z) > 0.01f){
 					isMatch = false;
 					break;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(4).gameObject.activeSelf){
-				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.x - temp[3].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.y - temp[3].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.z - temp[3].z) > 0.01f){
+				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.x - faceDir[3].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.y - faceDir[3].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.z - faceDir[3].z) > 0.01f){
 					isMatch = false;
 					break;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(5).gameObject.activeSelf){
-				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.x - temp[4].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.y - temp[4].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.z - temp[4].z) > 0.01f){
+				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.x - faceDir[4].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.y - faceDir[4].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.z - faceDir[4].z) > 0.01f){
 					isMatch = false;
 					break;
 				}
 			}
 			if(CubeBlock.transform.GetChild(i).GetChild(6).gameObject.activeSelf){
-				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.x - temp[5].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.y - temp[5].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.z - temp[5].z) > 0.01f){
+				if(System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.x - faceDir[5].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.y - faceDir[5].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.z - faceDir[5].z) > 0.01f){
 					isMatch = false;
 					break;
 				}
@@ -2834,7 +2834,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	bool OtherMissionSuccessCheck()
 	{
 		bool isMatch = true;
-		Vector3[] temp = new Vector3[6];
+		Vector3[] faceDir = new Vector3[6];
 		bool[] bFindDir = new bool[6];
 		bool[] bSuccess = new bool[6];
 		for (int i = 0; i < 6; i++)
@@ -2849,7 +2849,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				if (!bFindDir[0])
 				{
-					temp[0] = CubeBlock.transform.GetChild(i).GetChild(1).forward;
+					faceDir[0] = CubeBlock.transform.GetChild(i).GetChild(1).forward;
 					bFindDir[0] = true;
 				}
 
@@ -2858,7 +2858,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				if (!bFindDir[1])
 				{
-					temp[1] = CubeBlock.transform.GetChild(i).GetChild(2).forward;
+					faceDir[1] = CubeBlock.transform.GetChild(i).GetChild(2).forward;
 					bFindDir[1] = true;
 				}
 			}
@@ -2866,7 +2866,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				if (!bFindDir[2])
 				{
-					temp[2] = CubeBlock.transform.GetChild(i).GetChild(3).forward;
+					faceDir[2] = CubeBlock.transform.GetChild(i).GetChild(3).forward;
 					bFindDir[2] = true;
 				}
 			}
@@ -2874,7 +2874,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				if (!bFindDir[3])
 				{
-					temp[3] = CubeBlock.transform.GetChild(i).GetChild(4).forward;
+					faceDir[3] = CubeBlock.transform.GetChild(i).GetChild(4).forward;
 					bFindDir[3] = true;
 				}
 			}
@@ -2882,7 +2882,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				if (!bFindDir[4])
 				{
-					temp[4] = CubeBlock.transform.GetChild(i).GetChild(5).forward;
+					faceDir[4] = CubeBlock.transform.GetChild(i).GetChild(5).forward;
 					bFindDir[4] = true;
 				}
 			}
@@ -2890,21 +2890,21 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			{
 				if (!bFindDir[5])
 				{
-					temp[5] = CubeBlock.transform.GetChild(i).GetChild(6).forward;
+					faceDir[5] = CubeBlock.transform.GetChild(i).GetChild(6).forward;
 					bFindDir[5] = true;
 				}
 			}
 
-			bool temp_bool = true;
+			bool bAllFound = true;
 			for (int j = 0; j < 6; j++)
 			{
 				if (!bFindDir[j])
 				{
-					temp_bool = false;
+					bAllFound = false;
 					break;
 				}
 			}
-			if (temp_bool)
+			if (bAllFound)
 				break;
 		}
 
@@ -2914,42 +2914,42 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		{
 			if (CubeBlock.transform.GetChild(i).GetChild(1).gameObject.activeSelf)
 			{
-				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.x - temp[0].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.y - temp[0].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.z - temp[0].z) > 0.01f)
+				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.x - faceDir[0].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.y - faceDir[0].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(1).forward.z - faceDir[0].z) > 0.01f)
 				{
 					bSuccess[0] = false;
 				}
 			}
 			if (CubeBlock.transform.GetChild(i).GetChild(2).gameObject.activeSelf)
 			{
-				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.x - temp[1].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.y - temp[1].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.z - temp[1].z) > 0.01f)
+				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.x - faceDir[1].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.y - faceDir[1].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(2).forward.z - faceDir[1].z) > 0.01f)
 				{
 					bSuccess[1] = false;
 				}
 			}
 			if (CubeBlock.transform.GetChild(i).GetChild(3).gameObject.activeSelf)
 			{
-				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.x - temp[2].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.y - temp[2].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.z - temp[2].z) > 0.01f)
+				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.x - faceDir[2].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.y - faceDir[2].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(3).forward.z - faceDir[2].z) > 0.01f)
 				{
 					bSuccess[2] = false;
 				}
 			}
 			if (CubeBlock.transform.GetChild(i).GetChild(4).gameObject.activeSelf)
 			{
-				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.x - temp[3].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.y - temp[3].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.z - temp[3].z) > 0.01f)
+				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.x - faceDir[3].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.y - faceDir[3].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(4).forward.z - faceDir[3].z) > 0.01f)
 				{
 					bSuccess[3] = false;
 				}
 			}
 			if (CubeBlock.transform.GetChild(i).GetChild(5).gameObject.activeSelf)
 			{
-				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.x - temp[4].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.y - temp[4].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.z - temp[4].z) > 0.01f)
+				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.x - faceDir[4].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.y - faceDir[4].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(5).forward.z - faceDir[4].z) > 0.01f)
 				{
 					bSuccess[4] = false;
 				}
 			}
 			if (CubeBlock.transform.GetChild(i).GetChild(6).gameObject.activeSelf)
 			{
-				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.x - temp[5].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.y - temp[5].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.z - temp[5].z) > 0.01f)
+				if (System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.x - faceDir[5].x) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.y - faceDir[5].y) > 0.01f || System.Math.Abs(CubeBlock.transform.GetChild(i).GetChild(6).forward.z - faceDir[5].z) > 0.01f)
 				{
 					bSuccess[5] = false;
 				}
