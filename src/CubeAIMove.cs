@@ -634,8 +634,8 @@ public class CubeAIMove : MonoBehaviour
     {
         bool SuccessFlag = true;
         Vector3[] fronts = new Vector3[6];
-        bool[] calbool = new bool[6];
-        for (int i = 0; i < 6; i++) calbool[i] = false;
+        bool[] found = new bool[6];
+        for (int i = 0; i < 6; i++) found[i] = false;
 
         // First pass stores one reference direction per face index, stopping once all six are
         // found.
@@ -643,63 +643,63 @@ public class CubeAIMove : MonoBehaviour
         {
             if (OppCubeBlock.transform.GetChild(i).GetChild(1).gameObject.activeSelf)
             {
-                if (!calbool[0])
+                if (!found[0])
                 {
                     fronts[0] = OppCubeBlock.transform.GetChild(i).GetChild(1).forward;
-                    calbool[0] = true;
+                    found[0] = true;
                 }
             }
             if (OppCubeBlock.transform.GetChild(i).GetChild(2).gameObject.activeSelf)
             {
-                if (!calbool[1])
+                if (!found[1])
                 {
                     fronts[1] = OppCubeBlock.transform.GetChild(i).GetChild(2).forward;
-                    calbool[1] = true;
+                    found[1] = true;
                 }
             }
             if (OppCubeBlock.transform.GetChild(i).GetChild(3).gameObject.activeSelf)
             {
-                if (!calbool[2])
+                if (!found[2])
                 {
                     fronts[2] = OppCubeBlock.transform.GetChild(i).GetChild(3).forward;
-                    calbool[2] = true;
+                    found[2] = true;
                 }
             }
             if (OppCubeBlock.transform.GetChild(i).GetChild(4).gameObject.activeSelf)
             {
-                if (!calbool[3])
+                if (!found[3])
                 {
                     fronts[3] = OppCubeBlock.transform.GetChild(i).GetChild(4).forward;
-                    calbool[3] = true;
+                    found[3] = true;
                 }
             }
             if (OppCubeBlock.transform.GetChild(i).GetChild(5).gameObject.activeSelf)
             {
-                if (!calbool[4])
+                if (!found[4])
                 {
                     fronts[4] = OppCubeBlock.transform.GetChild(i).GetChild(5).forward;
-                    calbool[4] = true;
+                    found[4] = true;
                 }
             }
             if (OppCubeBlock.transform.GetChild(i).GetChild(6).gameObject.activeSelf)
             {
-                if (!calbool[5])
+                if (!found[5])
                 {
                     fronts[5] = OppCubeBlock.transform.GetChild(i).GetChild(6).forward;
-                    calbool[5] = true;
+                    found[5] = true;
                 }
             }
 
-            bool calTruecheck = true;
+            bool allFound = true;
             for (int idx = 0; idx < 6; idx++)
             {
-                if (!calbool[idx])
+                if (!found[idx])
                 {
-                    calTruecheck = false;
+                    allFound = false;
                     break;
                 }
             }
-            if (calTruecheck)
+            if (allFound)
             {
                 break;
             }
@@ -777,13 +777,6 @@ public class CubeAIMove : MonoBehaviour
                 }
             }
         }
-        if (SuccessFlag)
-        {
-            return true;
-        }
-        else
-        {
-            return false;
-        }
+        return SuccessFlag;
     }
 }
