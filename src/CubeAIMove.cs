@@ -204,7 +204,7 @@ public class CubeAIMove : MonoBehaviour
         {
             //아닌경우는 랜덤으로 마지막 단계 왜곡
             AddRandomShuffle();
-            // The entry read here is the randret just appended, so its inverse stays behind as the
+            // The entry read here is the randomMove just appended, so its inverse stays behind as the
             // new last move.
             if (oppShuffleList[oppShuffleList.Count - 1] < 9)
             {
@@ -484,65 +484,65 @@ public class CubeAIMove : MonoBehaviour
     void AddRandomShuffle()
     {
         int num = Random.Range(1, 7);
-        int randret = 1;
+        int randomMove = 1;
         int invert = 1;
         if (num == 1) //x +		axis
         {
             // Layers are 1 to 3, so codes in each block are start+1..start+3.
-            randret = Random.Range(1, 4);
+            randomMove = Random.Range(1, 4);
         }
         else if (num == 2)// x - axis
         {
-            randret = Random.Range(1, 4) + 9;
+            randomMove = Random.Range(1, 4) + 9;
         }
         else if (num == 3)// y + axis
         {
-            randret = Random.Range(1, 4) + 18;
+            randomMove = Random.Range(1, 4) + 18;
         }
         else if (num == 4)// y - axis 
         {
-            randret = Random.Range(1, 4) + 27;
+            randomMove = Random.Range(1, 4) + 27;
         }
         else if (num == 5)// z + axis
         {
-            randret = Random.Range(1, 4) + 36;
+            randomMove = Random.Range(1, 4) + 36;
         }
         else if (num == 6)// z - axis 
         {
-            randret = Random.Range(1, 4) + 45;
+            randomMove = Random.Range(1, 4) + 45;
         }
 
         // The thresholds pair each forward code with the code 9 higher and back; for example 20
         // gives 29 and 47 gives 38.
-        if (randret < 5)
+        if (randomMove < 5)
         {
-            invert = randret + 9;
+            invert = randomMove + 9;
         }
-        else if (randret < 14)
+        else if (randomMove < 14)
         {
-            invert = randret - 9;
+            invert = randomMove - 9;
         }
-        else if (randret < 23)
+        else if (randomMove < 23)
         {
-            invert = randret + 9;
+            invert = randomMove + 9;
         }
-        else if (randret < 32)
+        else if (randomMove < 32)
         {
-            invert = randret - 9;
+            invert = randomMove - 9;
         }
-        else if (randret < 41)
+        else if (randomMove < 41)
         {
-            invert = randret + 9;
+            invert = randomMove + 9;
         }
-        else if (randret < 50)
+        else if (randomMove < 50)
         {
-            invert = randret - 9;
+            invert = randomMove - 9;
         }
 
 
 
         oppShuffleList.Add(invert);
-        oppShuffleList.Add(randret);
+        oppShuffleList.Add(randomMove);
     }
 
     /// <summary>
