@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject ItemShineImg;
 	string stageData = string.Empty;
 	string shuffleData = string.Empty;
-	bool isTurnning = false;
+	bool isTurning = false;
 	int saveNumber = 1;
 	public string saveFileName;
 	bool isShuffling = false;
@@ -474,7 +474,7 @@ public class GameManager : MonoBehaviour {
 		_SkipObject.SetActive(false);
 		isShuffling = false;
 		
-		isTurnning = false;
+		isTurning = false;
 	}
 	public void Simul_RetryCall()
 	{
@@ -790,7 +790,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 		// No input is handled while a turn or scramble animation runs. A second turn started
 		// mid-animation would change line indices the running turn still relies on.
-		if((isTurnning || isShuffling)){
+		if((isTurning || isShuffling)){
 			return;
 		}
 
@@ -1372,7 +1372,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	public void ItemBt(){
 
 			// A hint is refused during any animation, effect, active hint or tutorial step.
-			if(isTurnning || isShuffling || ItemShineImg.activeSelf || SuccessShine.activeSelf || isItem || tutorialStep != 0)return;
+			if(isTurning || isShuffling || ItemShineImg.activeSelf || SuccessShine.activeSelf || isItem || tutorialStep != 0)return;
 		
 
 
@@ -1757,7 +1757,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	//Rotate cube in X axis and check when the rotation is completed.
 	IEnumerator RotateXCube(int lineNum, int count, bool direction, int rotateSpeed = 30, int listIdx = 0, bool isUndo = false){
 
-		isTurnning = true;
+		isTurning = true;
 		//Rotate cube that X coordinate is lineNum.
 		for(int i = 0; i < cubes.Count; i++){
 			if(cubes[i].lineX == lineNum){
@@ -1859,7 +1859,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 				}
 			}
 
-			isTurnning = false;
+			isTurning = false;
 			// While scrambling, finishing this turn schedules the next move in the list.
 			if(isShuffling){
 				StartCoroutine(ShuffleLater(listIdx + 1, rotateSpeed));
@@ -1970,7 +1970,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	//Rotate cube in Y axis and check when the rotation is completed.
 	IEnumerator RotateYCube(int lineNum, int count, bool direction,int rotateSpeed = 30, int listIdx = 0,bool isUndo = false){
 
-		isTurnning = true;
+		isTurning = true;
 		//Rotate cube that Y coordinate is lineNum.
 		for(int i = 0; i < cubes.Count; i++){
 			if(cubes[i].lineY == lineNum){
@@ -2065,7 +2065,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 					}
 				}
 			}
-			isTurnning = false;
+			isTurning = false;
 			if(isShuffling){
 				StartCoroutine(ShuffleLater(listIdx + 1, rotateSpeed));
 			}
@@ -2075,7 +2075,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 	//Rotate cube in Z axis and check when the rotation is completed.
 	IEnumerator RotateZCube(int lineNum, int count, bool direction, int rotateSpeed = 30, int listIdx = 0, bool isUndo = false){
 
-		isTurnning = true;
+		isTurning = true;
 
 		//Rotate cube that Z coordinate is lineNum.
 		for(int i = 0; i < cubes.Count; i++){
@@ -2168,7 +2168,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 
 				}
 			}
-			isTurnning = false;
+			isTurning = false;
 			if(isShuffling){
 				StartCoroutine(ShuffleLater(listIdx + 1, rotateSpeed));
 			}
@@ -2550,7 +2550,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		
 			AudioClip clip = Resources.Load<AudioClip> ("sound/02");
 			SoundManager.PlaySound(clip, 1);
-		if (isTurnning || isShuffling || moveList.Count <= 0)
+		if (isTurning || isShuffling || moveList.Count <= 0)
 		{
 			return;
 		}

@@ -29,7 +29,7 @@ public class InGameTests : GameTest
         return UnityEngine.Object.FindObjectOfType<GameManager>();
     }
 
-    static void WaitScramble(GameManager gm) => Until(() => !(bool)Get(gm, "isShuffling") && !(bool)Get(gm, "isTurnning"));
+    static void WaitScramble(GameManager gm) => Until(() => !(bool)Get(gm, "isShuffling") && !(bool)Get(gm, "isTurning"));
 
     /// <summary>One turn by move code, as GameManager starts its turns (StartCoroutine(RotateXCube(...))),
     /// run to its end.</summary>
@@ -39,7 +39,7 @@ public class InGameTests : GameTest
         int block = code / 9;
         MethodInfo rotate = typeof(GameManager).GetMethod(axes[block / 2], Any);
         gm.StartCoroutine((IEnumerator)rotate.Invoke(gm, new object[] { code - block * 9, 90, block % 2 == 0, 30, 0, undo }));
-        Until(() => !(bool)Get(gm, "isTurnning"));
+        Until(() => !(bool)Get(gm, "isTurning"));
     }
 
     /// <summary>The Player's drag command on screen points: mouse down, held along the way, up.</summary>
@@ -119,7 +119,7 @@ public class InGameTests : GameTest
         List<int[]> before = Lines(gm);
 
         Drag(from, to);
-        Until(() => !(bool)Get(gm, "isTurnning"));
+        Until(() => !(bool)Get(gm, "isTurning"));
 
         // The pieces of that layer moved a quarter turn: (a, b) -> (4 - b, a) on the other two axes,
         // three times for the reverse direction; the rest kept their lines.
@@ -178,7 +178,7 @@ public class InGameTests : GameTest
         Assert.Equal(3, (int)Get(gm, "tutorialStep"));
 
         Drag(from, to);
-        Until(() => !(bool)Get(gm, "isTurnning"));
+        Until(() => !(bool)Get(gm, "isTurning"));
         Host.Run(0.5f);
         Assert.Equal(0, (int)Get(gm, "tutorialStep"));
         Assert.NotEqual(before, Lines(gm));
