@@ -198,17 +198,17 @@ public class GameManager : MonoBehaviour {
 			// without animation. Otherwise a fresh 30-move scramble is generated and animated.
 			if (hDataManager.getInstance.IsSimulDataExist(cubeMaxSize, (hDataManager.getInstance.gameStyle - 1)))
 			{
-				string[] chars1 = hDataManager.getInstance.stage_ShuffleData.Split('|');
+				string[] moveCodes = hDataManager.getInstance.stage_ShuffleData.Split('|');
 
-				if (chars1.Length != 0)
+				if (moveCodes.Length != 0)
 				{
-					for (int i = 0; i < chars1.Length; i++)
+					for (int i = 0; i < moveCodes.Length; i++)
 					{
 						// Empty pieces are skipped because the stored string starts with '|' and
 						// so splits into a leading empty entry.
-						if (chars1[i] != string.Empty)
+						if (moveCodes[i] != string.Empty)
 						{
-							shuffleList.Add(int.Parse(chars1[i]));
+							shuffleList.Add(int.Parse(moveCodes[i]));
 						}
 					}
 				}
@@ -219,14 +219,14 @@ public class GameManager : MonoBehaviour {
 			{
 				shuffleTimes = 1;
 				MakeshuffleCount(cubeMaxSize, 30);
-				string[] chars1 = shuffleData.Split('|');
-				if (chars1.Length != 0)
+				string[] moveCodes = shuffleData.Split('|');
+				if (moveCodes.Length != 0)
 				{
 					// Index 0 is skipped because the generated string always begins with '|',
-					// which makes chars1[0] empty.
-					for (int i = 1; i < chars1.Length; i++)
+					// which makes moveCodes[0] empty.
+					for (int i = 1; i < moveCodes.Length; i++)
 					{
-						shuffleList.Add(int.Parse(chars1[i]));
+						shuffleList.Add(int.Parse(moveCodes[i]));
 					}
 				}
 
@@ -1399,12 +1399,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			moveList.Clear();
 			MakeshuffleCount(cubeMaxSize, 20);
 			StartCoroutine(ItemDelay());
-			string[] chars1 = shuffleData.Split('|');
-			if (chars1.Length != 0)
+			string[] moveCodes = shuffleData.Split('|');
+			if (moveCodes.Length != 0)
 			{
-				for (int i = 1; i < chars1.Length; i++)
+				for (int i = 1; i < moveCodes.Length; i++)
 				{
-					shuffleList.Add(int.Parse(chars1[i]));
+					shuffleList.Add(int.Parse(moveCodes[i]));
 				}
 			}
 			hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Use_hint_items);
@@ -2243,12 +2243,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		if (shuffleTimes > 0)
 		{
 			stageData = hDataManager.getInstance.stage_ShuffleData;
-			string[] chars1 = stageData.Split('|');
-			if (chars1.Length != 0)
+			string[] moveCodes = stageData.Split('|');
+			if (moveCodes.Length != 0)
 			{
-				for (int i = 1; i < chars1.Length; i++)
+				for (int i = 1; i < moveCodes.Length; i++)
 				{
-					shuffleList.Add(int.Parse(chars1[i]));
+					shuffleList.Add(int.Parse(moveCodes[i]));
 				}
 			}
 		}
@@ -2278,12 +2278,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		if (shuffleTimes > 0)
 		{
 			stageData = hDataManager.getInstance.stage_ShuffleData;
-			string[] chars1 = stageData.Split('|');
-			if (chars1.Length != 0)
+			string[] moveCodes = stageData.Split('|');
+			if (moveCodes.Length != 0)
 			{
-				for (int i = 1; i < chars1.Length; i++)
+				for (int i = 1; i < moveCodes.Length; i++)
 				{
-					shuffleList.Add(int.Parse(chars1[i]));
+					shuffleList.Add(int.Parse(moveCodes[i]));
 				}
 			}
 		}
@@ -2522,12 +2522,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		if (shuffleTimes > 0)
 		{
 			stageData = MakeshuffleCount(cubeMaxSize, shuffleTimes);
-			string[] chars1 = stageData.Split('|');
-			if (chars1.Length != 0)
+			string[] moveCodes = stageData.Split('|');
+			if (moveCodes.Length != 0)
 			{
-				for (int i = 1; i < chars1.Length; i++)
+				for (int i = 1; i < moveCodes.Length; i++)
 				{
-					shuffleList.Add(int.Parse(chars1[i]));
+					shuffleList.Add(int.Parse(moveCodes[i]));
 				}
 
 			}
@@ -2625,12 +2625,12 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		if (shuffleTimes > 0)
 		{
 			stageData = MakeshuffleCount(cubeMaxSize, shuffleTimes);
-			string[] chars1 = stageData.Split('|');
-			if (chars1.Length != 0)
+			string[] moveCodes = stageData.Split('|');
+			if (moveCodes.Length != 0)
 			{
-				for (int i = 1; i < chars1.Length; i++)
+				for (int i = 1; i < moveCodes.Length; i++)
 				{
-					shuffleList.Add(int.Parse(chars1[i]));
+					shuffleList.Add(int.Parse(moveCodes[i]));
 				}
 			}
 		}
