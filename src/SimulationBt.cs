@@ -22,8 +22,8 @@ public class SimulationBt : MonoBehaviour
     #region SimulBt_Click
     public void SimulationbtClick()
     {
-		AudioClip _thouch = Resources.Load<AudioClip>("sound/02");
-        SoundManager.PlaySound(_thouch, 1f);
+		AudioClip _touch = Resources.Load<AudioClip>("sound/02");
+        SoundManager.PlaySound(_touch, 1f);
 
         SimulationObj.SetActive(true);
     }
@@ -34,8 +34,8 @@ public class SimulationBt : MonoBehaviour
     /// </summary>
     public void SimulationClose()
     {
-		AudioClip _thouch = Resources.Load<AudioClip>("sound/02");
-        SoundManager.PlaySound(_thouch, 1f);
+		AudioClip _touch = Resources.Load<AudioClip>("sound/02");
+        SoundManager.PlaySound(_touch, 1f);
         
         hDataManager.getInstance.SaveData();
         SimulationObj.SetActive(false);
