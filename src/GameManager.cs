@@ -2345,7 +2345,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		string savePath = "C:\\Users\\velrovo\\Desktop\\CubeSaveFile\\" + cubeMaxSize.ToString() +"_"+ shuffleTimes.ToString() + "_" + makeCaseCount.ToString() + ".csv";
 		string textValue = string.Empty;
 		textValue += stageData + "\n";
-		string maptooltemp = string.Empty;
+		string layout = string.Empty;
 		for (int i = 0; i < CubeBlock.transform.childCount; i++){
 			Transform cube = CubeBlock.transform.GetChild(i);
 
@@ -2358,13 +2358,13 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 			textValue += (int)(cube.rotation.w * 100) + ",";
 			textValue += "\n";
 
-			maptooltemp += cube.position.x + ",";
-			maptooltemp += cube.position.y + ",";
-			maptooltemp += cube.position.z + ",";
-			maptooltemp += (int)(cube.rotation.x * 100) + ",";
-			maptooltemp += (int)(cube.rotation.y * 100) + ",";
-			maptooltemp += (int)(cube.rotation.z * 100) + ",";
-			maptooltemp += (int)(cube.rotation.w * 100) + ",";
+			layout += cube.position.x + ",";
+			layout += cube.position.y + ",";
+			layout += cube.position.z + ",";
+			layout += (int)(cube.rotation.x * 100) + ",";
+			layout += (int)(cube.rotation.y * 100) + ",";
+			layout += (int)(cube.rotation.z * 100) + ",";
+			layout += (int)(cube.rotation.w * 100) + ",";
 		}
 		
 
@@ -2375,7 +2375,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		bool isOverlap = false;
 		for (int i = 0; i < maptoolCheck.Count; i++)
 		{
-			if (maptoolCheck[i].CompareTo(maptooltemp) == 0)
+			if (maptoolCheck[i].CompareTo(layout) == 0)
 			{
 				isOverlap = true;
 			}
@@ -2386,7 +2386,7 @@ IEnumerator MakeshuffleCube(int listIdx, int speed){
 		}
 		else
 		{
-			maptoolCheck.Add(maptooltemp);
+			maptoolCheck.Add(layout);
 
 			for (int i = 0; i < cubes.Count; i++){
 				textValue += cubes[i].lineX + ",";
