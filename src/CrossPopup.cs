@@ -101,7 +101,7 @@ public class CrossPopup : MonoBehaviour {
 	{
 		int index = CrossManager.Instance.getCrossIndex() - 1;
 		string linkPath = CrossManager.Instance.getCrossPackage(index);
-        hNetworkMessage.getInstance.JniMessageStr(103, linkPath);
+        hNetworkMessage.getInstance.JniMessageStr((int)MSG_KIND.MSG_MOREGAME, linkPath);
 
         if (!checkPopupProcess())
         {

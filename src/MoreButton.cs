@@ -31,19 +31,19 @@ public class MoreButton : MonoBehaviour
             //개별 게임
             case MOREBUTTON_TYPE.GAME:
                 // Message 103 carries the advertised game's package or app id to the native side.
-                hNetworkMessage.getInstance.JniMessageStr(103, packageInfo);
+                hNetworkMessage.getInstance.JniMessageStr((int)MSG_KIND.MSG_MOREGAME, packageInfo);
                 break;
 
             //더 많은 게임
             case MOREBUTTON_TYPE.MORE:            
                 // Message 115 asks the native side to open the full game list.
-                hNetworkMessage.getInstance.JniMessage(115, 0);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_PELRITECLINK, 0);
                 break;
 
             //게임 시작하기
             case MOREBUTTON_TYPE.START:                
                 // Start, like the back key, goes straight to scene 3, the game.
-                SceneManager.LoadScene(3);
+                SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
                 break;
         }
     }

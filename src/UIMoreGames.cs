@@ -23,8 +23,8 @@ public class UIMoregames : MonoBehaviour
 
     private void OnEnable()
     {
-        hNetworkMessage.getInstance.JniMessage(123, 0);
-        hNetworkMessage.getInstance.JniMessage(121, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEBANDAD, 0);
         // Cross-promotion is turned off while this screen is open.
         CrossManager.Instance.setCrossCDNEnable(false);
 
@@ -119,7 +119,7 @@ public class UIMoregames : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Back always leaves for the game scene, with no confirmation.
-            UnityEngine.SceneManagement.SceneManager.LoadScene(3);
+            SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
         }
     }    
 
