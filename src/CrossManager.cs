@@ -72,8 +72,8 @@ public class CrossManager : MonoBehaviour
         setPlayCnt(getPlayCnt() + 1);
         setCountry(cross_getDeviceCountry());
         setLanguage(cross_getDeviceLanguage());
-        isKor = string.Compare(getCountry(), 0, "kr", 0, 2) == 0 ? true : false;
-        isKorLan = string.Compare(getLanguage(), 0, "ko", 0, 2) == 0 ? true : false;
+        isKor = string.Compare(getCountry(), 0, "kr", 0, 2) == 0;
+        isKorLan = string.Compare(getLanguage(), 0, "ko", 0, 2) == 0;
         isCrossPush = false;
 
         return true;
@@ -157,7 +157,7 @@ public class CrossManager : MonoBehaviour
     public bool getCrossOn()
     {
         int val = PlayerPrefs.GetInt("CDN_CROSS_ON", 0);
-        return (val == 1) ? true : false;
+        return val == 1;
     }
 
     public void setCrossOn(bool val)
@@ -191,13 +191,12 @@ public class CrossManager : MonoBehaviour
     bool getNotiOn()
     {
         int val = PlayerPrefs.GetInt("CDN_CROSS_NOTION", 1);
-        return (val == 1) ? true : false;
+        return val == 1;
     }
 
     void setNotiOn(bool val)
     {
-        int ival = val ? 1 : 0;
-        PlayerPrefs.SetInt("CDN_CROSS_NOTION", ival);
+        PlayerPrefs.SetInt("CDN_CROSS_NOTION", val ? 1 : 0);
         PlayerPrefs.Save();
     }
 
@@ -248,13 +247,12 @@ public class CrossManager : MonoBehaviour
     bool getNotiRegEnd()
     {
         int val = PlayerPrefs.GetInt("CDN_CROSS_NOTIREGEND", 0);
-        return (val == 1) ? true : false;
+        return val == 1;
     }
 
     void setNotiRegEnd(bool val)
     {
-        int ival = val ? 1 : 0;
-        PlayerPrefs.SetInt("CDN_CROSS_NOTIREGEND", ival);
+        PlayerPrefs.SetInt("CDN_CROSS_NOTIREGEND", val ? 1 : 0);
         PlayerPrefs.Save();
     }
 
@@ -272,7 +270,7 @@ public class CrossManager : MonoBehaviour
     bool getCDNCrossStartOn()
     {
         int val = PlayerPrefs.GetInt("CDN_CROSS_START_ON", 0);
-        return (val == 1) ? true : false;
+        return val == 1;
     }
 
     void setCDNCrossStartOn(bool val)
@@ -377,7 +375,7 @@ public class CrossManager : MonoBehaviour
         string denyCountry = jsonData["DENY_APPID"].ToString();
         string[] denyCountryArray = denyCountry.Split('|');
 
-        bool countryNoExists = (!denyCountry.Equals("empty") || !string.IsNullOrEmpty(denyCountry)) ? true : false;
+        bool countryNoExists = !denyCountry.Equals("empty") || !string.IsNullOrEmpty(denyCountry);
         if (countryNoExists)
         {
             for (int ii = 0; ii < denyCountryArray.Length; ++ii)
@@ -429,8 +427,8 @@ public class CrossManager : MonoBehaviour
             if (string.IsNullOrEmpty(linkPath))
                 linkPath = string.Format("empty");
 
-            bool bAllow = (!allowCountry.Equals("empty") && !string.IsNullOrEmpty(allowCountry) && !allowCountry.Equals("all")) ? true : false;
-            bool bHost = (!hostCountry.Equals("empty") && !string.IsNullOrEmpty(hostCountry) && !hostCountry.Equals("all")) ? true : false;
+            bool bAllow = !allowCountry.Equals("empty") && !string.IsNullOrEmpty(allowCountry) && !allowCountry.Equals("all");
+            bool bHost = !hostCountry.Equals("empty") && !string.IsNullOrEmpty(hostCountry) && !hostCountry.Equals("all");
             
             if ((getCountry().Equals("null") || string.IsNullOrEmpty(getCountry())) && (bAllow||bHost))             
                     continue;

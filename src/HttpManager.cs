@@ -51,7 +51,7 @@ public class HttpManager : MonoBehaviour
     {
         yield return www;
 
-        bool bCompleted = (OnHttpResponse != null) ? true : false;
+        bool bCompleted = OnHttpResponse != null;
         if (bCompleted)
         {
             OnHttpResponse(nID, www);

@@ -315,7 +315,7 @@ public class MoreManager : MonoBehaviour
         // DENY_APPID lists app ids separated by '|'. If this app appears there, parsing stops and
         // no promotion is prepared.
         string[] strInfo = strSet.Split('|');
-        bool bData = (strSet.Equals("empty") || string.IsNullOrEmpty(strSet)) ? false : true;
+        bool bData = !(strSet.Equals("empty") || string.IsNullOrEmpty(strSet));
         if (bData)
         {
             for (int i = 0; i < strInfo.Length; i++)
@@ -405,8 +405,8 @@ public class MoreManager : MonoBehaviour
             if (strGetId.Equals("empty") || strImgUrl.Equals("empty"))
                 continue;
 
-            bAllowCheck = (strAllow_CountryCode.Equals("empty") || string.IsNullOrEmpty(strAllow_CountryCode) || strAllow_CountryCode.Equals("all")) ? false : true;
-            bDenyCheck  = (strDeny_CountryCode.Equals("empty") || string.IsNullOrEmpty(strDeny_CountryCode) || strDeny_CountryCode.Equals("all")) ? false : true;
+            bAllowCheck = !(strAllow_CountryCode.Equals("empty") || string.IsNullOrEmpty(strAllow_CountryCode) || strAllow_CountryCode.Equals("all"));
+            bDenyCheck  = !(strDeny_CountryCode.Equals("empty") || string.IsNullOrEmpty(strDeny_CountryCode) || strDeny_CountryCode.Equals("all"));
             // With an unknown country, any game restricted by country is left out instead of
             // guessed.
             if (m_strCountry.Length == 0 && (bAllowCheck || bDenyCheck))
@@ -746,7 +746,7 @@ public class MoreManager : MonoBehaviour
 
         if (bProc)
         {
-            bool bPushStart = int.Parse(strbuf[6]) == 1 ? true : false;
+            bool bPushStart = int.Parse(strbuf[6]) == 1;
             Instance.connect_cdn(cOs, cImgType, cScreen, strbuf[3], strbuf[2], strbuf[4], bPushStart);
         }        
     }
