@@ -147,10 +147,10 @@ public class CrossManager : MonoBehaviour
         return PlayerPrefs.GetString(key, "empty");
     }
 
-    void setCrossPackage(int index, string url)
+    void setCrossPackage(int index, string packageName)
     {
         string key = string.Format("CDN_CROSS_PACKAGE{0}", index);
-        PlayerPrefs.SetString(key, url);
+        PlayerPrefs.SetString(key, packageName);
         PlayerPrefs.Save();
     }
 
@@ -332,8 +332,7 @@ public class CrossManager : MonoBehaviour
         {
             isCrossPush = false;            
             
-            string url = null;             
-            url = string.Format("http://cross.velrovo.net/ElranexExtNotify/ExtNotify.aspx?os={0}&id={1}&country={2}&screen={3}", "aos",
+            string url = string.Format("http://cross.velrovo.net/ElranexExtNotify/ExtNotify.aspx?os={0}&id={1}&country={2}&screen={3}", "aos",
                 str_aid, (string.IsNullOrEmpty(getCountry()) || getCountry().Equals("null")) ? "empty" : getCountry(),
                 getCrossCDNOrientation());
             
@@ -372,16 +371,16 @@ public class CrossManager : MonoBehaviour
             return;
         }
 
-        string denyCountry = jsonData["DENY_APPID"].ToString();
-        string[] denyCountryArray = denyCountry.Split('|');
+        string denyAppId = jsonData["DENY_APPID"].ToString();
+        string[] denyAppIdArray = denyAppId.Split('|');
 
-        bool countryNoExists = !denyCountry.Equals("empty") || !string.IsNullOrEmpty(denyCountry);
-        if (countryNoExists)
+        bool denyAppIdExists = !denyAppId.Equals("empty") || !string.IsNullOrEmpty(denyAppId);
+        if (denyAppIdExists)
         {
-            for (int ii = 0; ii < denyCountryArray.Length; ++ii)
+            for (int ii = 0; ii < denyAppIdArray.Length; ++ii)
             {
-                string denyCountryItem = denyCountryArray[ii];
-                if (denyCountryItem.Equals(getAID()))
+                string denyAppIdItem = denyAppIdArray[ii];
+                if (denyAppIdItem.Equals(getAID()))
                 {
                     return;
                 }
@@ -416,21 +415,21 @@ public class CrossManager : MonoBehaviour
             string allowCountry = data["ALLOW_CONTRY_CODE"].ToString();
             string[] allowCountryArray = allowCountry.Split('|');
 
-            string hostCountry = data["DENY_CONTRY_CODE"].ToString();
-            string[] hostCountryArray = hostCountry.Split('|');
+            string denyCountry = data["DENY_CONTRY_CODE"].ToString();
+            string[] denyCountryArray = denyCountry.Split('|');
 
             string crossUrl = data[getCrossSize()].ToString();
             if (string.IsNullOrEmpty(crossUrl))
-                crossUrl = string.Format("empty");
+                crossUrl = "empty";
 
             string linkPath = data[getCrossOs()].ToString();
             if (string.IsNullOrEmpty(linkPath))
-                linkPath = string.Format("empty");
+                linkPath = "empty";
 
             bool bAllow = !allowCountry.Equals("empty") && !string.IsNullOrEmpty(allowCountry) && !allowCountry.Equals("all");
-            bool bHost = !hostCountry.Equals("empty") && !string.IsNullOrEmpty(hostCountry) && !hostCountry.Equals("all");
+            bool bDeny = !denyCountry.Equals("empty") && !string.IsNullOrEmpty(denyCountry) && !denyCountry.Equals("all");
             
-            if ((getCountry().Equals("null") || string.IsNullOrEmpty(getCountry())) && (bAllow||bHost))             
+            if ((getCountry().Equals("null") || string.IsNullOrEmpty(getCountry())) && (bAllow||bDeny))             
                     continue;
 
             //자기패키지일경우 궈너한다.
@@ -439,32 +438,32 @@ public class CrossManager : MonoBehaviour
                 continue;
             }
 
-            bool error = false;
+            bool bSkip = false;
 
             if (bAllow)
             {
-                error = true;
+                bSkip = true;
                 for (int allow = 0; allow < allowCountryArray.Length; ++allow)
                 {
                     string allowItem = allowCountryArray[allow];
                     if (string.Compare(getCountry(), 0, allowItem, 0, 2) == 0)
                     {
-                        error = false;
+                        bSkip = false;
                     }
                     else
                     {
                     }
                 }
             }
-            else if (bHost)
+            else if (bDeny)
             {
-                error = false;
-                for (int allow = 0; allow < hostCountryArray.Length; ++allow)
+                bSkip = false;
+                for (int deny = 0; deny < denyCountryArray.Length; ++deny)
                 {
-                    string hostItem = hostCountryArray[allow];
-                    if (string.Compare(getCountry(), 0, hostItem, 0, 2) == 0)
+                    string denyItem = denyCountryArray[deny];
+                    if (string.Compare(getCountry(), 0, denyItem, 0, 2) == 0)
                     {
-                        error = true;
+                        bSkip = true;
                     }
                     else
                     {
@@ -472,7 +471,7 @@ public class CrossManager : MonoBehaviour
                 }
             }
 
-            if (error) continue;
+            if (bSkip) continue;
 
             if (getCrossCDNEnable() && !crossUrl.Equals("empty") && !linkPath.Equals("empty"))
             {
@@ -484,9 +483,9 @@ public class CrossManager : MonoBehaviour
                 setCrossPackage(crossCnt, linkPath);
 
                 bool  bFind = false;
-                string Path = getCacheFilePath(crossUrl);
+                string filePath = getCacheFilePath(crossUrl);
 
-                if (Path == null || File.Exists(Path))
+                if (filePath == null || File.Exists(filePath))
                 {
                     bFind = true;
                  }                
@@ -589,11 +588,11 @@ public class CrossManager : MonoBehaviour
 
             string crossUrl = crossdata["url"].ToString();
             if (string.IsNullOrEmpty(crossUrl))
-                crossUrl = string.Format("empty");
+                crossUrl = "empty";
 
             string linkPath = crossdata["id"].ToString();
             if (string.IsNullOrEmpty(linkPath))
-                linkPath = string.Format("empty");
+                linkPath = "empty";
             
             if (getCrossCDNEnable() && !crossUrl.Equals("empty") && !linkPath.Equals("empty"))
             {
@@ -602,9 +601,9 @@ public class CrossManager : MonoBehaviour
                 setCrossOn(true);
                 setCrossUrl(crossCnt, crossUrl);
                 setCrossPackage(crossCnt, linkPath);
-                string Path = getCacheFilePath(crossUrl);
+                string filePath = getCacheFilePath(crossUrl);
 
-                if (Path == null || File.Exists(Path))
+                if (filePath == null || File.Exists(filePath))
                 {
                 }
                 else
