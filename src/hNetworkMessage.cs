@@ -76,19 +76,18 @@ public class hNetworkMessage : MonoBehaviour {
     }
 
 	public void NativeNationAndLanguage (string data) {
-		string strData = data;
 		string nation = string.Empty;
 		string language = string.Empty;
 		int deli = 0;
-		for (int i = 0; i < strData.Length; i++) {
-			if(strData[i] == '|') {
+		for (int i = 0; i < data.Length; i++) {
+			if(data[i] == '|') {
 				deli++;
 			}
 			else if(deli == 0){
-				nation += strData[i];
+				nation += data[i];
 			}
 			else if(deli == 1){
-				language += strData[i];
+				language += data[i];
 			}
 		}
 		hDataManager.getInstance.sNation = nation;
@@ -110,14 +109,12 @@ public class hNetworkMessage : MonoBehaviour {
 		{
 			hDataManager.getInstance.uuid = unityClass.CallStatic<string>("getDeviceUuid");
 		}
-		string tempStr = hDataManager.getInstance.uuid;
-		string[] strS = tempStr.Split ('-');
+		string[] strS = hDataManager.getInstance.uuid.Split ('-');
 		hDataManager.getInstance.shortUUID = strS [4];
 	}
 	public void RecvUUIDfromIOS (string uuid) {
 		hDataManager.getInstance.uuid = uuid;
-		string tempStr = hDataManager.getInstance.uuid;
-		string[] strS = tempStr.Split ('-');
+		string[] strS = hDataManager.getInstance.uuid.Split ('-');
 		hDataManager.getInstance.shortUUID = strS [4];
 	}
 	public void RecvMultiRematch (string data) {
@@ -264,8 +261,7 @@ public class hNetworkMessage : MonoBehaviour {
 		for (int i = divIndex + 1; i < data.Length; i++) {
 			strData += data [i];
 		}
-		int num = int.Parse (strKind);
-		switch ((MSG_KIND)num) {
+		switch ((MSG_KIND)int.Parse (strKind)) {
 		case MSG_KIND.MSG_MATCHING:
 			break;
 		case MSG_KIND.MSG_MULTISTART:
