@@ -524,10 +524,8 @@ public class CrossManager : MonoBehaviour
             yield break;
         }
 
-        byte[] bytes = www.bytes;
-
         // Save texture to Documents folder
-        File.WriteAllBytes(filePath, bytes);
+        File.WriteAllBytes(filePath, www.bytes);
 
         // dispose
         www.Dispose();

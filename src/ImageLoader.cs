@@ -22,11 +22,10 @@ public class ImageLoader : MonoBehaviour
         }
         else
         {
-            byte[] b = www.bytes;
             // Only the text after the last slash becomes the file name, so two URLs ending in the
             // same name overwrite one file in persistentDataPath.
             string strFilename = System.IO.Path.GetFileName(url.Substring(url.LastIndexOf('/') + 1));
-            System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + strFilename, b);
+            System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + strFilename, www.bytes);
         }
 
         // 소멸

@@ -27,10 +27,9 @@ public class JSONLoader : MonoBehaviour
         }
         else
         {
-            byte[] b = www.bytes;
             // The feed is cached under temporaryCachePath, which the OS may clear, unlike the
             // persistentDataPath used for artwork.
-            System.IO.File.WriteAllBytes(Application.temporaryCachePath + "/topic_push.json", b);
+            System.IO.File.WriteAllBytes(Application.temporaryCachePath + "/topic_push.json", www.bytes);
         }
         www.Dispose();
     }

@@ -508,9 +508,8 @@ public class MoreManager : MonoBehaviour
         }
         else
         {
-            byte[] b = www.bytes;
             string writePath = localImagePath(url);
-            System.IO.File.WriteAllBytes(writePath, b);
+            System.IO.File.WriteAllBytes(writePath, www.bytes);
             
             for (int i = 0; i < Instance.m_IconinfoVector.Count; i++)
             {
@@ -567,9 +566,8 @@ public class MoreManager : MonoBehaviour
         }
         else
         {
-            byte[] b = www.bytes;
             string writePath = localImagePath(url);
-            System.IO.File.WriteAllBytes(writePath, b);
+            System.IO.File.WriteAllBytes(writePath, www.bytes);
             
             for (int i = 0; i < 6; i++)
             {
