@@ -21,8 +21,8 @@ public class CrossPopup : MonoBehaviour {
 		if (CrossManager.Instance.getCrossOn()) {
 			int nCrossCnt = CrossManager.Instance.getCrossCnt();
 			int index = CrossManager.Instance.getCrossIndex ();
-			string cucrossurl = CrossManager.Instance.getCrossUrl (index);
-			string filename = cucrossurl.Substring (cucrossurl.LastIndexOf ("/") + 1);
+			string crossUrl = CrossManager.Instance.getCrossUrl (index);
+			string filename = crossUrl.Substring (crossUrl.LastIndexOf ("/") + 1);
 	
 			bool bFind = false;
 			string path = null;

@@ -38,9 +38,9 @@ public class HttpManager : MonoBehaviour
     {
         WWWForm dataForm = new WWWForm();
 
-        foreach (KeyValuePair<string, string> temp in data)
+        foreach (KeyValuePair<string, string> field in data)
         {
-            dataForm.AddField(temp.Key, temp.Value);
+            dataForm.AddField(field.Key, field.Value);
         }
 
         WWW www = new WWW(strUrl, dataForm);
@@ -51,8 +51,8 @@ public class HttpManager : MonoBehaviour
     {
         yield return www;
 
-        bool bCompleted = OnHttpResponse != null;
-        if (bCompleted)
+        bool bHasListener = OnHttpResponse != null;
+        if (bHasListener)
         {
             OnHttpResponse(nID, www);
         }

@@ -263,12 +263,12 @@ public class MoreManager : MonoBehaviour
             
             // 12개 vector 널뜀
             int nvecSize = m_IconinfoVector.Count;
-            int[] nTemp = new int[nvecSize];
+            int[] nPool = new int[nvecSize];
             int[] nrand = new int[nvecSize];
 
             for (int i = 0; i < nvecSize; i++)
             {
-                nTemp[i] = i;
+                nPool[i] = i;
             }
 
             // Draws one remaining index at a time and shifts the rest left, giving a permutation
@@ -277,10 +277,10 @@ public class MoreManager : MonoBehaviour
             for (int i = 0; i < nvecSize; i++)
             {
                 int target = Random.Range(0, nvecSize - i);
-                nrand[i] = nTemp[target];
+                nrand[i] = nPool[target];
 
                 for (int j = target; j < nvecSize - 1; j++)
-                    nTemp[j] = nTemp[j + 1];
+                    nPool[j] = nPool[j + 1];
             }
 
             for (int i = 0; i < 12; i++)
@@ -309,18 +309,18 @@ public class MoreManager : MonoBehaviour
             return;
         }
 
-        string strSet = jData["DENY_APPID"].ToString();
-        if (string.IsNullOrEmpty(strSet))
-            strSet = "empty";
+        string strDenyAppid = jData["DENY_APPID"].ToString();
+        if (string.IsNullOrEmpty(strDenyAppid))
+            strDenyAppid = "empty";
         // DENY_APPID lists app ids separated by '|'. If this app appears there, parsing stops and
         // no promotion is prepared.
-        string[] strInfo = strSet.Split('|');
-        bool bData = !(strSet.Equals("empty") || string.IsNullOrEmpty(strSet));
-        if (bData)
+        string[] strDenyList = strDenyAppid.Split('|');
+        bool bDenyList = !(strDenyAppid.Equals("empty") || string.IsNullOrEmpty(strDenyAppid));
+        if (bDenyList)
         {
-            for (int i = 0; i < strInfo.Length; i++)
+            for (int i = 0; i < strDenyList.Length; i++)
             {
-                if (m_strInfo.Equals(strInfo[i]))
+                if (m_strInfo.Equals(strDenyList[i]))
                     return;
             }
         }
@@ -629,13 +629,13 @@ public class MoreManager : MonoBehaviour
                 }
             }
 
-            short ThumbnailFlag = 0;
+            short nExistCnt = 0;
             for (int i = 0; i < m_IconinfoVector.Count; i++)
             {
                 // nExist is cleared here for every icon, whether checked or not; from this point
                 // it means "already installed", not "on disk".
                 if (m_IconinfoVector[i].nExist == ELRANEX_EXIST._exist)
-                    ThumbnailFlag++;
+                    nExistCnt++;
                 IconInfo temp = m_IconinfoVector[i];
                 temp.nExist = ELRANEX_EXIST._none_exist;
                 m_IconinfoVector[i] = temp;
@@ -659,17 +659,17 @@ public class MoreManager : MonoBehaviour
             }
             // This counts icons marked present before the reset. An early return above leaves the
             // rest marked as not present.
-            if (ThumbnailFlag != m_IconinfoVector.Count)
+            if (nExistCnt != m_IconinfoVector.Count)
                 return;
 
-            ThumbnailFlag = 0;
+            nExistCnt = 0;
             
             for(short i = 0; i < 6; i++)
             {
                 if (g_etcInfo[i].nExist == ELRANEX_EXIST._exist)
-                    ThumbnailFlag++;
+                    nExistCnt++;
             }
-            if (ThumbnailFlag != 6)
+            if (nExistCnt != 6)
                 return;
 
             
