@@ -75,7 +75,7 @@ public class MoreManager : MonoBehaviour
     private int             m_nDownloadIconCnt;
     private int             m_nDownloadEtcCnt;
     private string          m_strImgFormat;
-    private string          m_strInfo;
+    private string          m_strAppId;
     private string          m_strCountry;
     private MoreEtcImgInfo  m_MoreEtcImgInfo;
 
@@ -94,7 +94,7 @@ public class MoreManager : MonoBehaviour
         m_bDownloadDone     = false;
         m_bFirstIconCall    = true;
         m_bPushStart        = false;
-        m_strInfo           = string.Empty;
+        m_strAppId          = string.Empty;
         m_strCountry        = string.Empty;
         m_nViewRate         = 10;
         m_nDownloadIconCnt  = 0;
@@ -161,7 +161,7 @@ public class MoreManager : MonoBehaviour
     /// Resets all download state before fetching, so a repeated call starts a clean pass. The
     /// install list is kept on purpose, because it comes from native code separately.
     /// </summary>
-    private void connect_cdn(ELRANEX_OS p_nOs, ELRANEX_IMGTYPE p_nImgType, ELRANEX_SCREEN p_nScreen, string p_strInfo, string p_strCountry, string p_strConnectUrl, bool p_bPushStart)
+    private void connect_cdn(ELRANEX_OS p_nOs, ELRANEX_IMGTYPE p_nImgType, ELRANEX_SCREEN p_nScreen, string p_strAppId, string p_strCountry, string p_strConnectUrl, bool p_bPushStart)
     {
         // The string "none" means no known country; packages with country rules are then skipped.
         if (p_strCountry.Equals("none"))
@@ -186,7 +186,7 @@ public class MoreManager : MonoBehaviour
             m_strImgFormat = ".webp";           
         else        
             m_strImgFormat = ".png";        
-        m_strInfo                   = p_strInfo;
+        m_strAppId                  = p_strAppId;
         if (p_strCountry != null)        
             m_strCountry = p_strCountry;        
         else
@@ -320,7 +320,7 @@ public class MoreManager : MonoBehaviour
         {
             for (int i = 0; i < strDenyList.Length; i++)
             {
-                if (m_strInfo.Equals(strDenyList[i]))
+                if (m_strAppId.Equals(strDenyList[i]))
                     return;
             }
         }
@@ -413,7 +413,7 @@ public class MoreManager : MonoBehaviour
                 continue;
 
             // The running game never advertises itself.
-            if (m_strInfo.Equals(strGetId))
+            if (m_strAppId.Equals(strGetId))
                 continue;
 
             // The allow list wins when both lists are set; the deny list is then ignored.
