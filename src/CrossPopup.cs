@@ -25,10 +25,8 @@ public class CrossPopup : MonoBehaviour {
 			string filename = crossUrl.Substring (crossUrl.LastIndexOf ("/") + 1);
 	
 			bool bFind = false;
-			string path = null;
 	
-			path = Application.persistentDataPath;
-			path = string.Format ("{0}/{1}", path, filename);
+			string path = string.Format ("{0}/{1}", Application.persistentDataPath, filename);
 			if (isCacheFileName (filename) && File.Exists (path)) {
 				bFind = true;
 			}
