@@ -191,6 +191,6 @@ public class ButtonManager : MonoBehaviour {
         hDataManager.getInstance.gameStyle = 0;
 
         // Loads the scene at build index 4.
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 }

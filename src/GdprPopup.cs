@@ -67,6 +67,6 @@ public class GdprPopup : MonoBehaviour
 	IEnumerator SceneChange_GdprScene()
 	{
 		yield return new WaitForSeconds(0.3f);
-		UnityEngine.SceneManagement.SceneManager.LoadScene( 5 );
+		UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_GDPR );
 	}
 }

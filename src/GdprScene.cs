@@ -34,17 +34,17 @@ public class GdprScene : MonoBehaviour
 				if( hDataManager.getInstance.isFirstUse )
 				{
 					CrossManager.Instance.setCrossCDNEnable(false);
-					UnityEngine.SceneManagement.SceneManager.LoadScene( 3 );
+					UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MAIN );
 				}
 				else if( MoreManager.Instance.isMoreViewOk() )
 				{
 					hDataManager.getInstance.bIsCross = false;
-					UnityEngine.SceneManagement.SceneManager.LoadScene( 2 );
+					UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MOREGAMES );
 				}
 				else
 				{
 					hDataManager.getInstance.bIsCross = true;
-					UnityEngine.SceneManagement.SceneManager.LoadScene( 3 );
+					UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MAIN );
 				}
 			}
 		}		
@@ -77,17 +77,17 @@ public class GdprScene : MonoBehaviour
 					if( hDataManager.getInstance.isFirstUse )
 					{
 						CrossManager.Instance.setCrossCDNEnable(false);
-						UnityEngine.SceneManagement.SceneManager.LoadScene( 3 );
+						UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MAIN );
 					}
 					else if( MoreManager.Instance.isMoreViewOk() )
 					{
 						hDataManager.getInstance.bIsCross = false;
-						UnityEngine.SceneManagement.SceneManager.LoadScene( 2 );
+						UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MOREGAMES );
 					}
 					else
 					{
 						hDataManager.getInstance.bIsCross = true;
-						UnityEngine.SceneManagement.SceneManager.LoadScene( 3 );
+						UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MAIN );
 					}
 				}
 			}
@@ -104,17 +104,17 @@ public class GdprScene : MonoBehaviour
 		{
 			CrossManager.Instance.setCrossCDNEnable(false);
 
-			UnityEngine.SceneManagement.SceneManager.LoadScene( 3 );
+			UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MAIN );
 		}
 		else if( MoreManager.Instance.isMoreViewOk() )
 		{
 			hDataManager.getInstance.bIsCross = false;
-			UnityEngine.SceneManagement.SceneManager.LoadScene( 2 );
+			UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MOREGAMES );
 		}
 		else
 		{
 			hDataManager.getInstance.bIsCross = true;
-			UnityEngine.SceneManagement.SceneManager.LoadScene( 3 );
+			UnityEngine.SceneManagement.SceneManager.LoadScene( (int)e_SCENENUM.eSCENE_MAIN );
 		}
 	}
 	

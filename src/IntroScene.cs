@@ -28,36 +28,36 @@ public class IntroScene : MonoBehaviour {
         // promotion check.
         if (hDataManager.getInstance.bIsAgree == false && hDataManager.getInstance.iLanguageCode == 1)
         {
-            SceneManager.LoadScene(1);
+            SceneManager.LoadScene((int)e_SCENENUM.eSCENE_AGREE);
         }
         else
         {
             //GDPR - start
             if (GdprManager.Instance.isGdprIpChecking == true)
             {
-                SceneManager.LoadScene(5);
+                SceneManager.LoadScene((int)e_SCENENUM.eSCENE_GDPR);
                 yield break;
             }
             else if (GdprManager.Instance.isGdprPopOn == true)
             {
-                SceneManager.LoadScene(5);
+                SceneManager.LoadScene((int)e_SCENENUM.eSCENE_GDPR);
                 yield break;
             }
             //GDPR - end
             else if (hDataManager.getInstance.isFirstUse == true)
             {
                 CrossManager.Instance.setCrossCDNEnable(false);
-                SceneManager.LoadScene(3);
+                SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
             }
             else if (MoreManager.Instance.isMoreViewOk() == true)
             { 
                 hDataManager.getInstance.bIsCross = false;
-                SceneManager.LoadScene(2);
+                SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MOREGAMES);
             }
             else
             {
                 hDataManager.getInstance.bIsCross = true;
-                SceneManager.LoadScene(3);
+                SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
             }
         }
     }

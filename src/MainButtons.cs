@@ -151,7 +151,7 @@ public class MainButtons : MonoBehaviour {
         // Scene 2 loads only if MoreManager reports its view is ready; otherwise native message
         // 115 is sent instead.
         if (MoreManager.Instance.isMoreViewOk()) {
-            SceneManager.LoadScene(2);
+            SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MOREGAMES);
         }
         else {
             hNetworkMessage.getInstance.JniMessage(115);
@@ -221,7 +221,7 @@ public class MainButtons : MonoBehaviour {
     public void StageSelectBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        SceneManager.LoadScene(6);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_STAGESELECT);
     }
     /// <summary>
     /// Messages 121 and 122 are sent before the exit dialog is shown; ExitNoBt follows with 123 and

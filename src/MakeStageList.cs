@@ -94,7 +94,7 @@ public class MakeStageList : MonoBehaviour
         hDataManager.getInstance.stage_warningNum = int.Parse(sArr[8]);
 
         hDataManager.getInstance.gameStyle = 0;
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 
     public void Test()

@@ -493,19 +493,19 @@ public class ResultObject : MonoBehaviour
     {
 
         yield return new WaitForSecondsRealtime(0.2f);
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 
     IEnumerator LoadMainScene()
     {
         yield return new WaitForSecondsRealtime(0.2f);
-        SceneManager.LoadScene(3);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
     }
 
     IEnumerator LoadStageSelectScene()
     {
         yield return new WaitForSecondsRealtime(0.2f);
-        SceneManager.LoadScene(6);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_STAGESELECT);
     }
 
     public void NextStageBt()
@@ -627,7 +627,7 @@ public class ResultObject : MonoBehaviour
         hDataManager.getInstance.stage_warningNum = int.Parse(separatedData[8]);
         hDataManager.getInstance.gameStyle = 0;
         // Loads immediately, without the 0.2 s delay and without an interstitial.
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 
     public void IsSuccess()

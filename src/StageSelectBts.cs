@@ -235,7 +235,7 @@ public class StageSelectBts : MonoBehaviour {
         SoundManager.PlaySound(audioClip, 1f);
 
         // Back loads the scene at build index 3.
-        SceneManager.LoadScene(3);
+        SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MAIN);
     }
 
 }
