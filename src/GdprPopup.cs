@@ -13,8 +13,8 @@ public class GdprPopup : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		hNetworkMessage.getInstance.JniMessage(121, 0);
-		hNetworkMessage.getInstance.JniMessage(123, 0);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEBANDAD, 0);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
 		
 		_firstPage.SetActive(true);
 		_secondPage.SetActive(false);

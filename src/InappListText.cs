@@ -53,8 +53,8 @@ public class InappListText : MonoBehaviour {
 	void OnEnable()
 	{
 		// Messages 121 and 123 are sent each time the shop opens.
-		hNetworkMessage.getInstance.JniMessage (121, 0);
-		hNetworkMessage.getInstance.JniMessage (123, 0);
+		hNetworkMessage.getInstance.JniMessage ((int)MSG_KIND.MSG_HIDEBANDAD, 0);
+		hNetworkMessage.getInstance.JniMessage ((int)MSG_KIND.MSG_HIDEMIDAD, 0);
 		ShopGoldTapSet ();
 
 		// In game style 9 the gold tab is hidden and the shop opens on the item tab.
@@ -177,7 +177,7 @@ public class InappListText : MonoBehaviour {
 
 		// Message 120 is skipped in game style 9, matching the gold tab being hidden there.
 		if (hDataManager.getInstance.gameStyle != 9) {
-			hNetworkMessage.getInstance.JniMessage (120, 0);
+			hNetworkMessage.getInstance.JniMessage ((int)MSG_KIND.MSG_SHOWBANDAD, 0);
 		}
 		this.gameObject.SetActive (false);
 	}

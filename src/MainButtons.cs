@@ -45,13 +45,13 @@ public class MainButtons : MonoBehaviour {
             else {
                 // Messages 123 and 120 are sent whenever the cross popup is not shown; ExitNoBt
                 // sends the same pair when the exit dialog is dismissed.
-                hNetworkMessage.getInstance.JniMessage(123);
-                hNetworkMessage.getInstance.JniMessage(120);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD);
             }
         }
         else {
-            hNetworkMessage.getInstance.JniMessage(123);
-            hNetworkMessage.getInstance.JniMessage(120);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD);
         }
 
         if(hDataManager.getInstance.bIsRewardADLoad == false) {
@@ -147,14 +147,14 @@ public class MainButtons : MonoBehaviour {
     public void MoreGameCall() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(123);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD);
         // Scene 2 loads only if MoreManager reports its view is ready; otherwise native message
         // 115 is sent instead.
         if (MoreManager.Instance.isMoreViewOk()) {
             SceneManager.LoadScene((int)e_SCENENUM.eSCENE_MOREGAMES);
         }
         else {
-            hNetworkMessage.getInstance.JniMessage(115);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_PELRITECLINK);
         }
         
     }
@@ -162,7 +162,7 @@ public class MainButtons : MonoBehaviour {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
 
-        hNetworkMessage.getInstance.JniMessage(112);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHARE_LINK);
     }
     public void GoogleSlideBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/03");
@@ -178,40 +178,40 @@ public class MainButtons : MonoBehaviour {
     public void AchievementViewBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(107);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_VIEW);
     }
     
     public void LeaderBoardViewBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(108);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_VIEW);
     }
     public void RewardBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
 
-        hNetworkMessage.getInstance.JniMessage(116);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REWARD);
     }
     public void YoutubeBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(102);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_YOUTUBE_LINK);
     }
     public void FaceBookBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(101);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_FACEBOOK_LINK);
     }
 
     public void ReviewBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(106);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REVIEW);
     }
     public void HelpBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(111, hDataManager.getInstance.iLanguageCode);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HELP_LINK, hDataManager.getInstance.iLanguageCode);
     }
     public void GDPRBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
@@ -231,8 +231,8 @@ public class MainButtons : MonoBehaviour {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
 
-        hNetworkMessage.getInstance.JniMessage(121);
-        hNetworkMessage.getInstance.JniMessage(122);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEBANDAD);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWMIDAD);
 
         ExitObject.SetActive(true);
     }
@@ -244,8 +244,8 @@ public class MainButtons : MonoBehaviour {
     public void ExitNoBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(123);
-        hNetworkMessage.getInstance.JniMessage(120);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD);
 
         ExitObject.SetActive(false);
     }
@@ -259,7 +259,7 @@ public class MainButtons : MonoBehaviour {
         // again.
         RewardAdBt.GetComponent<Button>().interactable = false;
         hDataManager.getInstance.bIsRewardADLoad = false;
-        hNetworkMessage.getInstance.JniMessage(509);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REWARDAD_SHOW);
     }
     public void InappPurchase(int kind) {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
@@ -270,13 +270,13 @@ public class MainButtons : MonoBehaviour {
     public void GooSignBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(104);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_GOOGLELOGIN);
     }
     public void MultiLoadScene() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(buttonSound, 1f);
-        hNetworkMessage.getInstance.JniMessage(121);
-        hNetworkMessage.getInstance.JniMessage(109);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEBANDAD);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_MULTIGAME);
     }
 
     /// <summary>

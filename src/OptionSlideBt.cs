@@ -168,7 +168,7 @@ public class OptionSlideBt : MonoBehaviour {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/03");
         SoundManager.PlaySound(buttonSound, 1f);
 
-        hNetworkMessage.getInstance.JniMessageStr(116, hDataManager.getInstance.shortUUID);
+        hNetworkMessage.getInstance.JniMessageStr((int)MSG_KIND.MSG_REWARD, hDataManager.getInstance.shortUUID);
     }
     public void BGMBt() {
         AudioClip buttonSound = Resources.Load<AudioClip>("sound/02");

@@ -16,7 +16,7 @@ public class ReviewPopup : MonoBehaviour
     {
         // 25000 is above every threshold checked, so the prompt never returns after a yes.
         hDataManager.getInstance.iReviewCount = 25000;
-        hNetworkMessage.getInstance.JniMessage(106, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REVIEW, 0);
         hDataManager.getInstance.SaveData();
         gameObject.SetActive(false);
     }

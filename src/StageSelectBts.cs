@@ -68,7 +68,7 @@ public class StageSelectBts : MonoBehaviour {
             sizeStageListBt(0);
         }
 
-        hNetworkMessage.getInstance.JniMessage(120, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWBANDAD, 0);
     }
 
     public void SetRewardObject(bool isSuccess, int value)
@@ -126,8 +126,8 @@ public class StageSelectBts : MonoBehaviour {
     {
         AudioClip audioClip = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(audioClip, 1f);
-        hNetworkMessage.getInstance.JniMessage(121, 0);
-        hNetworkMessage.getInstance.JniMessage(123, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEBANDAD, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HIDEMIDAD, 0);
         ShopObject.SetActive(true);
     }
     
@@ -178,7 +178,7 @@ public class StageSelectBts : MonoBehaviour {
         SoundManager.PlaySound(audioClip, 1f);
 
         // 사인 받은 리워드 요청 plane
-        hNetworkMessage.getInstance.JniMessage(116, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REWARD, 0);
         
 
     }
@@ -188,7 +188,7 @@ public class StageSelectBts : MonoBehaviour {
         AudioClip audioClip = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(audioClip, 1f);        
 
-        hNetworkMessage.getInstance.JniMessage(102, 0);        
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_YOUTUBE_LINK, 0);        
     }
 
     public void FacebookBt()
@@ -196,14 +196,14 @@ public class StageSelectBts : MonoBehaviour {
         AudioClip audioClip = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(audioClip, 1f);        
 
-        hNetworkMessage.getInstance.JniMessage(101, 0);        
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_FACEBOOK_LINK, 0);        
     }    
 
     public void ReviewBt()
     {
         AudioClip audioClip = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(audioClip, 1f);
-        hNetworkMessage.getInstance.JniMessage(106, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REVIEW, 0);
     }
 
     public void ShareBt()
@@ -211,14 +211,14 @@ public class StageSelectBts : MonoBehaviour {
         AudioClip audioClip = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(audioClip, 1f);        
 
-        hNetworkMessage.getInstance.JniMessage(112, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHARE_LINK, 0);
     }
     public void Helpbt()
     {
         AudioClip audioClip = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(audioClip, 1f);
         // Help also passes the current language code.
-        hNetworkMessage.getInstance.JniMessage(111, hDataManager.getInstance.iLanguageCode);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_HELP_LINK, hDataManager.getInstance.iLanguageCode);
     }
 
     public void GdprBt()
