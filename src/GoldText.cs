@@ -27,7 +27,7 @@ public class GoldText : MonoBehaviour {
 		// increase, not once per purchase.
 		if (hDataManager.getInstance.iMaxGold < beforeGold) {
 			hDataManager.getInstance.iMaxGold = beforeGold;
-			hNetworkMessage.getInstance.JniMessage (304, hDataManager.getInstance.iMaxGold);
+			hNetworkMessage.getInstance.JniMessage ((int)MSG_KIND.MSG_LEADERBOARD_GOLD_RANK, hDataManager.getInstance.iMaxGold);
 			hDataManager.getInstance.SaveData ();
 		}
 	}

@@ -177,10 +177,10 @@ public class ResultObject : MonoBehaviour
                     {
                         iSum += hDataManager.getInstance.iNextStage[i];
                     }
-                    hNetworkMessage.getInstance.JniMessage(301, iSum);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_STAGE_RANK, iSum);
                     if (hDataManager.getInstance.stage_stageNum[hDataManager.getInstance.stage_cubeSize - 2] == 1)
                     {
-                        hNetworkMessage.getInstance.JniMessage(300, 0);
+                        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Clear_1_stage);
                     }
 
                     // The review prompt appears at the 5th and 10th stage cleared for this size. A
@@ -258,7 +258,7 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i2x2ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(305, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_2x2x2_RANK, iResultTime);
 
                 }
             }
@@ -267,35 +267,35 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i3x3ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(306, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_RANK, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 2)
                 {
-                    hNetworkMessage.getInstance.JniMessage(312, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION2, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 3)
                 {
-                    hNetworkMessage.getInstance.JniMessage(313, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION3, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 4)
                 {
-                    hNetworkMessage.getInstance.JniMessage(314, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION4, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 5)
                 {
-                    hNetworkMessage.getInstance.JniMessage(315, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION5, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 6)
                 {
-                    hNetworkMessage.getInstance.JniMessage(316, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION6, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 7)
                 {
-                    hNetworkMessage.getInstance.JniMessage(317, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION7, iResultTime);
                 }
                 else if (hDataManager.getInstance.gameStyle == 8)
                 {
-                    hNetworkMessage.getInstance.JniMessage(318, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION8, iResultTime);
                 }
             }
             else if (hDataManager.getInstance.stage_cubeSize == 4)
@@ -303,7 +303,7 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i4x4ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(307, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_4x4x4_RANK, iResultTime);
                 }
             }
             else if (hDataManager.getInstance.stage_cubeSize == 5)
@@ -311,7 +311,7 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i5x5ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(308, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_5x5x5_RANK, iResultTime);
                 }
             }
             else if (hDataManager.getInstance.stage_cubeSize == 6)
@@ -319,7 +319,7 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i6x6ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(309, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_6x6x6_RANK, iResultTime);
                 }
             }
             else if (hDataManager.getInstance.stage_cubeSize == 7)
@@ -327,7 +327,7 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i7x7ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(310, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_7x7x7_RANK, iResultTime);
                 }
             }
             else if (hDataManager.getInstance.stage_cubeSize == 8)
@@ -335,7 +335,7 @@ public class ResultObject : MonoBehaviour
                 if (hDataManager.getInstance.gameStyle == 1)
                 {
                     hDataManager.getInstance.i8x8ClearTime = iResultTime;
-                    hNetworkMessage.getInstance.JniMessage(311, iResultTime);
+                    hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_8x8x8_RANK, iResultTime);
                 }
             }
         }
@@ -356,31 +356,31 @@ public class ResultObject : MonoBehaviour
         {
             if (hDataManager.getInstance.stage_cubeSize == 2)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 8);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_2x2x2_Clear);
             }
             else if (hDataManager.getInstance.stage_cubeSize == 3)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 9);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_3x3x3_Clear);
             }
             else if (hDataManager.getInstance.stage_cubeSize == 4)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 10);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_4x4x4_Clear);
             }
             else if (hDataManager.getInstance.stage_cubeSize == 5)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 11);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_5x5x5_Clear);
             }
             else if (hDataManager.getInstance.stage_cubeSize == 6)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 12);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_6x6x6_Clear);
             }
             else if (hDataManager.getInstance.stage_cubeSize == 7)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 13);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_7x7x7_Clear);
             }
             else if (hDataManager.getInstance.stage_cubeSize == 8)
             {
-                hNetworkMessage.getInstance.JniMessage(300, 14);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_8x8x8_Clear);
             }
         }
     }
@@ -452,7 +452,7 @@ public class ResultObject : MonoBehaviour
         if (hDataManager.getInstance.iReviewCount > 10000)
         {
             //전면광고 
-            hNetworkMessage.getInstance.JniMessage(124, 0);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWFULLAD, 0);
         }
     }
 
@@ -465,7 +465,7 @@ public class ResultObject : MonoBehaviour
         if (hDataManager.getInstance.iReviewCount > 10000)
         {
             //전면광고 
-            hNetworkMessage.getInstance.JniMessage(124, 0);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWFULLAD, 0);
         }
     }
 
@@ -485,7 +485,7 @@ public class ResultObject : MonoBehaviour
         {
             //전면광고 
             hNetworkMessage.getInstance.FullAdSoundOff(string.Empty);
-            hNetworkMessage.getInstance.JniMessage(124, 0);
+            hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWFULLAD, 0);
         }
     }
 
@@ -548,7 +548,7 @@ public class ResultObject : MonoBehaviour
             //전면광고 
             if (hDataManager.getInstance.nextSceneCount == 1)
             {
-                hNetworkMessage.getInstance.JniMessage(124, 0);
+                hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_SHOWFULLAD, 0);
                 hDataManager.getInstance.nextSceneCount = 0;
             }
             else
@@ -655,7 +655,7 @@ public class ResultObject : MonoBehaviour
     {
         AudioClip BtSound = Resources.Load<AudioClip>("sound/02");
         SoundManager.PlaySound(BtSound);
-        hNetworkMessage.getInstance.JniMessage(509, 0);
+        hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_REWARDAD_SHOW, 0);
         // The ad counts as used right away, so the button cannot be pressed again until a later
         // enable finds a new ad loaded.
         hDataManager.getInstance.bIsRewardADLoad = false;

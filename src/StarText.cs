@@ -23,9 +23,9 @@ public class StarText : MonoBehaviour
 		text.text = beforeStar.ToString();
 
 		// The same total goes out as message 302 and as message 300 with the arguments 2, 3 and 4.
-		hNetworkMessage.getInstance.JniMessage(302, beforeStar);
-		hNetworkMessage.getInstance.JniMessage(300, 2, beforeStar);
-		hNetworkMessage.getInstance.JniMessage(300, 3, beforeStar);
-		hNetworkMessage.getInstance.JniMessage(300, 4, beforeStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_STAR_RANK, beforeStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_50_stars, beforeStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_100_stars, beforeStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_500_stars, beforeStar);
 	}
 }
