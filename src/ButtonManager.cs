@@ -188,7 +188,7 @@ public class ButtonManager : MonoBehaviour {
 
         hDataManager.getInstance.stage_warningNum = int.Parse(temp_stage_string[8]);
 
-        hDataManager.getInstance.gameStyle = 0;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
 
         // Loads the scene at build index 4.
         SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);

@@ -58,7 +58,7 @@ public class InappListText : MonoBehaviour {
 		ShopGoldTapSet ();
 
 		// In game style 9 the gold tab is hidden and the shop opens on the item tab.
-		if (hDataManager.getInstance.gameStyle == 9) {
+		if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi) {
 			ShopItemTapSet ();
 			GoldtapBt.SetActive (false);
 		}
@@ -115,7 +115,7 @@ public class InappListText : MonoBehaviour {
 
 		// Buttons are only ever disabled here, never re-enabled, so gaining gold while open leaves
 		// them greyed until reloaded.
-		if (hDataManager.getInstance.gameStyle == 9) {
+		if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Multi) {
 			if (hDataManager.getInstance.iGold < 200) {
 				ItemBuyButtons [0].GetComponent<Button> ().interactable = false;
 			}
@@ -176,7 +176,7 @@ public class InappListText : MonoBehaviour {
 		SoundManager.PlaySound (clip, 1f);
 
 		// Message 120 is skipped in game style 9, matching the gold tab being hidden there.
-		if (hDataManager.getInstance.gameStyle != 9) {
+		if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi) {
 			hNetworkMessage.getInstance.JniMessage ((int)MSG_KIND.MSG_SHOWBANDAD, 0);
 		}
 		this.gameObject.SetActive (false);

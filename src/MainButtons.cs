@@ -34,7 +34,7 @@ public class MainButtons : MonoBehaviour {
 
     private void Awake() {
         hNetworkMessage.getInstance.isOppLeft = false;
-        hDataManager.getInstance.gameStyle = 0;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
         // bIsCross is a one-shot flag: it is cleared here so the cross popup is considered only on
         // the first menu load after it was set.
         if(hDataManager.getInstance.bIsCross == true) {

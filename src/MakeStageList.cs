@@ -93,7 +93,7 @@ public class MakeStageList : MonoBehaviour
         hDataManager.getInstance.stage_ShuffleData = sArr[7];
         hDataManager.getInstance.stage_warningNum = int.Parse(sArr[8]);
 
-        hDataManager.getInstance.gameStyle = 0;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
         SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }
 

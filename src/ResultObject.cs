@@ -56,10 +56,10 @@ public class ResultObject : MonoBehaviour
 
         // gameStyle 0 keeps the stage popup as laid out in the scene. gameStyle 9 is left
         // untouched here and in OnEnable. Every other style swaps in the timed-mode popup.
-        if (hDataManager.getInstance.gameStyle == 0)
+        if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
         {
         }
-        else if (hDataManager.getInstance.gameStyle != 9)
+        else if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
         {
             ResultPopup.SetActive(false);
             SimulResultPopup.SetActive(true);
@@ -83,7 +83,7 @@ public class ResultObject : MonoBehaviour
     {
         // Results are evaluated on every enable, not once. Coming back after ContinueBt hid this
         // object runs the scoring again.
-        if (hDataManager.getInstance.gameStyle != 9)
+        if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi)
         {
             SingleModeSet();
         }
@@ -107,7 +107,7 @@ public class ResultObject : MonoBehaviour
         TwoStar.SetActive(false);
         ThreeStar.SetActive(false);
 
-        if (hDataManager.getInstance.gameStyle != 9 && hDataManager.getInstance.gameStyle != 0)
+        if (hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Multi && hDataManager.getInstance.gameStyle != (int)e_GameStyle.eGameStyle_Stage)
         {
             // The saved timed run for this size and style is deleted once its result is shown, so
             // it cannot be resumed afterwards.
@@ -125,7 +125,7 @@ public class ResultObject : MonoBehaviour
             hDataManager.getInstance.Simul_Sec = 0;
             ++hDataManager.getInstance.iGold;
         }
-        else if (hDataManager.getInstance.gameStyle == 0)
+        else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Stage)
         {
             int size = hDataManager.getInstance.stage_cubeSize - 2;
             // stage_CurrentMoveCount is the number of moves left, so more moves left earns more
@@ -255,7 +255,7 @@ public class ResultObject : MonoBehaviour
             // Size 3 reports every style from 1 to 8 to its own board.
             if (hDataManager.getInstance.stage_cubeSize == 2)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i2x2ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_2x2x2_RANK, iResultTime);
@@ -264,43 +264,43 @@ public class ResultObject : MonoBehaviour
             }
             else if (hDataManager.getInstance.stage_cubeSize == 3)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i3x3ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_RANK, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 2)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_2)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION2, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 3)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_3)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION3, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 4)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_4)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION4, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 5)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_5)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION5, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 6)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_6)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION6, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 7)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_7)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION7, iResultTime);
                 }
-                else if (hDataManager.getInstance.gameStyle == 8)
+                else if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_8)
                 {
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_3x3x3_MISSION8, iResultTime);
                 }
             }
             else if (hDataManager.getInstance.stage_cubeSize == 4)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i4x4ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_4x4x4_RANK, iResultTime);
@@ -308,7 +308,7 @@ public class ResultObject : MonoBehaviour
             }
             else if (hDataManager.getInstance.stage_cubeSize == 5)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i5x5ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_5x5x5_RANK, iResultTime);
@@ -316,7 +316,7 @@ public class ResultObject : MonoBehaviour
             }
             else if (hDataManager.getInstance.stage_cubeSize == 6)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i6x6ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_6x6x6_RANK, iResultTime);
@@ -324,7 +324,7 @@ public class ResultObject : MonoBehaviour
             }
             else if (hDataManager.getInstance.stage_cubeSize == 7)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i7x7ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_7x7x7_RANK, iResultTime);
@@ -332,7 +332,7 @@ public class ResultObject : MonoBehaviour
             }
             else if (hDataManager.getInstance.stage_cubeSize == 8)
             {
-                if (hDataManager.getInstance.gameStyle == 1)
+                if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
                 {
                     hDataManager.getInstance.i8x8ClearTime = iResultTime;
                     hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_8x8x8_RANK, iResultTime);
@@ -352,7 +352,7 @@ public class ResultObject : MonoBehaviour
 
         // Finishing style 1 reports the same message with a per-size argument, 8 for size 2 up to
         // 14 for size 8. Stage mode uses argument 0 for a first clear.
-        if (hDataManager.getInstance.gameStyle == 1)
+        if (hDataManager.getInstance.gameStyle == (int)e_GameStyle.eGameStyle_Simul_1)
         {
             if (hDataManager.getInstance.stage_cubeSize == 2)
             {
@@ -539,7 +539,7 @@ public class ResultObject : MonoBehaviour
         hDataManager.getInstance.stage_ShuffleData = separatedData[7];
         hDataManager.getInstance.stage_warningNum = int.Parse(separatedData[8]);
         // Following stages are always played in stage mode.
-        hDataManager.getInstance.gameStyle = 0;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
         StartCoroutine(LoadIngameScene());
 
         if (hDataManager.getInstance.iReviewCount > 10000)
@@ -625,7 +625,7 @@ public class ResultObject : MonoBehaviour
         hDataManager.getInstance.stage_fileName = int.Parse(separatedData[6]);
         hDataManager.getInstance.stage_ShuffleData = separatedData[7];
         hDataManager.getInstance.stage_warningNum = int.Parse(separatedData[8]);
-        hDataManager.getInstance.gameStyle = 0;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
         // Loads immediately, without the 0.2 s delay and without an interstitial.
         SceneManager.LoadScene((int)e_SCENENUM.eSCENE_INGAME);
     }

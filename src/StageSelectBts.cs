@@ -27,7 +27,7 @@ public class StageSelectBts : MonoBehaviour {
     void Awake()
     {        
         // Resets gameStyle to 0, the same value startGame sets.
-        hDataManager.getInstance.gameStyle = 0;
+        hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
     }
 
     // Use this for initialization

@@ -302,7 +302,7 @@ public class hDataManager : MonoBehaviour
 		iTotalStar = 0;
 		iReviewCount = 0;
 		bIsSound = true;
-		gameStyle = 0;
+		gameStyle = (int)e_GameStyle.eGameStyle_Stage;
 		sInappList = null;
 		
 		bIsRewardADLoad = false;
@@ -311,7 +311,7 @@ public class hDataManager : MonoBehaviour
 		bIsCross = false;
 		bIsGoogleSign = false;
 		isFirstUse = false;
-		gameStyle = 0;
+		gameStyle = (int)e_GameStyle.eGameStyle_Stage;
 		stage_cubeSize = 3;
 		stage_stageNum = new int[8];
 		stage_shuffleCount = 0;
