@@ -134,9 +134,9 @@ public class ResultObject : MonoBehaviour
             {
                 // Stars are stored per size and stage number and only ever raised, never lowered,
                 // by a worse replay.
-                if (hDataManager.getInstance.iStageStars[size, (int)hDataManager.getInstance.stage_stageNum[size]] < 3)
+                if (hDataManager.getInstance.iStageStars[size, hDataManager.getInstance.stage_stageNum[size]] < 3)
                 {
-                    hDataManager.getInstance.iStageStars[size, (int)hDataManager.getInstance.stage_stageNum[size]] = 3;
+                    hDataManager.getInstance.iStageStars[size, hDataManager.getInstance.stage_stageNum[size]] = 3;
                 }
                 // Stars are shown in sequence: one star now, the second at 0.2 s, the third at 0.4
                 // s.
@@ -149,9 +149,9 @@ public class ResultObject : MonoBehaviour
 
             if (hDataManager.getInstance.stage_CurrentMoveCount >= hDataManager.getInstance.stage_TwoStar)
             {
-                if (hDataManager.getInstance.iStageStars[size, (int)hDataManager.getInstance.stage_stageNum[size]] < 2)
+                if (hDataManager.getInstance.iStageStars[size, hDataManager.getInstance.stage_stageNum[size]] < 2)
                 {
-                    hDataManager.getInstance.iStageStars[size, (int)hDataManager.getInstance.stage_stageNum[size]] = 2;
+                    hDataManager.getInstance.iStageStars[size, hDataManager.getInstance.stage_stageNum[size]] = 2;
                 }
                 StartCoroutine("StartLater_One");
             }
@@ -166,10 +166,10 @@ public class ResultObject : MonoBehaviour
             {
                 // Progress and the coin only advance when this stage is the next unplayed one,
                 // iNextStage == stageNum - 1. Replaying an older stage shows no coin.
-                if (hDataManager.getInstance.iNextStage[size] == ((int)hDataManager.getInstance.stage_stageNum[size] - 1))
+                if (hDataManager.getInstance.iNextStage[size] == (hDataManager.getInstance.stage_stageNum[size] - 1))
                 {
                     // This index is the same slot as iNextStage[size].
-                    hDataManager.getInstance.iNextStage[(int)hDataManager.getInstance.stage_cubeSize - 2]++;
+                    hDataManager.getInstance.iNextStage[hDataManager.getInstance.stage_cubeSize - 2]++;
                     int iSum = 0;
                     // Total progress is summed over the 7 sizes, 2 through 8, and sent as one
                     // number.
@@ -215,9 +215,9 @@ public class ResultObject : MonoBehaviour
 
                 // Any pass guarantees at least one star. This runs after the 2- and 3-star checks,
                 // so it never lowers them.
-                if (hDataManager.getInstance.iStageStars[size, (int)hDataManager.getInstance.stage_stageNum[size]] < 1)
+                if (hDataManager.getInstance.iStageStars[size, hDataManager.getInstance.stage_stageNum[size]] < 1)
                 {
-                    hDataManager.getInstance.iStageStars[size, (int)hDataManager.getInstance.stage_stageNum[size]] = 1;
+                    hDataManager.getInstance.iStageStars[size, hDataManager.getInstance.stage_stageNum[size]] = 1;
                 }
                 AudioClip SuccessSound = Resources.Load<AudioClip>("sound/09");
                 SoundManager.PlaySound(SuccessSound);
