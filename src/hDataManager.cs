@@ -260,7 +260,7 @@ public class hDataManager : MonoBehaviour
 		bMultiIsFirst = false;
 		// Random.Range with ints excludes the upper bound, so this yields 1 or 2 and is true about
 		// half the time.
-		IsYoutube = Random.Range(1, 3) == 1 ? true : false;
+		IsYoutube = Random.Range(1, 3) == 1;
 		//UI Text.text = " "; 을 항상 int.tostring해줘야 함. 빈 문자열에 Convert가 안 됨.
 		iGold = 0;
 		iHintItem = 1;
@@ -892,16 +892,13 @@ public class hDataManager : MonoBehaviour
 	void GooSavedGame()
 	{
 		//저장할 경로에 있는 기존 파일을 읽어오고 싶을 시 필요합니다.
-		string fullPath = _fullPath;
-		
-		string readData = System.IO.File.ReadAllText(fullPath);
-		string writeData = readData;
+		string readData = System.IO.File.ReadAllText(_fullPath);
 		
 		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 		{
 			//클라우드 저장에 필요합니다. 마지막 인자는 문자열입니다.
-			jo.Call("mySavedGameSave", new object[] {writeData});
+			jo.Call("mySavedGameSave", new object[] {readData});
 		}
 	}
 	/// <summary>
@@ -912,8 +909,6 @@ public class hDataManager : MonoBehaviour
 	public void NativeLoadData(string data)
 	{
 		//저장할 경로에 있는 기존 파일을 읽어오고 싶을 시 필요합니다.
-		string fullPath = _fullPath;
-
 		var tempFile = new FileInfo(_fullPath);
 		//파일이 없으면
 		if (tempFile == null || tempFile.Exists == false)
@@ -923,8 +918,8 @@ public class hDataManager : MonoBehaviour
 			saveData.Save(_fullPath);
 		}
 		
-		string readData = System.IO.File.ReadAllText(fullPath);
-		System.IO.File.WriteAllText(fullPath, data);
+		string readData = System.IO.File.ReadAllText(_fullPath);
+		System.IO.File.WriteAllText(_fullPath, data);
 		LoadData();
 	}
 	//Data loading
