@@ -995,13 +995,12 @@ public class hDataManager : MonoBehaviour
 			// 튜토리얼 실행여부 load
 			bIsTutorial = bool.Parse(node.SelectSingleNode("bIsTutorial").InnerText);
 
-			string ccc = null;
-			ccc = node.SelectSingleNode("cubeBuyData").InnerText;
-			string[] ddd = ccc.Split('|');
+			string cubeBuyData = node.SelectSingleNode("cubeBuyData").InnerText;
+			string[] cubeBuyValues = cubeBuyData.Split('|');
 			for (int j = 0; j < 17; j++)
 			{
 				// Index j is used directly, because cubeBuyData has no leading separator.
-				iCubeTexture[j] = int.Parse(ddd[j]);
+				iCubeTexture[j] = int.Parse(cubeBuyValues[j]);
 			}
 			
 			for(int i = 0; i < 7; i++)
@@ -1011,19 +1010,19 @@ public class hDataManager : MonoBehaviour
 				string stageBestSec = node.SelectSingleNode("bestTimeSec" + (i+2).ToString()).InnerText;
 				string stageBestTick = node.SelectSingleNode("bestTimeTick" + (i+2).ToString()).InnerText;
 
-				string[] str2Best = stageBestHour.Split('|');
-				string[] str3Best = stageBestMin.Split('|');
-				string[] str4Best = stageBestSec.Split('|');
-				string[] str5Best = stageBestTick.Split('|');
+				string[] hourValues = stageBestHour.Split('|');
+				string[] minValues = stageBestMin.Split('|');
+				string[] secValues = stageBestSec.Split('|');
+				string[] tickValues = stageBestTick.Split('|');
 
 				for(int k = 0; k < 501; k++)
 				{
 					// Best-time strings also have only a trailing "|", so entry k is used
 					// directly, with no offset.
-					this.stageBestHour[i, k] = int.Parse(str2Best[k]);
-					this.stageBestMin[i, k] = int.Parse(str3Best[k]);
-					this.stageBestSec[i, k] = int.Parse(str4Best[k]);
-					this.stageBestTick[i, k] = int.Parse(str5Best[k]);
+					this.stageBestHour[i, k] = int.Parse(hourValues[k]);
+					this.stageBestMin[i, k] = int.Parse(minValues[k]);
+					this.stageBestSec[i, k] = int.Parse(secValues[k]);
+					this.stageBestTick[i, k] = int.Parse(tickValues[k]);
 				}
 			}
 			
@@ -1046,11 +1045,10 @@ public class hDataManager : MonoBehaviour
 			// Takes the fifth dash-separated part of the uuid, so the uuid must have at least five
 			// parts. For a uuid in the 8-4-4-4-12 form, shortUUID becomes the final 12-character
 			// group.
-			string tempUUID = uuid;
-			string[] temp1 = tempUUID.Split('-');
-			if(temp1[0] != string.Empty && temp1[4] != null)
+			string[] uuidParts = uuid.Split('-');
+			if(uuidParts[0] != string.Empty && uuidParts[4] != null)
 			{
-				shortUUID = temp1[4];
+				shortUUID = uuidParts[4];
 			}
 		}
 	}
