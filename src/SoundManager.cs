@@ -39,10 +39,10 @@ public class SoundManager : MonoBehaviour
         // A missing key reads as 1, so both sounds start enabled on first launch. Any nonzero
         // stored value counts as on.
         int isSoundBgm = PlayerPrefs.GetInt("isBGM", 1);
-        _isBgm = (isSoundBgm == 0) ? false : true;
+        _isBgm = isSoundBgm != 0;
 
         int isSoundEffect = PlayerPrefs.GetInt("isEffect", 1);
-        _isEffect = (isSoundEffect == 0) ? false : true;
+        _isEffect = isSoundEffect != 0;
     }
 
     static public void PlaySound(AudioClip audioClip, float volume = 1f) { Instance.playSound(audioClip, volume); }
@@ -85,7 +85,6 @@ public class SoundManager : MonoBehaviour
     {
         _audioSource.mute = isMute;
         _audioSourceEffect.mute = isMute;
-        _audioSource.mute = isMute;
     }
 
     static public void SetIsBGM(bool isBGM) { Instance.setIsBGM(isBGM); }
