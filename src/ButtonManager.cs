@@ -49,7 +49,7 @@ public class ButtonManager : MonoBehaviour {
     Color whiteColor = new Color(1f, 1f, 1f, 1f);
 
     //숫자, 최대 스테이지, 반대여부
-    public void setButton(int number, int maxStage, bool isRevsrse, int cubeSize)
+    public void setButton(int number, int maxStage, bool isReverse, int cubeSize)
     {        
         _number = number;
         
@@ -80,7 +80,7 @@ public class ButtonManager : MonoBehaviour {
                 {
                     _guideLine.sprite = _sprGuideLine[2];
                 }
-                else if (isRevsrse)
+                else if (isReverse)
                 {
                     _guideLine.sprite = _sprGuideLine[1];
                 }
@@ -167,26 +167,26 @@ public class ButtonManager : MonoBehaviour {
         hDataManager.getInstance.stage_stageNum[cubeSize - 2] = _number;
                 
         // Stage rows are 0-based while _number is 1-based.
-        string temp_string = hDataManager.getInstance.GetStageData(cubeSize, _number - 1);
+        string stage_data = hDataManager.getInstance.GetStageData(cubeSize, _number - 1);
 
         // Comma-separated fields used here: 1 cube size, 2 shuffle count, 3 move count, 4 and 5
         // star thresholds, 6 file number, 7 shuffle data, 8 warning number. Field 7 cannot itself
         // contain a comma. int.Parse throws on a bad field before the scene loads.
-        string[] temp_stage_string = temp_string.Split(',');
+        string[] stage_fields = stage_data.Split(',');
         
-        hDataManager.getInstance.stage_cubeSize = int.Parse(temp_stage_string[1]);        
-        hDataManager.getInstance.stage_shuffleCount = int.Parse(temp_stage_string[2]);
-        hDataManager.getInstance.stage_MoveCount = int.Parse(temp_stage_string[3]);
+        hDataManager.getInstance.stage_cubeSize = int.Parse(stage_fields[1]);        
+        hDataManager.getInstance.stage_shuffleCount = int.Parse(stage_fields[2]);
+        hDataManager.getInstance.stage_MoveCount = int.Parse(stage_fields[3]);
         // The current move count starts equal to the stage's move count.
         hDataManager.getInstance.stage_CurrentMoveCount = hDataManager.getInstance.stage_MoveCount;        
         
-        hDataManager.getInstance.stage_TwoStar = int.Parse(temp_stage_string[4]);
-        hDataManager.getInstance.stage_ThreeStar = int.Parse(temp_stage_string[5]);
+        hDataManager.getInstance.stage_TwoStar = int.Parse(stage_fields[4]);
+        hDataManager.getInstance.stage_ThreeStar = int.Parse(stage_fields[5]);
         
-        hDataManager.getInstance.stage_fileName = int.Parse(temp_stage_string[6]);
-        hDataManager.getInstance.stage_ShuffleData = temp_stage_string[7];
+        hDataManager.getInstance.stage_fileName = int.Parse(stage_fields[6]);
+        hDataManager.getInstance.stage_ShuffleData = stage_fields[7];
 
-        hDataManager.getInstance.stage_warningNum = int.Parse(temp_stage_string[8]);
+        hDataManager.getInstance.stage_warningNum = int.Parse(stage_fields[8]);
 
         hDataManager.getInstance.gameStyle = (int)e_GameStyle.eGameStyle_Stage;
 
