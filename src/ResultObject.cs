@@ -202,7 +202,7 @@ public class ResultObject : MonoBehaviour
 
                     ++hDataManager.getInstance.iGold;
                     // The shown reward text matches the single coin added just above.
-                    ResultGoldText.GetComponent<Text>().text = "1"; ;
+                    ResultGoldText.GetComponent<Text>().text = "1";
                 }
                 else
                 {
