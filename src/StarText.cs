@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class StarText : MonoBehaviour
 {
 	Text text;
-	int beforeStar = 0;
+	int totalStar = 0;
 	void Start()
 	{
 		text = GetComponent<Text>();
@@ -16,16 +16,16 @@ public class StarText : MonoBehaviour
 		{
 			for (int j = 0; j < 501; j++)
 			{
-				beforeStar += hDataManager.getInstance.iStageStars[i, j];
+				totalStar += hDataManager.getInstance.iStageStars[i, j];
 			}
 		}
 
-		text.text = beforeStar.ToString();
+		text.text = totalStar.ToString();
 
 		// The same total goes out as message 302 and as message 300 with the arguments 2, 3 and 4.
-		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_STAR_RANK, beforeStar);
-		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_50_stars, beforeStar);
-		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_100_stars, beforeStar);
-		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_500_stars, beforeStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_LEADERBOARD_STAR_RANK, totalStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_50_stars, totalStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_100_stars, totalStar);
+		hNetworkMessage.getInstance.JniMessage((int)MSG_KIND.MSG_ACHIEVEMENT_RECORD, (int)ACHIEVE_KIND.achievement_Get_500_stars, totalStar);
 	}
 }
