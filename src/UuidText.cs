@@ -19,8 +19,8 @@ public class UuidText : MonoBehaviour
         // the text unchanged.
         if (uuid.Length > 1)
         {
-            string[] str = uuid.Split('-');
-            text.text = str[4];
+            string[] uuidParts = uuid.Split('-');
+            text.text = uuidParts[4];
         }
     }
 }
