@@ -832,7 +832,7 @@ public class hDataManager : MonoBehaviour
 				cubeBuyData += iCubeTexture[i] + "|";
 			}
 			XmlElement ElementNew26 = doc.CreateElement("cubeBuyData");//노드 생성
-			ElementNew26.InnerText = cubeBuyData.ToString();//노드의 innerText
+			ElementNew26.InnerText = cubeBuyData;//노드의 innerText
 			tempRow.AppendChild(ElementNew26);//부모 노드에 자식추가
 
 			// Recomputes the current skin from the entries marked 0, the same scan Start performs.
@@ -860,19 +860,19 @@ public class hDataManager : MonoBehaviour
 				}
 
 				XmlElement bestTimeHour = doc.CreateElement("bestTimeHour" + (i+2).ToString());//노드 생성
-				bestTimeHour.InnerText = stageBestHour.ToString();//노드의 innerText
+				bestTimeHour.InnerText = stageBestHour;//노드의 innerText
 				tempRow.AppendChild(bestTimeHour);//부모 노드에 자식추가
 
 				XmlElement bestTimeMin = doc.CreateElement("bestTimeMin" + (i+2).ToString());//노드 생성
-				bestTimeMin.InnerText = stageBestMin.ToString();//노드의 innerText
+				bestTimeMin.InnerText = stageBestMin;//노드의 innerText
 				tempRow.AppendChild(bestTimeMin);//부모 노드에 자식추가
 
 				XmlElement bestTimeSec = doc.CreateElement("bestTimeSec" + (i+2).ToString());//노드 생성
-				bestTimeSec.InnerText = stageBestSec.ToString();//노드의 innerText
+				bestTimeSec.InnerText = stageBestSec;//노드의 innerText
 				tempRow.AppendChild(bestTimeSec);//부모 노드에 자식추가
 
 				XmlElement bestTimeTick = doc.CreateElement("bestTimeTick" + (i+2).ToString());//노드 생성
-				bestTimeTick.InnerText = stageBestTick.ToString();//노드의 innerText
+				bestTimeTick.InnerText = stageBestTick;//노드의 innerText
 				tempRow.AppendChild(bestTimeTick);//부모 노드에 자식추가
 			}
 
