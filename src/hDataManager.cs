@@ -205,7 +205,7 @@ public class hDataManager : MonoBehaviour
 	public int[,] stageBestTick = new int[7, 501];
 
 	//유튜브에서 함께하기 클릭 데이터를 불러올때 중요한 역할변수 
-	private string _simullDataPath;
+	private string _simulDataPath;
 
 	//유튜브와 함께하기 두개야 돌아가면서 실행시키기 위한 함수
 	public bool IsYoutube;
@@ -1060,15 +1060,15 @@ public class hDataManager : MonoBehaviour
 	/// </summary>
 	public void SaveSimulationTime(int hour, int min, int sec, int tick, int CubeSize, string shuffleData, int moveCount, int missionNum)
 	{
-		_simullDataPath = Application.persistentDataPath + "/" + CubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
+		_simulDataPath = Application.persistentDataPath + "/" + CubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
 		
-		var tempFile = new FileInfo(_simullDataPath);
+		var tempFile = new FileInfo(_simulDataPath);
 		//파일이 있으면
 		if (tempFile.Exists)
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
-			doc.Load(_simullDataPath);
+			doc.Load(_simulDataPath);
 			
 			XmlNodeList nodes = doc.SelectNodes("DataInfo/Data");
 			XmlNode node = nodes[0];
@@ -1078,7 +1078,7 @@ public class hDataManager : MonoBehaviour
 			node.SelectSingleNode("tick").InnerText = tick.ToString();
 			node.SelectSingleNode("moveCount").InnerText = moveCount.ToString();
 			node.SelectSingleNode("shuffle").InnerText = shuffleData;
-			doc.Save(_simullDataPath);
+			doc.Save(_simulDataPath);
 		}
 		else
 		{
@@ -1113,7 +1113,7 @@ public class hDataManager : MonoBehaviour
 			XmlElement Element5 = doc.CreateElement("shuffle");//노드 생성
 			Element5.InnerText = shuffleData.ToString();//노드의 innerText
 			tempRow.AppendChild(Element5);//부모 노드에 자식추가
-			doc.Save(_simullDataPath);
+			doc.Save(_simulDataPath);
 
 		}
 	}
@@ -1122,12 +1122,12 @@ public class hDataManager : MonoBehaviour
 	/// </summary>
 	public void DestroySimulationFile(int CubeSize, int missionNum)
 	{
-		_simullDataPath = Application.persistentDataPath + "/" + CubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
-		var tempFile = new FileInfo(_simullDataPath);
+		_simulDataPath = Application.persistentDataPath + "/" + CubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
+		var tempFile = new FileInfo(_simulDataPath);
 		//파일이 있으면
 		if (tempFile.Exists)
 		{
-			File.Delete(_simullDataPath);
+			File.Delete(_simulDataPath);
 		}
 	}
 	/// <summary>
@@ -1136,14 +1136,14 @@ public class hDataManager : MonoBehaviour
 	/// </summary>
 	public void LoadSimulationTime(int CubeSize, int missionNum, out int hour, out int min, out int sec, out int tick, out string shuffle, out int moveCount)
 	{
-		_simullDataPath = Application.persistentDataPath + "/" + CubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
+		_simulDataPath = Application.persistentDataPath + "/" + CubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
 		
-		var tempFile = new FileInfo(_simullDataPath);
+		var tempFile = new FileInfo(_simulDataPath);
 		if(tempFile != null && tempFile.Exists)
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
-			doc.Load(_simullDataPath);
+			doc.Load(_simulDataPath);
 			
 			XmlNodeList nodes = doc.SelectNodes("DataInfo/Data");
 			XmlNode node = nodes[0];
@@ -1173,8 +1173,8 @@ public class hDataManager : MonoBehaviour
 	public bool IsSimulDataExist(int cubeSize, int missionNum)
 	{
 		// Uses the same path pattern as SaveSimulationTime, so the two must stay in sync.
-		_simullDataPath = Application.persistentDataPath + "/" + cubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
-		var tempFile = new FileInfo(_simullDataPath);
+		_simulDataPath = Application.persistentDataPath + "/" + cubeSize.ToString() + "simuldata" + missionNum.ToString() + ".xml";
+		var tempFile = new FileInfo(_simulDataPath);
 		if(tempFile != null && tempFile.Exists)
 		{
 			return true;
