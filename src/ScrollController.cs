@@ -168,31 +168,31 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
 
         // Wrapping: each full row height converts into one index step. With height 200, y 450 and
         // index 3, this gives y 250 and index 4, then y 50 and index 5.
-        float temp = rectTransform.anchoredPosition.y;
+        float scrollPosY = rectTransform.anchoredPosition.y;
 
         if (_isReverse)
         {
-            while (_index > 0 && temp > 0)
+            while (_index > 0 && scrollPosY > 0)
             {
-                temp -= _height;
+                scrollPosY -= _height;
                 _index--;
             }
-            while (_index < _maxIndex && temp < -_height)
+            while (_index < _maxIndex && scrollPosY < -_height)
             {
-                temp += _height;
+                scrollPosY += _height;
                 _index++;
             }
         }
         else
         {
-            while (_index > 0 && temp < 0)
+            while (_index > 0 && scrollPosY < 0)
             {
-                temp += _height;
+                scrollPosY += _height;
                 _index--;
             }
-            while (_index < _maxIndex && temp > _height)
+            while (_index < _maxIndex && scrollPosY > _height)
             {
-                temp -= _height;
+                scrollPosY -= _height;
                 _index++;
             }
         }
@@ -212,7 +212,7 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
         {
             // Past the start, a spring pushes back at _springValue per frame. Without a spring the
             // position snaps to 0.
-            if(temp > 0)
+            if(scrollPosY > 0)
             {
                 if (_isSpring == true)
                 {
@@ -221,13 +221,13 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
                 }
                 else
                 {
-                    temp = 0;
+                    scrollPosY = 0;
                 }
             }
         }
         else
         {
-            if (temp < 0)
+            if (scrollPosY < 0)
             {
                 if (_isSpring == true)
                 {
@@ -236,7 +236,7 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
                 }
                 else
                 {
-                    temp = 0;
+                    scrollPosY = 0;
                 }
             }
         }
@@ -250,7 +250,7 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
             {
                 // The end limit is the content height minus the viewport height, extended by
                 // _extraArea.
-                if (temp < _viewPort.rect.height - rectTransform.rect.height - _extraArea)
+                if (scrollPosY < _viewPort.rect.height - rectTransform.rect.height - _extraArea)
                 {
                     if (_isSpring == true)
                     {
@@ -259,13 +259,13 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
                     }
                     else
                     {
-                        temp = _viewPort.rect.height - rectTransform.rect.height - _extraArea;
+                        scrollPosY = _viewPort.rect.height - rectTransform.rect.height - _extraArea;
                     }
                 }
             }
             else
             {
-                if (temp > rectTransform.rect.height - _viewPort.rect.height + _extraArea)
+                if (scrollPosY > rectTransform.rect.height - _viewPort.rect.height + _extraArea)
                 {
                     if (_isSpring == true)
                     {
@@ -274,7 +274,7 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
                     }
                     else
                     {
-                        temp = rectTransform.rect.height - _viewPort.rect.height + _extraArea;
+                        scrollPosY = rectTransform.rect.height - _viewPort.rect.height + _extraArea;
                     }
                 }
             }
@@ -283,21 +283,21 @@ public class ScrollController : MonoBehaviour, IPointerClickHandler, IPointerDow
         {
             if (_isReverse)
             {
-                if (temp < 0)
+                if (scrollPosY < 0)
                 {
-                    temp = 0;
+                    scrollPosY = 0;
                 }
             }
             else
             {
-                if (temp > 0)
+                if (scrollPosY > 0)
                 {
-                    temp = 0;
+                    scrollPosY = 0;
                 }
             }
         }
 
-        rectTransform.anchoredPosition = new Vector2(0, temp);
+        rectTransform.anchoredPosition = new Vector2(0, scrollPosY);
 
         // Rows are rebound only when the index changes, not every frame.
         if (_index != _applyIndex)
