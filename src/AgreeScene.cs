@@ -30,7 +30,6 @@ public class AgreeScene : MonoBehaviour {
 			if (_agreeUse == true && _agreeInfo == true) {
 				hDataManager.getInstance.bIsAgree = true;
 				hDataManager.getInstance.SaveData ();
-                bool isFirst = hDataManager.getInstance.bIsFirst;
                 bool moreInit = MoreManager.Instance.isMoreViewOk();
 
                 if(GdprManager.Instance.isGdprIpChecking) {
