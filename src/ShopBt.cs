@@ -32,8 +32,8 @@ public class ShopBt : MonoBehaviour
     public void ShopBtClick()
     {
 		// The clip is loaded from Resources on every click.
-		AudioClip _thouch = Resources.Load<AudioClip>("sound/02");
-        SoundManager.PlaySound(_thouch, 1f);
+		AudioClip _touch = Resources.Load<AudioClip>("sound/02");
+        SoundManager.PlaySound(_touch, 1f);
 
 		ShopGoldTapSet();
         ShopObject.SetActive(true);
